@@ -1,0 +1,27 @@
+using NLog;
+
+namespace Quamebex.Wrapper.Common;
+
+/// <summary>
+/// Tree node that only holds a managed value; freeing it releases nothing.
+/// </summary>
+public sealed class ManagedToFree<T> : MemoryToFree
+{
+    public readonly T t;
+    private ManagedToFree(T field)
+    {
+        t = field;
+    }
+
+    public static ManagedToFree<T> Of(T t)
+    {
+        return new ManagedToFree<T>(t);
+    }
+
+    private protected override void FreeThis()
+    {
+    }
+    private protected override void LogFree()
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using LanguageExt;
+
+namespace Quamebex.Wrapper.Common;
+
+/// <summary>
+/// Blocks the calling thread until the task completes.
+/// </summary>
+public static class Wait
+{
+    public static R WaitForResult<R>(Task<R> task)
+    {
+        task.ConfigureAwait(false);
+        // A faulted task throws an AggregateException here.
+        task.Wait();
+        return task.Result;
+    }
+    public static LanguageExt.Option<R> WaitForOptResult<R>(Task<R> task)
+    {
+        // A null result becomes None.
+        return Prelude.Optional(WaitForResult(task));
+    }
+}
