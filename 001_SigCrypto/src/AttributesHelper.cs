@@ -264,8 +264,7 @@ namespace Sig.Crypto
         }
 
         /// <summary>
-        /// GetDerGeneralizedTime returns a non-nullable DateTime, so a missing attribute comes back
-        /// as default(DateTime) and not as null.
+        /// A missing attribute gives null.
         /// </summary>
         public static DateTime? GetDeviceTime(Attributes attributes)
         {
@@ -275,6 +274,14 @@ namespace Sig.Crypto
         public static byte[] GetDriverCertificate(Attributes attributes)
         {
             return attributes.GetDerOctetString("1.3.6.1.4.1.52574.100.5.1");
+        }
+
+        /// <summary>
+        /// The messageDigest attribute that every signed attribute set carries.
+        /// </summary>
+        public static byte[] GetContentDigest(Attributes attributes)
+        {
+            return attributes.GetDerOctetString(CmsAttributes.MessageDigest.Id);
         }
 
         /// <summary>
@@ -384,12 +391,12 @@ namespace Sig.Crypto
                 FirstOrDefault();
         }
 
-        private static DateTime GetDerGeneralizedTime(this Attributes attributes, string dotOID)
+        private static DateTime? GetDerGeneralizedTime(this Attributes attributes, string dotOID)
         {
             return
                     attributes.
-                    FirstAttrValueWith<DerGeneralizedTime>(dotOID).
-                    Select(ToDateTime).
+                    FirstAttrValueWith<Asn1GeneralizedTime>(dotOID).
+                    Select(t => (DateTime?)ToDateTime(t)).
                     FirstOrDefault();
         }
 
@@ -418,11 +425,11 @@ namespace Sig.Crypto
         }
 
         /// <summary>
-        /// GetInstance returns the same object when it is already a DerGeneralizedTime.
+        /// A parsed time is an Asn1GeneralizedTime, the base of DerGeneralizedTime.
         /// </summary>
-        private static DateTime ToDateTime(DerGeneralizedTime t)
+        private static DateTime ToDateTime(Asn1GeneralizedTime t)
         {
-            return DerGeneralizedTime.GetInstance(t).ToDateTime();
+            return t.ToDateTime();
         }
     }
 }

@@ -73,8 +73,8 @@ namespace Sig.Crypto
                 System.Console.WriteLine(string.Format("StoreLocation: {0}", storeLocation));
                 using (var store = new X509Store(StoreName.Root, storeLocation))
                 {
-                    // OpenExistingOnly throws if the store does not exist rather than creating it.
-                    store.Open(OpenFlags.OpenExistingOnly);
+                    // A store that does not exist, such as CurrentUser Root on Linux, opens empty.
+                    store.Open(OpenFlags.ReadOnly);
                     X509Certificate2Collection collection = store.Certificates;
                     for (int i = 0; i < collection.Count; i++)
                     {

@@ -68,6 +68,30 @@ namespace Sig.Crypto
             signedAttributesVector.Add(AttributesHelper.WrapBioBlocks(bioBlocks));
         }
 
+        /// <summary>
+        /// The bio key is the random AES key encrypted under the preliminary hash, so both come from
+        /// the same document.
+        /// </summary>
+        public void AddBioText(byte[] preliminaryHash, byte[] bioKey, string bioText)
+        {
+            if (preliminaryHash == null)
+            {
+                logger.Error("Null argument.");
+                return;
+            }
+            AddBioText(bioKey, bioText);
+        }
+
+        public void AddBioBlocks(byte[] preliminaryHash, byte[] bioKey, byte[] bioBlocks)
+        {
+            if (preliminaryHash == null)
+            {
+                logger.Error("Null argument.");
+                return;
+            }
+            AddBioBlocks(bioKey, bioBlocks);
+        }
+
         public void AddNotaryCert(X509Certificate2 notaryCert)
         {
             if (notaryCert == null)

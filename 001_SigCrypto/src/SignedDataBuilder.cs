@@ -10,6 +10,9 @@ using Org.BouncyCastle.Utilities.Collections;
 
 using X500Name = Org.BouncyCastle.Asn1.X509.X509Name;
 using BouncyX509Cert = Org.BouncyCastle.X509.X509Certificate;
+using SignedData = Org.BouncyCastle.Asn1.Cms.SignedData;
+using SignerInfo = Org.BouncyCastle.Asn1.Cms.SignerInfo;
+using ContentInfo = Org.BouncyCastle.Asn1.Cms.ContentInfo;
 
 namespace Sig.Crypto
 {

@@ -16,6 +16,8 @@ using Org.BouncyCastle.Tsp;
 using Org.BouncyCastle.Asn1.X9;
 using Org.BouncyCastle.Math;
 using System.Net.Http;
+using SignedData = Org.BouncyCastle.Asn1.Cms.SignedData;
+using SignerInfo = Org.BouncyCastle.Asn1.Cms.SignerInfo;
 
 namespace Sig.Crypto
 {

@@ -1,6 +1,6 @@
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Tree node with a native address, which is the key used to look it up and free it.

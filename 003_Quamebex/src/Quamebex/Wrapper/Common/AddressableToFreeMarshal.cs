@@ -1,6 +1,6 @@
 using LanguageExt;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Packs node addresses into a length-prefixed pointer array whose node owns the listed nodes.

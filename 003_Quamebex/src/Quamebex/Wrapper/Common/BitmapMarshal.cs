@@ -1,7 +1,7 @@
 using LanguageExt;
 using SkiaSharp;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Converts between encoded image bytes, Skia images and PNG streams, using None where decoding

@@ -1,8 +1,7 @@
 using System.Runtime.InteropServices;
 using LanguageExt;
-using Quamebex.Wrapper.Common;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Copies byte arrays between managed memory and unmanaged HGlobal blocks.
@@ -50,6 +49,18 @@ public static class ByteMarshal
         var bytes = new byte[length];
         Marshal.Copy(payload, bytes, 0, length);
         return bytes;
+    }
+
+    /// <summary>
+    /// Writes a 4-byte length and then the bytes, the layout FromLengthPrefixedHArray reads. The
+    /// caller must register or free the pointer.
+    /// </summary>
+    public static nint ToLengthPrefixedHArray(byte[] data)
+    {
+        var ptrData = Marshal.AllocHGlobal(4 + data.Length);
+        Marshal.WriteInt32(ptrData, data.Length);
+        Marshal.Copy(data, 0, ptrData + 4, data.Length);
+        return ptrData;
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Tree node that disposes a managed object when its branch is freed.

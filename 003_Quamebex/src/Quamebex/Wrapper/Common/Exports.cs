@@ -1,8 +1,7 @@
 using LanguageExt;
 using NLog;
-using Quamebex.Wrapper.Common;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Entry points callable from native code; each returns a plain int or pointer so no exception

@@ -1,4 +1,4 @@
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Converts between bool and C-style ints: flags map true to 1, results map true to 0 and false to

@@ -1,6 +1,6 @@
 using LanguageExt;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 public static class GCHandleMarshal
 {
@@ -37,5 +37,24 @@ public static class GCHandleMarshal
     private static Try<System.Runtime.InteropServices.GCHandle> TryGetHandle(nint handle)
     {
         return () => System.Runtime.InteropServices.GCHandle.FromIntPtr(handle);
+    }
+}
+
+/// <summary>
+/// Extension forms of GCHandleMarshal for the wrappers that call them on a handle or an object.
+/// </summary>
+public static class GCHandleMarshalEx
+{
+    public static Option<T> GetInstance<T>(this nint handle) where T : class
+    {
+        return GCHandleMarshal.GetInstance<T>(handle);
+    }
+
+    /// <summary>
+    /// An object of another type gives None.
+    /// </summary>
+    public static Option<T> GetInstance<T>(this object o) where T : class
+    {
+        return Prelude.Optional(o as T);
     }
 }

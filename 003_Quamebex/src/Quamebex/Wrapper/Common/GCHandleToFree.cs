@@ -1,6 +1,6 @@
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Tree node that frees a GCHandle; its address is the handle's IntPtr form, so native code can

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Tree node for memory from Marshal.AllocHGlobal, released with FreeHGlobal.

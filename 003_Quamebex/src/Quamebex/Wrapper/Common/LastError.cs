@@ -1,4 +1,4 @@
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Holds one process-wide error code that native callers read after a failed call.

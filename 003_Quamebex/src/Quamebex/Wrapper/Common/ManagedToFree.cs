@@ -1,6 +1,6 @@
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Tree node that only holds a managed value; freeing it releases nothing.

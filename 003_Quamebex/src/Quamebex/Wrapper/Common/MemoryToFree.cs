@@ -1,6 +1,6 @@
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Node of the ownership tree: freeing a node frees its children first, then itself.

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 using LanguageExt;
 using NLog;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 public static class MemoryTree
 {

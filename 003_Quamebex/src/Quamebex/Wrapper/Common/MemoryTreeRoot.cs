@@ -1,4 +1,4 @@
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Root of the tree; owns no resource, so freeing it only frees its children.

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 using LanguageExt;
 using LanguageExt.Common;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 public static partial class PtrArrayMarshal
 {

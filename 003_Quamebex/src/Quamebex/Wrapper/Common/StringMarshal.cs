@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using LanguageExt;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Converts strings to and from UTF-8 in COM task memory.
@@ -31,5 +31,13 @@ public static class StringMarshal
     internal static void Free(nint ptr)
     {
         Marshal.FreeCoTaskMem(ptr);
+    }
+}
+
+public static class StringMarshalEx
+{
+    public static Option<string> ToManagedString(this nint ptr)
+    {
+        return StringMarshal.ToManagedString(ptr);
     }
 }

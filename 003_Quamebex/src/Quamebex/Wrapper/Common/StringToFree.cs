@@ -1,6 +1,6 @@
 using LanguageExt;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Tree node for a UTF-8 string in task memory, freed with FreeCoTaskMem.

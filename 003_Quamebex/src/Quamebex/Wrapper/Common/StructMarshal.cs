@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using LanguageExt;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 public static class StructMarshal
 {

@@ -1,6 +1,6 @@
 using LanguageExt;
 
-namespace Quamebex.Wrapper.Common;
+namespace Sig.Wrapper.Common;
 
 /// <summary>
 /// Blocks the calling thread until the task completes.

@@ -1,5 +1,3 @@
-using SigDeviceAPI;
-using SigSignAPI;
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -15,7 +13,6 @@ using static Sig.Wrapper.Common.GCHandleToFree;
 using static Sig.Wrapper.Common.AddressableToFree;
 using static Sig.Wrapper.Common.GCHandleMarshal;
 using Sig.Wrapper.Common;
-using PdfView;
 using LanguageExt;
 using static LanguageExt.Prelude;
 using SignerInfo = Org.BouncyCastle.Asn1.Cms.SignerInfo;
@@ -392,6 +389,7 @@ namespace Sig.Crypto.Wrapper
         [UnmanagedCallersOnly]
         public static IntPtr GetSignedAttributesBioBlocks(IntPtr signedAttributes)
             => GetSignedAttributesBioBlocksNet(signedAttributes)
+                .Do(AddToMemoryTree)
                 .Match(
                     x => (IntPtr)(AddressableToFree)x,
                     LastError.SetReturnZero(-1)
@@ -409,6 +407,7 @@ namespace Sig.Crypto.Wrapper
         [UnmanagedCallersOnly]
         public static IntPtr GetSignedAttributesBioKey(IntPtr signedAttributes)
             => GetSignedAttributesBioKeyNet(signedAttributes)
+                .Do(AddToMemoryTree)
                 .Match(
                     x => (IntPtr)(AddressableToFree)x,
                     LastError.SetReturnZero(-1)
@@ -445,6 +444,7 @@ namespace Sig.Crypto.Wrapper
         [UnmanagedCallersOnly]
         public static IntPtr GetSignedAttributesContentDigest(IntPtr signedAttributes)
             => GetSignedAttributesContentDigestNet(signedAttributes)
+                .Do(AddToMemoryTree)
                 .Match(
                     x => (IntPtr)(AddressableToFree)x,
                     LastError.SetReturnZero(-1)
@@ -630,6 +630,7 @@ namespace Sig.Crypto.Wrapper
 
         static IntPtr GetSignedAttributesNotaryInfoNet(IntPtr signedAttributes)
             => GetSignedAttributesString(signedAttributes, attrs => AttributesHelper.GetNotaryInfo(attrs))
+                .Do(AddToMemoryTree)
                 .Match(
                     x => (IntPtr)(AddressableToFree)x,
                     LastError.SetReturnZero(-1)

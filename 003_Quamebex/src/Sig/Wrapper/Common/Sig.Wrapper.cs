@@ -1,4 +1,3 @@
-using SigPdfClient;
 using System;
 using System.Runtime.InteropServices;
 

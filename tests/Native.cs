@@ -1,0 +1,42 @@
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+namespace SigSignAPI.Wrapper.Tests;
+
+/// <summary>
+/// Reaches the exports the way a native host does: a function pointer to the
+/// [UnmanagedCallersOnly] method, found by type and method name, and native memory for the data.
+/// </summary>
+static class Native
+{
+    public static nint Fn(string type, string name) =>
+        Type.GetType(type + ", SigSignAPI.Wrapper", true)!
+            .GetMethod(name, BindingFlags.Public | BindingFlags.Static)!
+            .MethodHandle.GetFunctionPointer();
+
+    public const string Common = "Sig.Wrapper.Common.Exports";
+    public const string Crypto = "Sig.Crypto.Wrapper.Exports";
+
+    /// <summary>A length-prefixed copy of the bytes; the test frees it.</summary>
+    public static nint Lp(byte[] data)
+    {
+        var p = Marshal.AllocHGlobal(4 + data.Length);
+        Marshal.WriteInt32(p, data.Length);
+        Marshal.Copy(data, 0, p + 4, data.Length);
+        return p;
+    }
+
+    public static byte[] FromLp(nint p)
+    {
+        Assert.NotEqual(0, p);
+        var data = new byte[Marshal.ReadInt32(p)];
+        Marshal.Copy(p + 4, data, 0, data.Length);
+        return data;
+    }
+
+    public static nint Utf8(string s) => Marshal.StringToCoTaskMemUTF8(s);
+
+    public static string? Str(nint p) => Marshal.PtrToStringUTF8(p);
+
+    public static byte[] Data(string name) => File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "data", name));
+}
