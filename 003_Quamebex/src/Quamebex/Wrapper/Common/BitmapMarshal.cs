@@ -24,7 +24,7 @@ public static class BitmapMarshal
     /// <summary>
     /// Expects a 4-byte length followed by that many encoded bytes at the given address.
     /// </summary>
-    public static Option<SkiaSharp.SKImage> ToBitmapFromLengthPrefixedImage(nint image)
+    public static Option<SkiaSharp.SKImage> ToBitmapFromLengthPrefixedImage(this nint image)
     {
         return ByteMarshal.FromLengthPrefixedHArray(image)
             .Map(ByteMarshal.ToMemoryStream)
