@@ -4,7 +4,7 @@ using Grpc.Net.Client;
 using LanguageExt;
 using NLog;
 using Sig.Crypto;
-using Sig.PdfService;
+using Quamebex.PdfService;
 using SkiaSharp;
 using System;
 using System.Collections.Generic;
@@ -161,7 +161,7 @@ namespace Sig.PdfClient
 
        static GrpcChannelOptions GetChannelOptions()
         {
-            var pemStr = Sig.PdfService.Certificate.Read();
+            var pemStr = Quamebex.PdfService.Certificate.Read();
             var octets = Encoding.Default.GetBytes(pemStr);
             var cert = PemHelper.GetCertificate(octets);
 
@@ -1128,6 +1128,13 @@ namespace Sig.PdfClient
                 })
                 .ToOption();
         }
+
+        /// <summary>
+        /// The path the print args name, else a temporary copy of the loaded document.
+        /// </summary>
+        Task<Option<string>>
+        toDocPathAsync(PrintArgs printArgs) =>
+            printArgs.path.Match(path => Task.FromResult(Some(path)), () => toTmpPathAsync());
 
         async internal Task<int?>
         PrintDocAs(PrintArgs printArgs)

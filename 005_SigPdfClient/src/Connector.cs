@@ -37,7 +37,7 @@ namespace Sig.PdfClient
         {
             // The jar lookup yields an Option. Start runs only when a start info is found,
             // otherwise NotFound logs an error and the process is not started.
-            _ = Sig.PdfService.Jar.StartInfo.Get(port, timeout)
+            _ = Quamebex.PdfService.Jar.StartInfo.Get(port, timeout)
                 .Map(startInfo => new Process {StartInfo = startInfo})
                 .Do(Start)
                 .IfNone(NotFound);

@@ -22,6 +22,11 @@ namespace Sig.PdfClient
 
         internal static Text Of(Map<int, string> pageTexts) => new Text(false, pageTexts);
 
+        /// <summary>
+        /// The text of each extracted page, in page order.
+        /// </summary>
+        public IEnumerable<string> Pages() => pageTexts.Values;
+
         // ReSharper disable once PossibleMultipleEnumeration
         public override string ToString() =>
             pageTexts.ToSeq()

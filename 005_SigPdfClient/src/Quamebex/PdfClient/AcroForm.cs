@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Quamebex.PdfClient {
+namespace Sig.PdfClient {
   /// <summary>
   /// /AcroForm
   /// </summary>

@@ -1,4 +1,4 @@
-namespace Quamebex.PdfClient {
+namespace Sig.PdfClient {
   internal class TextAppearance: ITextAppearance {
     public Font Font { get; internal set; }
     public int FontSize { get; internal set; }

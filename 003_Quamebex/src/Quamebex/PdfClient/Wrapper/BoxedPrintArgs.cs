@@ -1,8 +1,8 @@
-namespace Quamebex.PdfClient.Wrapper;
+namespace Sig.PdfClient.Wrapper;
 
 internal class BoxedPrintArgs
 {
-    public PrintArgs? printArgs;
+    public PrintArgs printArgs;
     /// <summary>
     /// Requires printArgs to be set; replaces it with the result of PrintService and returns this
     /// for chaining.

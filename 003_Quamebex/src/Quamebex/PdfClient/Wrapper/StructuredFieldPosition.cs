@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace Quamebex.PdfClient.Wrapper;
+namespace Sig.PdfClient.Wrapper;
 
 /// <summary>
 /// No StructLayout attribute, so field order here is the layout Size reports; reordering fields

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace Quamebex.PdfClient.Wrapper;
+namespace Sig.PdfClient.Wrapper;
 
 /// <summary>
 /// Sequential layout keeps this field order for native code; adding or reordering fields changes

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using SigPdfClient;
 using Sig.Wrapper.Common;
 using LanguageExt;
 using System.Dynamic;
