@@ -101,6 +101,9 @@ namespace Sig.PdfClient
             if (await Connector.IsSocketConnectable(address, port, timeout).NoSync())
                 return true;
 
+            // A refused connect fails at once, so each probe waits out its timeout before the next.
+            await Task.Delay(timeout).NoSync();
+
             // Recursion depth equals count, which is small here; each step waits for the previous
             // probe.
             return await DoConnectionAttempts(address, port, timeout, --count);
@@ -692,7 +695,7 @@ namespace Sig.PdfClient
             var position = field.Positions;
             // Only the first position is kept; with no positions the default Position message is
             // passed on.
-            f.Position = new FieldPosition(position.FirstOrDefault());
+            f.Position = new FieldPosition(position.FirstOrDefault(new Com.So.PdfService.Position()));
             f.IsReadOnly = field.CommonFlags.FieldFlags.ReadOnly;
 
             return f;

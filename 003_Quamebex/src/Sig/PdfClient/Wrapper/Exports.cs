@@ -123,15 +123,7 @@ namespace Sig.PdfClient.Wrapper
         }
 
         [UnmanagedCallersOnly]
-        public static nint DownloadPdf() =>
-            Lock(() =>
-            {
-                var mayClient = GetClient();
-                return mayClient
-                    .Map(client => client.DownloadPdfAsync().Result)
-                    .Map(ByteMarshal.ToLengthPrefixedHArray)
-                    .Match(identity, LastError.SetReturnZero(-1));
-            });
+        public static nint DownloadPdf() => DownloadPdfNet();
 
         [UnmanagedCallersOnly]
         public static int TerminateService() => TerminateServiceNet();
@@ -143,6 +135,8 @@ namespace Sig.PdfClient.Wrapper
                 var client = GetClient();
                 return client
                     .Map(client => client.TerminateService())
+                    // The service is gone: the next call builds a new client, which starts it again.
+                    .Do(_ => Exports.client = None)
                     .Map(F.ResultToInt)
                     .Match(identity, LastError.SetReturn(-1));
             });
