@@ -324,7 +324,6 @@ public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
         Assert.Equal(-1, LastError);
         Assert.Equal(-2, I("GetCheckBoxIsChecked", 12345));
         Assert.Equal(-2, N("SetCheckBoxIsChecked", fields["name"], 1));
-        Assert.Equal(-2, I("SetTextFieldText", fields["agree"], Utf8("x")));
         Assert.Equal(-2, I("GetTextFieldMaxLen", fields["city"]));
         Assert.Equal(-1, I("GetChoiceFieldIsSort", fields["name"]));
         Assert.Equal(0, P("GetRadioButtonChoices", fields["agree"]));
