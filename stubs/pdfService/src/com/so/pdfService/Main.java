@@ -36,6 +36,7 @@ public final class Main {
     private static final AtomicInteger running = new AtomicInteger();
     private static volatile long lastCall = System.nanoTime();
     private static volatile boolean stop;
+    private static Server server;
 
     public static void main(String[] args) throws Exception {
         System.setProperty("java.awt.headless", "true");
@@ -48,7 +49,7 @@ public final class Main {
 
         PdfServiceImpl service = new PdfServiceImpl();
         SslContextBuilder tls = SslContextBuilder.forServer(resource("ca-cert.pem"), resource("server-key.pem"));
-        Server server = NettyServerBuilder
+        server = NettyServerBuilder
             .forAddress(new InetSocketAddress(InetAddress.getLoopbackAddress(), port))
             .sslContext(GrpcSslContexts.configure(tls, SslProvider.OPENSSL).build())
             .addService(ServerInterceptors.intercept(service, Main::track))
@@ -64,8 +65,9 @@ public final class Main {
         System.exit(0);
     }
 
-    /** Ends the service once the current replies are sent (Terminate). */
+    /** Stops listening at once and ends the service once the current replies are sent (Terminate). */
     static void stop() {
+        server.shutdown();
         stop = true;
     }
 

@@ -105,8 +105,8 @@ final class PdfServiceImpl extends PdfServiceGrpc.PdfServiceImplBase {
 
     @Override
     public void terminate(TerminateRequest request, StreamObserver<TerminateReply> reply) {
-        run(reply, () -> reply.onNext(TerminateReply.getDefaultInstance()), null);
         Main.stop();
+        run(reply, () -> reply.onNext(TerminateReply.getDefaultInstance()), null);
     }
 
     // ---- pages and text
