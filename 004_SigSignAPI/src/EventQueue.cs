@@ -10,12 +10,12 @@ namespace Sig.SignAPI
         private static Queue<string> eventQueue = new Queue<string>();
         internal static void ClearAllEvents()
         {
-            eventQueue.Clear();
+            lock (eventQueue) eventQueue.Clear();
         }
 
         internal static void AddEvent(string evnt)
         {
-            eventQueue.Enqueue(evnt);
+            lock (eventQueue) eventQueue.Enqueue(evnt);
         }
 
         /// <summary>
@@ -24,9 +24,13 @@ namespace Sig.SignAPI
         /// </summary>
         public static string GetEvents()
         {
-            var all = string.Join(",", eventQueue.ToArray());
-            ClearAllEvents();
-            return all;
+            // The pad's events are added from the driver's threads while a host reads.
+            lock (eventQueue)
+            {
+                var all = string.Join(",", eventQueue.ToArray());
+                ClearAllEvents();
+                return all;
+            }
         }
     }
 }

@@ -74,3 +74,14 @@ public static class ByteMarshal
         return HGlobalToFree.Of(ptrData);
     }
 }
+
+/// <summary>
+/// Extension form of <see cref="ByteMarshal.FromHArray"/>, as the device wrapper calls it.
+/// </summary>
+public static class ByteMarshalEx
+{
+    public static Option<byte[]> FromHArray(this nint head, int length)
+    {
+        return ByteMarshal.FromHArray(head, length);
+    }
+}

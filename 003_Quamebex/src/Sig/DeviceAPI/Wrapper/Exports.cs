@@ -1,5 +1,3 @@
-using Sig.Core.Common;
-using Sig.Core.Extension;
 using NLog;
 using SkiaSharp;
 using System;
@@ -10,8 +8,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
-using Sig.Crypto.Helper.Constants;
-using Sig.Crypto.Constants.Shared;
 using Sig.DeviceAPI.Helper;
 using Sig.DeviceCom.Constants;
 using Sig.Crypto.Extensions;
@@ -20,8 +16,6 @@ using LanguageExt;
 using Sig.DeviceAPI.Helper.Extensions;
 using Sig.DeviceAPI.Helper.Extension;
 using Sig.DeviceAPI.Helper.Models;
-using Sig.Crypto.Options;
-using Sig.Crypto.Classes;
 using Sig.Wrapper.Common;
 
 namespace Sig.DeviceAPI.Wrapper;
@@ -62,7 +56,8 @@ public static partial class Exports
         _driver?.Dispose();
 
         logger.Debug("Freeing Memory initiated ...");
-        var res = Sig.Wrapper.Common.Imports.FreeAll();
+        MemoryTree.Free();
+        var res = 0;
 
         logger.Debug("Freeing Returned error = {err}", res);
         // Cleared last so the next export call builds a fresh HID driver through GetDriver.
@@ -219,10 +214,12 @@ public static partial class Exports
 
     /// <summary>
     /// The PNG bytes are decoded into a GDI+ bitmap and turned into an HBITMAP. The handle is
-    /// registered for freeing by the memory tree.
+    /// registered for freeing by the memory tree. HBITMAPs are Windows' own, so elsewhere this
+    /// yields a zero pointer with -1.
     /// </summary>
     private static IntPtr GetSignatureImageAsHBitmapNet(int width, int height) =>
         ReadEncodedSignatureImage(width, height)
+            .Filter(_ => OperatingSystem.IsWindows())
             .Map(octets => new Bitmap(new MemoryStream(octets)))
             .Map(bitmap => bitmap.GetHbitmap())
             .Map(HBitmapToFree.Of)
@@ -405,7 +402,7 @@ public static partial class Exports
     [UnmanagedCallersOnly]
     public static IntPtr SetFinalDocumentHash32Blocking(IntPtr _32octets, int swSign) =>
         _32octets.FromHArray(32)
-            .Map(hash => GetDriver().SetFinalDocumentHashBlocking(hash, swSign != 0))
+            .Map(hash => StructuredSetFinalDocHashResult.Of(GetDriver().SetFinalDocumentHashBlocking(hash, swSign != 0)))
             .Match(MemReturn, LastError.SetReturnZero(-1));
 
     #endregion
@@ -514,7 +511,7 @@ public static partial class Exports
     [UnmanagedCallersOnly]
     public static int CheckConnectedDevice(IntPtr deviceName) => CheckConnectedDeviceNet(deviceName)
         .Map(F.BoolToInt)
-        .Match(LastError.SetReturn(), LastError.SetReturn());
+        .Match(Prelude.identity, LastError.SetReturn());
 
     /// <summary>
     /// Left carries an error code, Right the connection flag. A null name gives -1, a driver error
@@ -731,7 +728,7 @@ public static partial class Exports
     [UnmanagedCallersOnly]
     public static int GetFileInfoSize(IntPtr fileInfo) => fileInfo.GetInstance<RefPadFileInfo>()
         .Map(x => x.Size)
-        .Match(LastError.SetReturn(), LastError.SetReturn(-1));
+        .Match(Prelude.identity, LastError.SetReturn(-1));
 
     /// <summary>
     ///     Unmanaged export to delete file from filesystem with file info
@@ -1175,10 +1172,7 @@ public static partial class Exports
         if (error != Error.OK)
         {
             logger.Warn("An error occurred while getting the time: {e}.", error);
-            // The error is recorded but execution falls through. The caller still gets a timestamp
-            // built from whatever the driver left in the out value, so it must check the last
-            // error rather than the returned number.
-            LastError.SetReturn((int)error)();
+            return LastError.SetReturn((int)error)();
         }
 
         // Converted through DateTimeOffset, which takes the offset from the DateTime's Kind. A
@@ -1870,7 +1864,7 @@ public static partial class Exports
     /// </summary>
     private static Either<Error, HGlobalToFree> ToHeapArrayOrGeneralFailure(IEnumerable<AddressableToFree> addressables)
     {
-        var mayList = addressables.AdressablesToHArray();
+        var mayList = addressables.ToHArray();
         return mayList.Match<Either<Error, HGlobalToFree>>(x => x, () => Error.INVALID_HANDLE_VALUE);
     }
 
@@ -1958,20 +1952,15 @@ public static partial class Exports
     /// <returns>SKColor[] data</returns>
     private static SKColor[] ConvertToSKColors(nint data)
     {
-        // get buffer en copy numbers
-        var buffers = new int[12];
-        // Reads exactly 12 ints (48 bytes) from the caller's pointer, not 12 bytes. A null or
-        // shorter buffer is not checked here, so the caller must supply at least 48 readable
-        // bytes.
-        Marshal.Copy(data, buffers, 0, 12);
+        // get buffer en copy numbers: 6 RGB565 words, 12 bytes
+        var buffers = new short[6];
+        Marshal.Copy(data, buffers, 0, 6);
 
-        // parse int to string and then get SKColor for each value in array
+        // expand each word's 5-6-5 bits of red, green and blue to 8 bits
         var skColors = new SKColor[buffers.Length];
-        // Each int is formatted as lowercase hex without padding and parsed by SkiaSharp as a
-        // colour string. For example 0xFF0000 becomes "ff0000", read as opaque red. A value whose
-        // hex form is not a length SKColor.Parse accepts makes the parse throw.
         for (var i = 0; i < buffers.Length; i++)
-            skColors[i] = SKColor.Parse(buffers[i].ToString("x"));
+            skColors[i] = new SKColor((byte)((buffers[i] >> 11 & 0x1F) * 255 / 31), (byte)((buffers[i] >> 5 & 0x3F) * 255 / 63),
+                                      (byte)((buffers[i] & 0x1F) * 255 / 31));
 
         return skColors;
     }
