@@ -16,6 +16,7 @@ static class Native
 
     public const string Common = "Sig.Wrapper.Common.Exports";
     public const string Crypto = "Sig.Crypto.Wrapper.Exports";
+    public const string Device = "Sig.DeviceAPI.Wrapper.Exports";
 
     /// <summary>A length-prefixed copy of the bytes; the test frees it.</summary>
     public static nint Lp(byte[] data)
