@@ -3,7 +3,7 @@
 //
 // The pad: an 800x480 colour display (a button bar takes the lowest 80 rows), 154.2 x 92.5 mm, a
 // 4096x4096 touch sensor, serial number SIM-000001. It keeps an RSA key and a self-signed
-// certificate, made when first used, that sign the final document hash and encrypt the AES key of
+// certificate, made when the first driver starts, that sign the final document hash and encrypt the AES key of
 // the bio data; its files live in memory. When a capture starts (Driver.StartSignatureMode), the
 // simulated signer writes one fixed stroke inside the signature rectangle as soon as a flow waits
 // for SignFinished (or after one second): SignStarted, the stroke's pen events, SignImgChanged and
@@ -14,6 +14,8 @@
 //   SimulatedPad.PressButton(ButtonKind.Ok)              presses a button (raises ButtonEvent)
 //   SimulatedPad.Pen(x, y, PenEventType.PenDown)         puts the pen on the display at (x, y)
 //                                                        (PenUp lifts it; raises PenEvent)
+//   SimulatedPad.Tap(x, y)                               pen down and up at (x, y), e.g. on a
+//                                                        button a simple dialog drew there
 //   SimulatedPad.Scroll(isPageNumber, number)            scrolls or asks for a page (ScrollEvent)
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -55,6 +57,12 @@ namespace Sig.DeviceAPI
         public static void PressButton(ButtonKind kind) => Connected?.RaiseButton(kind);
 
         public static void Pen(int x, int y, PenEventType type) => Connected?.RaisePen(x, y, type);
+
+        public static void Tap(int x, int y)
+        {
+            Pen(x, y, PenEventType.PenDown);
+            Pen(x, y, PenEventType.PenUp);
+        }
 
         public static void Scroll(bool isPageNumber, int number) => Connected?.RaiseScroll(isPageNumber, number);
 
