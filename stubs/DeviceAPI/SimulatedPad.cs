@@ -3,11 +3,11 @@
 //
 // The pad: an 800x480 colour display (a button bar takes the lowest 80 rows), 154.2 x 92.5 mm, a
 // 4096x4096 touch sensor, serial number SIM-000001. It keeps an RSA key and a self-signed
-// certificate, made when the first driver starts, that sign the final document hash and encrypt the AES key of
-// the bio data; its files live in memory. When a capture starts (Driver.StartSignatureMode), the
-// simulated signer writes one fixed stroke inside the signature rectangle as soon as a flow waits
-// for SignFinished (or after one second): SignStarted, the stroke's pen events, SignImgChanged and
-// SignFinished (only while IsSignFinishedEnabled).
+// certificate, made when the first driver starts, that sign the final document hash and encrypt
+// the AES key of the bio data; its files live in memory. When a capture starts
+// (Driver.StartSignatureMode), the simulated signer writes one fixed stroke inside the signature
+// rectangle as soon as a flow waits for SignFinished (or after one second): SignStarted, the
+// stroke's pen events, SignImgChanged and SignFinished (only while IsSignFinishedEnabled).
 //
 // What a person does on the pad, a host or test does through these calls; each reaches the
 // driver that is connected (the one made last and not yet disposed):
