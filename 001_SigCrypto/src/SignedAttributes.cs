@@ -92,6 +92,12 @@ namespace Sig.Crypto
             AddBioBlocks(bioKey, bioBlocks);
         }
 
+        /// <summary>
+        /// The bio text compressed by the caller, kept in the bio text attribute.
+        /// </summary>
+        public void AddBioTextZipped(byte[] preliminaryHash, byte[] bioKey, string bioTextCompressed)
+            => AddBioText(preliminaryHash, bioKey, bioTextCompressed);
+
         public void AddNotaryCert(X509Certificate2 notaryCert)
         {
             if (notaryCert == null)

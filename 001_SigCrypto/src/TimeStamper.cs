@@ -105,6 +105,9 @@ namespace Sig.Crypto
             return signedData2;
         }
 
+        public static Task<System.Security.Cryptography.Pkcs.SignedCms> StampFirstSignerInfoAsync(System.Security.Cryptography.Pkcs.SignedCms cmsSignedData, HashAlgorithmName digestAlgo, string TSA_address = null)
+            => Task.Run(() => StampFirstSignerInfo(cmsSignedData, digestAlgo, TSA_address));
+
         public static System.Security.Cryptography.Pkcs.SignedCms StampFirstSignerInfo(System.Security.Cryptography.Pkcs.SignedCms cmsSignedData, HashAlgorithmName digestAlgo, string TSA_address = null)
         {
 

@@ -42,6 +42,28 @@ namespace Sig.SignAPI
                 .Do(response => driver.LoadLicensestring(response.Output));
         }
 
+        /// <summary>
+        /// The licence of the software this SDK runs in, as DalveRix finds it for that product,
+        /// its licence extensions and the custom licence folder. A valid one is kept and passed
+        /// on as Set does; anything else leaves the licence as it was and gives false.
+        /// </summary>
+        internal static bool CheckParentSoftware(IDriver driver, string softwareName, string licenseExtensions,
+            bool isNextGenDevice, string customLicensePath)
+        {
+            if (softwareName == null) return false;
+            var sol = new DalveRix.Sol(softwareName, string.Empty);
+            sol.setLicenseExtensions(licenseExtensions ?? string.Empty);
+            sol.setIfnextGenDevice(isNextGenDevice);
+            sol.setCustomLicPath(customLicensePath);
+            var result = sol.check();
+            if (!result.IsValid) return false;
+
+            licenseCheckResult = new LicenseCheckResult(result.Output, result.IsValid, result.IsDemo);
+            driver?.LoadLicensestring(result.Output);
+            SetClientDemoStamp(() => ClientShallStamp);
+            return true;
+        }
+
         private static CheckLicense checkWithLicenseChecker => LicenseChecker.Check;
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Sig.SignAPI
         ? signatureField 
         : await fieldPosition.ToEither<Fail>(Failed.ToAddSignatureField)
           .BindAsync(theFieldPosition => 
-            client.AddSignatureField(name, theFieldPosition))
+            ClientAdapter.AddSignatureField(client, name, theFieldPosition))
           .BindAsync(_ => client.GetSignatureField(name)).NoSync();
     }
     

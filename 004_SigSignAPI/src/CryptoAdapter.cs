@@ -2,7 +2,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using LanguageExt;
 using Sig.Crypto;
-using Hash = Sig.Crypto.Hash;
 
 namespace Sig.SignAPI
 {

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using static LanguageExt.Prelude;
+using Error = Sig.DeviceAPI.Error;
 
 namespace Sig.SignAPI
 {
@@ -71,7 +72,7 @@ namespace Sig.SignAPI
             else
             {
                 var docSignRectangle = mayDocSignRectangle.IfNoneUnsafe(() => null as SignAPI.DocSign.Rectangle);
-                var displaySizeSansBar = signArgs.displaySizeSansBar;
+                var displaySizeSansBar = DisplayHelper.GetDisplaySizeSansBar(Driver);
                 var crop = signArgs.behaviour.Exists(b => b.crop);
 
                 var (rectangle, scrollX, scrollY) = (await CalcSignatureRectangle(signFieldPosition, docSignRectangle, displaySizeSansBar).NoSync())
@@ -190,7 +191,7 @@ namespace Sig.SignAPI
 
             switch (docSignRectangle)
             {
-                case SizeRectangle sizeRectangle:
+                case DocSign.SizeRectangle sizeRectangle:
                     {
                         // Picks a zoom factor under which the field, measured in display dots at
                         // render resolution, matches the requested size.

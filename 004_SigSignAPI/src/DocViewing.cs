@@ -6,6 +6,7 @@ using Sig.SignAPI.Zoom;
 using SkiaSharp;
 using static LanguageExt.Prelude;
 using static Sig.DeviceAPI.ButtonKind;
+using Error = Sig.DeviceAPI.Error;
 namespace Sig.SignAPI;
 
 /// <summary>

@@ -11,7 +11,6 @@ using Sig.DeviceAPI.Helper;
 using SkiaSharp;
 using static LanguageExt.Prelude;
 using Error = Sig.DeviceAPI.Error;
-using Hash = Sig.Crypto.Hash;
 
 namespace Sig.SignAPI
 {
@@ -153,7 +152,7 @@ namespace Sig.SignAPI
     }
 
     internal static Either<Fail, string> GetTextualBioData(
-      this IDriver driver, int format) => 
+      this IDriver driver, int format = 0) => 
       driver.ReadSignatureBiometricData(out string bioString, format) == Error.OK
       && !string.IsNullOrWhiteSpace(bioString) 
         ? bioString 

@@ -184,4 +184,16 @@ namespace Sig.SignAPI
     internal override string Message 
       => "Failed to get the AcroForm.";
   }
+  
+  internal sealed class FailedToGetSignatureField : Fail
+  {
+    internal override string Message 
+      => "Failed to find a signature field in the AcroForm.";
+  }
+  
+  internal sealed class FailedToAddSignatureField : Fail
+  {
+    internal override string Message 
+      => "Failed to add signature field.";
+  }
 }

@@ -20,11 +20,9 @@ using static Sig.SignAPI.Helper.ImageHelper;
 using static Sig.DeviceAPI.ButtonKind;
 using static Sig.SignAPI.Behaviour;
 using static Sig.SignAPI.SigningFactory;
-using SignArgs = Sig.SignAPI.SigningFactory.SignArgs;
 using LanguageExt;
 using static LanguageExt.Prelude;
 using Sig.SignAPI.CustomCrypto;
-using Sig.Crypto.CertificateHandling;
 
 namespace Sig.SignAPI
 {
@@ -180,7 +178,7 @@ namespace Sig.SignAPI
        
 
         internal static async Task<Either<Fail, bool>> EitherFinishSigning(Driver driver, IClient client, SignatureField signatureField,
-            Option<SignatureInfo> signatureInfo, Option<Behaviour> behaviour) =>
+            Option<SignatureInfo> signatureInfo = default, Option<Behaviour> behaviour = default) =>
             await 
                 Right<Fail, SignatureField>(signatureField)
                 .BindAsync(b => PrepareSignatureAndSignedAttributes(driver, client, GetBehaviourOrDefault(behaviour), b.Position, b, GetSignatureInfoOrDefault(signatureInfo))

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using LanguageExt;
 using Sig.DeviceAPI.Wacom;
 using static LanguageExt.Prelude;
-using SigCrypto;
 
 namespace Sig.SignAPI
 {

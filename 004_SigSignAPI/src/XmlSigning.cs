@@ -24,7 +24,9 @@ using static Helper.ImageHelper;
 using static Zoom.FactorFinder;
 using static PdfClient.IClientEx;
 using static Zoom.Factors;
-using Rectangle = DocSign.Rectangle;
+using DocSignRectangle = DocSign.Rectangle;
+using Error = DeviceAPI.Error;
+using Font = System.Drawing.Font;
 using Unit = LanguageExt.Unit;
 
 internal partial class XmlSigning : Signing
@@ -261,7 +263,7 @@ internal partial class XmlSigning : Signing
 
                 var signratio = (FieldPosition.Column1 - FieldPosition.Column0) / (FieldPosition.Row1 - FieldPosition.Row0);
                 var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(Statics[Count].SignatureDisplayPlacement, signratio);
-                Rectangle rectangle = Rectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
+                DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
 
                 Behaviour behaviour1 = Behaviour.GetDefault()
                     .SignInDocument(rectangle, true)
@@ -521,7 +523,7 @@ internal partial class XmlSigning : Signing
             signatureInfo.Reason = FilteredPlaceholder.Reason is null ? "" : FilteredPlaceholder.Reason;
             var signratio = FilteredFieldPositions[Count].fieldPosition.Width / FilteredFieldPositions[Count].fieldPosition.Height;
             var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(FilteredPlaceholder.SignatureDisplayPlacement, signratio);
-            Rectangle rectangle = Rectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
+            DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
 
             Behaviour behaviour = Behaviour.GetDefault()
                 .SignInDocument(rectangle, true)
@@ -1031,7 +1033,7 @@ internal partial class XmlSigning : Signing
             }
             var signratio = (field.Position.Column1 - field.Position.Column0) / (field.Position.Row1 - field.Position.Row0);
             var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(digSigs[Count].SignatureDisplayPlacement, signratio);
-            Rectangle rectangle = Rectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
+            DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
 
             Behaviour behaviour = Behaviour.GetDefault()
               .SignInDocument(rectangle, true)
@@ -1380,7 +1382,7 @@ internal partial class XmlSigning : Signing
     }
 
     async Task<Option<(SKRect rectangle, int restrictedScrollX, int restrictedScrollY)>> CalcSignatureRectangle(
-        FieldPosition signFieldPosition, Rectangle docSignRectangle, (int sansBarWidth, int sansBarHeight) displaySizeSansBar)
+        FieldPosition signFieldPosition, DocSignRectangle docSignRectangle, (int sansBarWidth, int sansBarHeight) displaySizeSansBar)
     {
         var (sansBarWidth, sansBarHeight) = displaySizeSansBar;
         var (dotWidth, dotHeight) = GetPixelSize(Driver);
@@ -1390,7 +1392,7 @@ internal partial class XmlSigning : Signing
             return None;
         }
 
-        if (docSignRectangle is SizeRectangle sizeRectangle)
+        if (docSignRectangle is DocSign.SizeRectangle sizeRectangle)
         {
             var factor = Find(sizeRectangle.Width, sizeRectangle.Height,
                 dotWidth * renderFactor * signFieldPosition.Width, dotHeight * renderFactor * signFieldPosition.Height);
@@ -1531,8 +1533,8 @@ internal partial class XmlSigning : Signing
             // A Fail from finishing maps to Repeat, so the same field is offered again. Right
             // false maps to fail.
             return r.Match(
-                arg => Returnstatus.Repeat,
-                r => r ? Returnstatus.success : Returnstatus.fail);
+                Right: ok => ok ? Returnstatus.success : Returnstatus.fail,
+                Left: _ => Returnstatus.Repeat);
         }
         else
         {

@@ -38,6 +38,19 @@ namespace SimpledialogFrameWork
         ComboBox,
         LabelBox,
         ListBox,
+        // The names the signing dialog uses.
+        SDFW_BUTTON = Button,
+        SDFW_CHECKBOX = CheckBox,
+        SDFW_RADIOBUTTON = RadioButton,
+        SDFW_TEXTFIELD = TextField,
+        SDFW_LABEL = Label,
+        SDFW_IMAGE = Image,
+        SDFW_RECTANGLE = Rectangle,
+        SDFW_RICHTEXT = RichText,
+        SDFW_BOX = Box,
+        SDFW_COMBOBOX = ComboBox,
+        SDFW_LIST = ListBox,
+        SDFW_KEYBOARD = KeyBoard,
     }
 
     /// <summary>
@@ -45,7 +58,8 @@ namespace SimpledialogFrameWork
     /// </summary>
     public enum NumberOfMessageBoxButtons
     {
-        One, Two, Three
+        One, Two, Three,
+        SDFW_OK = One
     }
 
     /// <summary>
@@ -63,7 +77,9 @@ namespace SimpledialogFrameWork
     public enum DispalyOPtion
     {
         RetainPreviousImage = 0,
-        ClearPreviousImage = 1
+        ClearPreviousImage = 1,
+        SDFW_NoTrigger = RetainPreviousImage,
+        SDFW_Trigger = ClearPreviousImage
     }
 
     public enum DispalyBuffer
@@ -105,7 +121,8 @@ namespace SimpledialogFrameWork
         InvalidComponentType,
         NoSignBoxIsActive,
         SignatureCaptureActive,
-        UnknownPad
+        UnknownPad,
+        OK = SUCCESS
     }
 
     /// <summary>

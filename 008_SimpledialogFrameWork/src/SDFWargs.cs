@@ -53,7 +53,7 @@ namespace SimpledialogFrameWork
         /// <param name="Clikd_ChkdState">Button clicked or CheckBox/RadioButton checked state.</param>
         /// <param name="RadBtnGroupNo">Radio Button Group Number</param>
         /// <param name="kytxt">Text on key if key pressed, else Empty String is passed</param>
-        public SDFWargs(string ScnName, SDFWComponentType Comp, string CompName, bool Clikd_ChkdState, int RadBtnGroupNo, string kytxt, bool SgBxIsActive = false)
+        public SDFWargs(string ScnName, SDFWComponentType Comp, string CompName, bool Clikd_ChkdState, int RadBtnGroupNo = 0, string kytxt = "", bool SgBxIsActive = false)
         {
 
             SceneName = ScnName;

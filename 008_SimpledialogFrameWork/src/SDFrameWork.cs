@@ -905,7 +905,7 @@ namespace SimpledialogFrameWork
         /// For keyboards, Scene_KeyBoardName is the keyboard name and ComponentName is not used.
         /// For every other type, it is the scene name.
         /// </summary>
-        public Error DeleteElement( SDFWComponentType CompType, string Scene_KeyBoardName, string ComponentName )
+        public Error DeleteElement( SDFWComponentType CompType, string Scene_KeyBoardName, string ComponentName = null )
         {
             if( CompType == SDFWComponentType.KeyBoard )
             {
@@ -1037,7 +1037,7 @@ namespace SimpledialogFrameWork
                     }
 
                     Button.Enabled = Enable;
-                    compImage = Button.Image( falsePressed: false );
+                    compImage = Button.Image( pressed: false );
                     compLocation = Button.LocationTup;
                     break;
 

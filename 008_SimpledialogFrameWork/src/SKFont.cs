@@ -11,14 +11,6 @@ using System.Runtime.CompilerServices;
 
 namespace SimpledialogFrameWork
 {
-    public enum FontStyle
-    {
-        Normal,
-        Italic,
-        Bold,
-        Underline
-    }
-
     /// <summary>
     /// Maps between the library's single-value style, System.Drawing and Skia styles; unknown
     /// values fall back to regular.

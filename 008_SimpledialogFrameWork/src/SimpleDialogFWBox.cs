@@ -51,27 +51,27 @@ namespace SimpledialogFrameWork
         // ReSharper disable once UnusedMember.Global
         public Color BoxColor
         {
-            get => ToSysDrawColor(ColorArgb32);
+            get => ColorArgb32.ToSysDrawColor();
             set => ColorArgb32 = value.ToUArgb();
         }
         
         // ReSharper disable once UnusedMember.Global
         public Color LineColor
         {
-            get => ToSysDrawColor(LineColorArgb32);
+            get => LineColorArgb32.ToSysDrawColor();
             set => LineColorArgb32 = value.ToUArgb();
         }
         
         public Color DisabledColor
         {
-            get => ToSysDrawColor(DisabledColorArgb32);
+            get => DisabledColorArgb32.ToSysDrawColor();
             set => DisabledColorArgb32 = value.ToUArgb();
         }
         
         // ReSharper disable once UnusedMember.Global
         public Color BackGroundColor
         {
-            get => ToSysDrawColor(BackgroundColorArgb32);
+            get => BackgroundColorArgb32.ToSysDrawColor();
             set => BackgroundColorArgb32 = value.ToUArgb();
         }
 

@@ -38,18 +38,18 @@ namespace SimpledialogFrameWork
         // ReSharper disable once UnusedMember.Global
         public Color BoxColor
         {
-            get => ToSysDrawColor(BoxColorArgb32);
+            get => BoxColorArgb32.ToSysDrawColor();
             set => BoxColorArgb32 = value.ToUArgb();
         }
         // ReSharper disable once UnusedMember.Global
         public Color DisabledColor
         {
-            get => ToSysDrawColor(DisabledColorArgb32);
+            get => DisabledColorArgb32.ToSysDrawColor();
             set => DisabledColorArgb32 = value.ToUArgb();
         }
         public Color BackGroundColor
         {
-            get => ToSysDrawColor(BackgroundColorArgb32);
+            get => BackgroundColorArgb32.ToSysDrawColor();
             set => BackgroundColorArgb32 = value.ToUArgb();
         }
     }

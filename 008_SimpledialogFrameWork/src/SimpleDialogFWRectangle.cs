@@ -25,7 +25,7 @@ namespace SimpledialogFrameWork
         
         public Color color
         {
-            get => ToSysDrawColor(ColorArgb32);
+            get => ColorArgb32.ToSysDrawColor();
             set => ColorArgb32 = value.ToUArgb();
         }
     }

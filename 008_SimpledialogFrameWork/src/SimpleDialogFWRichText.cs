@@ -40,13 +40,13 @@ namespace SimpledialogFrameWork
         public Color BoxColor
         {
             // The int cast keeps all four bytes, so the alpha survives the round trip.
-            get => ToSysDrawColor(BoxColorArgb32);
+            get => BoxColorArgb32.ToSysDrawColor();
             set => BoxColorArgb32 = value.ToUArgb();
         }
 
         public Color BackGroundColor
         {
-            get => ToSysDrawColor(BackgroundColorArgb32);
+            get => BackgroundColorArgb32.ToSysDrawColor();
             set => BackgroundColorArgb32 = value.ToUArgb();
         }
         

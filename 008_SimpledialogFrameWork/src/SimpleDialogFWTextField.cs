@@ -38,13 +38,13 @@ namespace SimpledialogFrameWork
         // ReSharper disable once UnusedMember.Global
         public Color BoxColor
         {
-            get => ToSysDrawColor(BoxColorArgb32);
+            get => BoxColorArgb32.ToSysDrawColor();
             set => BoxColorArgb32 = value.ToUArgb();
         }
 
         public Color BackGroundColor
         {
-            get => ToSysDrawColor(BackgroundColorArgb32);
+            get => BackgroundColorArgb32.ToSysDrawColor();
             set => BackgroundColorArgb32 = value.ToUArgb();
         }
         

@@ -102,6 +102,9 @@ namespace Sig.DeviceAPI
         /// <summary>Keeps the driver licence file for DriverInfo.GetDriverCert.</summary>
         public Error LoadLicense(string path) => Run(() => DriverInfo.Certificate = File.ReadAllBytes(path));
 
+        /// <summary>The licence string the signing API passes on; the pad keeps it.</summary>
+        public Error LoadLicensestring(string licence) => Show("licence", licence ?? "");
+
         public Error CalibrateSensor() => Error.OK;
 
         /// <summary>Shows what was uploaded: the simple dialog's buffer goes to the display.</summary>

@@ -26,6 +26,7 @@ namespace Sig.DeviceAPI
         Error ReadSignatureRTC(out DateTime time);
         Error GetButtonConfig(out ButtonBar bar, ButtonBarMode mode = ButtonBarMode.Sign);
         Error SetButtonConfig(ButtonBar bar, bool persist);
+        Error LoadLicensestring(string licence);
     }
 
     /// <summary>How the signature image is drawn: colours are ARGB.</summary>
@@ -195,6 +196,8 @@ namespace Sig.DeviceAPI
     {
         internal static byte[] Certificate = [];
         public static byte[] GetDriverCert() => Certificate;
+        /// <summary>The simulated pad never stamps a demo mark itself.</summary>
+        public static bool MayDemoStamp() => false;
     }
 }
 

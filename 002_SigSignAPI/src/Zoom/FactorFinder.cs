@@ -5,7 +5,7 @@ namespace Sig.SignAPI.Zoom
 	internal class FactorFinder
 	{
 
-		internal static double Find(Rectangle rectangle, Rectangle subRectangle) => Find((double)rectangle.Width, (double)rectangle.Height, (double)subRectangle.Width, (double)subRectangle.Height);
+		internal static double Find(System.Drawing.Rectangle rectangle, System.Drawing.Rectangle subRectangle) => Find((double)rectangle.Width, (double)rectangle.Height, (double)subRectangle.Width, (double)subRectangle.Height);
 		/// <summary>
 		/// The larger of the width and height ratios, e.g. 800x600 over 400x200 gives max(2,3)=3.
 		/// </summary>

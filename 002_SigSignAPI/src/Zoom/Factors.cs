@@ -26,7 +26,6 @@ namespace Sig.SignAPI.Zoom
 		{
 			var toBePruned = stack
 				.OrderBy(x => x.Item2)
-				.Where(x => x.Item1 != Level.Custom)
 				.First()
 				.Item1;
 			return stack

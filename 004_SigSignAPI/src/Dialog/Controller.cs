@@ -1,5 +1,4 @@
 using LanguageExt;
-using SigDialog;
 using SkiaSharp;
 using SkiaSharp.Views.Desktop;
 using System;

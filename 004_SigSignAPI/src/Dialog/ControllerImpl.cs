@@ -18,6 +18,7 @@ using static LanguageExt.Prelude;
 using Driver = Sig.DeviceAPI.Driver;
 using RadioButton = Sig.SignAPI.Dialog.RadioButton;
 using TextField = Sig.SignAPI.Dialog.TextField;
+using Error = SimpledialogFrameWork.Error;
 
 namespace Sig.SignAPI.Dialog;
 
@@ -255,7 +256,7 @@ internal class ControllerImpl : Controller, IDisposable
 			return false;
 		}
 
-		if (fw.ShowMessageBox(Heading, Message, NoOfButtons, ButtonStrings) != Error.OK)
+		if (fw.ShowMessageBox(Heading, Message, (SimpledialogFrameWork.NumberOfMessageBoxButtons)NoOfButtons, ButtonStrings) != Error.OK)
 		{
 			logger.Error("ShowMessageBox returned error");
 			return false;
@@ -1764,7 +1765,7 @@ internal class ControllerImpl : Controller, IDisposable
 	private async void SDialogFrameWorkEventsHandler(object? sender, SDFWargs e)
 	{
 		if (Pages == null || fw == null) return;
-		var DArgss = new DialogArgs(e.SceneName, e.ComponentName, e.Component, DisPlayedPageNo);
+		var DArgss = new DialogArgs(e.SceneName, e.ComponentName, (ComponentType)e.Component, DisPlayedPageNo);
 		if (e.SceneName == "TextCapture" || e.SceneName == "TextCaptureHandWriting")
 		{
 			//Either the textcapture via handwriting or textcapture via keyboard
@@ -2020,7 +2021,7 @@ internal class ControllerImpl : Controller, IDisposable
 					// Append reports false when the field's character limit is reached.
 					if (!b)
 						fw.ShowMessageBox("Warning", "Maximum characters Reached",
-							NumberOfMessageBoxButtons.SDFW_OK, "Ok");
+							SimpledialogFrameWork.NumberOfMessageBoxButtons.SDFW_OK, "Ok");
 				}
 
 				break;

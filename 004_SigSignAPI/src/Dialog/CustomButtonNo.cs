@@ -9,4 +9,5 @@ public enum CustomButtonNo
     Button2,
     Button3,
     Button4,
+    None,
 }

@@ -7,4 +7,5 @@ public enum TextCapture
 {
     Keyboard,
     Handwriting,
+    none,
 }

@@ -9,5 +9,6 @@ public enum Level
     FitHeight,
     FitWidth,
     Maximum,
-    Intermediate
+    Intermediate,
+    original
 }

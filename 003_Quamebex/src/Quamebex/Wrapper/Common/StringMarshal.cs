@@ -40,4 +40,12 @@ public static class StringMarshalEx
     {
         return StringMarshal.ToManagedString(ptr);
     }
+
+    /// <summary>
+    /// Null for a null pointer.
+    /// </summary>
+    public static string? ToNullableString(this nint ptr)
+    {
+        return StringMarshal.ToManagedString(ptr).IfNoneUnsafe((string?)null);
+    }
 }

@@ -16,6 +16,7 @@ using static LanguageExt.Prelude;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
 using DocSignRectangle = Sig.SignAPI.DocSign.Rectangle;
+using SignatureField = Sig.PdfClient.SignatureField;
 
 namespace Sig.SignAPI.Wrapper;
 
@@ -1142,7 +1143,7 @@ public static partial class Exports
     /// Returns 0 on success and -1 when no dialog controller can be obtained. The last error is set
     /// in both cases.
     /// </summary>
-    private static int DialogSetProperty(Action<Properties> setProperty)
+    private static int DialogSetProperty(Action<Dialog.Properties> setProperty)
     {
         var theDialogController = GetDialogController();
         var theProperties = theDialogController.Map(c => c.Properties);
@@ -1155,7 +1156,7 @@ public static partial class Exports
     /// Null or missing strings give 0 and set the last error. Otherwise the native string is
     /// registered in MemoryTree.
     /// </summary>
-    private static IntPtr DialogGetPropertyString(Func<Properties, LanguageExt.Option<string>> getString)
+    private static IntPtr DialogGetPropertyString(Func<Dialog.Properties, LanguageExt.Option<string>> getString)
     {
         var theString = DialogGetProperty(getString);
         var addressable = theString.Bind(StringToFree.Of);
@@ -1167,12 +1168,12 @@ public static partial class Exports
     /// <summary>
     /// A null property value becomes None, so the getters report it as a failure.
     /// </summary>
-    private static LanguageExt.Option<T> DialogGetProperty<T>(Func<Properties, T> getProperty)
+    private static LanguageExt.Option<T> DialogGetProperty<T>(Func<Dialog.Properties, T> getProperty)
     {
         return DialogGetProperty(p => Optional(getProperty(p)));
     }
     
-    private static LanguageExt.Option<T> DialogGetProperty<T>(Func<Properties, LanguageExt.Option<T>> getProperty)
+    private static LanguageExt.Option<T> DialogGetProperty<T>(Func<Dialog.Properties, LanguageExt.Option<T>> getProperty)
     {
         return 
             GetDialogController()

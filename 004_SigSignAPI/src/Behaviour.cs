@@ -1,0 +1,166 @@
+namespace Sig.SignAPI
+{
+    using System;
+    using LanguageExt;
+    using Sig.DeviceAPI;
+    using SkiaSharp;
+    using Stamp;
+    using static LanguageExt.Prelude;
+
+    /// <summary>
+    /// How a signature is made. The setters change this instance and return it for chaining; the
+    /// SetEither* steps of a signing run return a changed copy.
+    /// </summary>
+    public abstract class Behaviour
+    {
+
+        internal bool swSign = true;
+
+        internal Action<byte[]> digestAction;
+
+        internal bool useTSA = false;
+
+        internal string addressTSA = null;
+
+        internal DocSign.Rectangle docSignRectangle = null;
+
+        internal bool crop = true;
+
+        internal Option<Rectangle> rectangle = None;
+
+        internal TextBuilder stampTextBuilder = DefaultTextBuilder.Build;
+
+        internal SKTypeface stampTextTypeFace = SKTypeface.Default;
+
+        internal SKColor stampTextColor = SKColors.Gray;
+
+        internal bool stampDesired = false;
+
+        internal SKImage externalSignatureImage = null;
+
+        internal int imageQFactor = 1;
+
+        internal byte[] eitherPreliminaryHash;
+
+        internal byte[] eitherEncryptedAesKey;
+
+        internal string eitherBioTextCompressed;
+
+        /// <summary>
+        /// Raised by Click; a signing run waits for it as for a pad button.
+        /// </summary>
+        internal event UiClick uiClick;
+
+        public static Behaviour GetDefault() => new DefaultBehaviour();
+
+        public Behaviour DoHardwareSign()
+        {
+            swSign = false;
+            return this;
+        }
+
+        public Behaviour DoDigestAction(Action<byte[]> digestAction)
+        {
+            this.digestAction = digestAction;
+            return this;
+        }
+
+        public Behaviour UseTSA(string address = null)
+        {
+            useTSA = true;
+            addressTSA = address;
+            return this;
+        }
+
+        public Behaviour SignInDocument(DocSign.Rectangle docSignRectangle, bool crop = true)
+        {
+            this.docSignRectangle = docSignRectangle;
+            this.crop = crop;
+
+            return this;
+        }
+
+        /// <summary>
+        /// The signature rectangle on the pad.
+        /// </summary>
+        public Behaviour UseRectangle(Rectangle rectangle)
+        {
+            this.rectangle = Optional(rectangle);
+            return this;
+        }
+
+        /// <summary>
+        /// An image used in place of the one the pad captures.
+        /// </summary>
+        public Behaviour SetSignatureImage(SKImage signatureImage)
+        {
+            externalSignatureImage = signatureImage;
+            return this;
+        }
+
+        /// <summary>
+        /// The signature image is made this many times the field's size in points.
+        /// </summary>
+        public Behaviour SetImageQualityFactor(int imageQFactor)
+        {
+            this.imageQFactor = imageQFactor;
+            return this;
+        }
+
+        public Behaviour Stamp(SKColor? color = null, SKTypeface typeface = null, TextBuilder textBuilder = null)
+        {
+            stampDesired = true;
+            if (typeface != null)
+            {
+                stampTextTypeFace = typeface;
+            }
+            if (color != null)
+            {
+                stampTextColor = color.Value;
+            }
+            if (textBuilder != null)
+            {
+                stampTextBuilder = textBuilder;
+            }
+            return this;
+        }
+
+        /// <summary>
+        /// The stamp as System.Drawing describes it: a solid brush gives the colour, a font its
+        /// family.
+        /// </summary>
+        public Behaviour Stamp(System.Drawing.Brush brush, System.Drawing.Font font, TextBuilder textBuilder = null) =>
+            Stamp(brush is System.Drawing.SolidBrush solid ? new SKColor((uint)solid.Color.ToArgb()) : null,
+                font == null ? null : SKTypeface.FromFamilyName(font.FontFamily.Name),
+                textBuilder);
+
+        /// <summary>
+        /// Clicks a button for the signing run that waits on this behaviour.
+        /// </summary>
+        public Behaviour Click(ButtonKind kind)
+        {
+            uiClick?.Invoke(kind);
+            return this;
+        }
+
+        internal Behaviour SetEitherPreliminaryHash(byte[] preliminaryHash) =>
+            With(b => b.eitherPreliminaryHash = preliminaryHash);
+
+        internal Behaviour SetEitherEncryptedAesKey(byte[] encryptedAesKey) =>
+            With(b => b.eitherEncryptedAesKey = encryptedAesKey);
+
+        internal Behaviour SetEitherBioTextCompressed(string bioTextCompressed) =>
+            With(b => b.eitherBioTextCompressed = bioTextCompressed);
+
+        private Behaviour With(Action<Behaviour> change)
+        {
+            var copy = (Behaviour)MemberwiseClone();
+            change(copy);
+            return copy;
+        }
+    }
+
+    internal class DefaultBehaviour : Behaviour
+    {
+    }
+}
