@@ -18,6 +18,7 @@ static class Native
     public const string Crypto = "Sig.Crypto.Wrapper.Exports";
     public const string PdfClient = "Sig.PdfClient.Wrapper.Exports";
     public const string Device = "Sig.DeviceAPI.Wrapper.Exports";
+    public const string SignAPI = "Sig.SignAPI.Wrapper.Exports";
 
     /// <summary>A length-prefixed copy of the bytes; the test frees it.</summary>
     public static nint Lp(byte[] data)

@@ -2,9 +2,16 @@ namespace Sig.SignAPI
 {
     using System;
     using System.Drawing;
-
+    using LanguageExt;
+    using Sig.DeviceAPI;
+    using SkiaSharp;
     using Stamp;
+    using static LanguageExt.Prelude;
 
+    /// <summary>
+    /// How a signature is made. The setters change this instance and return it for chaining; the
+    /// SetEither* steps of a signing run return a changed copy.
+    /// </summary>
     public abstract class Behaviour
     {
 
@@ -27,6 +34,27 @@ namespace Sig.SignAPI
         internal Brush stampTextBrush = Brushes.Gray;
 
         internal bool stampDesired = false;
+
+        internal Option<Rectangle> rectangle = None;
+
+        internal SKTypeface stampTextTypeFace = SKTypeface.Default;
+
+        internal SKColor stampTextColor = SKColors.Gray;
+
+        internal SKImage externalSignatureImage = null;
+
+        internal int imageQFactor = 1;
+
+        internal byte[] eitherPreliminaryHash;
+
+        internal byte[] eitherEncryptedAesKey;
+
+        internal string eitherBioTextCompressed;
+
+        /// <summary>
+        /// Raised by Click; a signing run waits for it as for a pad button.
+        /// </summary>
+        internal event UiClick uiClick;
 
         public static Behaviour GetDefault() => new DefaultBehaviour();
 
@@ -63,16 +91,73 @@ namespace Sig.SignAPI
             if (font != null)
             {
                 stampTextFont = font;
+                stampTextTypeFace = SKTypeface.FromFamilyName(font.FontFamily.Name);
             }
             if (brush != null)
             {
                 stampTextBrush = brush;
+                if (brush is SolidBrush solidBrush)
+                {
+                    stampTextColor = new SKColor((uint)solidBrush.Color.ToArgb());
+                }
             }
             if (textBuilder != null)
             {
                 stampTextBuilder = textBuilder;
             }
             return this;
+        }
+
+        /// <summary>
+        /// The signature rectangle on the pad.
+        /// </summary>
+        public Behaviour UseRectangle(Rectangle rectangle)
+        {
+            this.rectangle = Optional(rectangle);
+            return this;
+        }
+
+        /// <summary>
+        /// An image used in place of the one the pad captures.
+        /// </summary>
+        public Behaviour SetSignatureImage(SKImage signatureImage)
+        {
+            externalSignatureImage = signatureImage;
+            return this;
+        }
+
+        /// <summary>
+        /// The signature image is made this many times the field's size in points.
+        /// </summary>
+        public Behaviour SetImageQualityFactor(int imageQFactor)
+        {
+            this.imageQFactor = imageQFactor;
+            return this;
+        }
+
+        /// <summary>
+        /// Clicks a button for the signing run that waits on this behaviour.
+        /// </summary>
+        public Behaviour Click(ButtonKind kind)
+        {
+            uiClick?.Invoke(kind);
+            return this;
+        }
+
+        internal Behaviour SetEitherPreliminaryHash(byte[] preliminaryHash) =>
+            With(b => b.eitherPreliminaryHash = preliminaryHash);
+
+        internal Behaviour SetEitherEncryptedAesKey(byte[] encryptedAesKey) =>
+            With(b => b.eitherEncryptedAesKey = encryptedAesKey);
+
+        internal Behaviour SetEitherBioTextCompressed(string bioTextCompressed) =>
+            With(b => b.eitherBioTextCompressed = bioTextCompressed);
+
+        private Behaviour With(Action<Behaviour> change)
+        {
+            var copy = (Behaviour)MemberwiseClone();
+            change(copy);
+            return copy;
         }
     }
 
