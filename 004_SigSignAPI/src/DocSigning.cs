@@ -50,6 +50,9 @@ namespace Sig.SignAPI
                 return false;
             }
 
+            // The document viewer's button handler stops here, so buttons now belong to signing.
+            cancelAction?.Invoke();
+
             var mayDocSignRectangle = signArgs.behaviour.Bind(b => Optional(b.docSignRectangle));
             Error error;
             bool started;
@@ -61,6 +64,7 @@ namespace Sig.SignAPI
                 {
                     //do Standard HCL-Signature
                     logger.Info("Performing Standard Sign");
+                    signArgs.behaviour.Bind(b => b.rectangle).IfSome(SetRectangle);
                     error = Driver.StartSignatureMode(SignMode.StandardSign);
                     EventQueue.AddEvent("SignAsync | StartSignatureMode | " + error);
                     // A signature that is already captured also counts as started, so capture
@@ -173,8 +177,16 @@ namespace Sig.SignAPI
                 driver: Some(Driver),
                 behaviour: signArgs.behaviour)).NoSync();
 
-            // The overall result depends only on whether stopping the capture succeeds.
-            return DriverAdapter.StopCapture(Driver).IsRight;
+            // The document as it was before this signature, for a repeat.
+            var backup = await Client.DownloadPdfAsync().NoSync();
+            var signTask = GetSignTask(signArgs);
+
+            return await ContinueRepeatOrCancel(waitResult,
+                    signTask,
+                    GetFinishTask(signArgs),
+                    GetRepeatFromBackupTask(backup, signTask),
+                    () => DriverAdapter.StopCapture(Driver))
+                .NoSync();
         }
 
         async Task<Option<(SKRect rectangle, int scrollX, int scrollY)>> CalcSignatureRectangle(FieldPosition signFieldPosition, SignAPI.DocSign.Rectangle docSignRectangle, (int Width, int Height) displaySizeSansBar)

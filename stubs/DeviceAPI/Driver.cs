@@ -267,8 +267,9 @@ namespace Sig.DeviceAPI
         /// <summary>Serial number, signing time and final hash, once the pad has signed.</summary>
         public Error ReadSignatureNotaryInfo(out string notaryInfo)
         {
-            notaryInfo = signedHash is null ? null! : $"{SimulatedPad.Hardware.SerialNumber};{signedAt:O};{Convert.ToHexString(finalHash!)}";
-            return signedHash is null ? Error.Unknown : Error.OK;
+            // The pad vouches for the capture: its serial number and the time of the signature.
+            notaryInfo = stroke is null ? null! : $"{SimulatedPad.Hardware.SerialNumber};{signedAt:O}";
+            return stroke is null ? Error.Unknown : Error.OK;
         }
 
         public Error ReadSignaturePublicNotaryKey(out byte[] notaryKey)
