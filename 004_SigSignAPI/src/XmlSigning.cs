@@ -1396,7 +1396,7 @@ internal partial class XmlSigning : Signing
         {
             var factor = Find(sizeRectangle.Width, sizeRectangle.Height,
                 dotWidth * renderFactor * signFieldPosition.Width, dotHeight * renderFactor * signFieldPosition.Height);
-            SetLastZoomFactor(factor);
+            LastZoom = (Zoom.Level.Intermediate, factor);
         }
         else if (docSignRectangle is ZoomRectangle zoomRectangle)
         {
@@ -1415,7 +1415,7 @@ internal partial class XmlSigning : Signing
         var fitScale = scale * RectangleHelper.FindFitScale(sansBarWidth, sansBarHeight, scaledWidth, scaledHeight);
         var (width, height) = RectangleHelper.Rescale(signFieldPosition.Width, signFieldPosition.Height, fitScale);
         // Stored back relative to 72 dpi so GetFactor and later rendering agree.
-        SetLastZoomFactor(fitScale / renderFactor);
+        LastZoom = (Zoom.Level.Intermediate, fitScale / renderFactor);
 
         var mayScrollY = DocSigning.CalcScrollY(sansBarHeight, dotHeight, docSignRectangle, height);
         var mayScrollX = DocSigning.CalcScrollX(sansBarWidth, dotWidth, docSignRectangle, width);

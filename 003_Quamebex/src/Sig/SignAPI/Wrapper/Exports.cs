@@ -106,8 +106,9 @@ public static partial class Exports
     private static LanguageExt.Option<ISigning> DisposeXml(ISigning arg)
     {
         // The session is disposed and the field cleared before the new one is built, so at most
-        // one live session is held at a time.
-        signing.FirstOrDefault()!.Dispose();
+        // one live session is held at a time. A session on the client that the PdfClient exports
+        // share leaves that client to them.
+        signing.Filter(x => client.ForAll(c => c != x.Client)).Do(x => x.Dispose());
         signing = LanguageExt.Prelude.None;
         return SetAndGetSigningXml();
     }

@@ -1,0 +1,158 @@
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Xml.Linq;
+using Sig.DeviceAPI;
+using SkiaSharp;
+using static SigSignAPI.Wrapper.Tests.Native;
+
+namespace SigSignAPI.Wrapper.Tests;
+
+/// <summary>
+/// The XML signing jobs through the exports: an ESign document (tests/data/form.pdf as Base64)
+/// goes to StartXmlSigning, the simulated pad captures each entry, the host reads the signed XML
+/// and PDF back. On form.pdf page 0 "right column" is the placeholder text and "approval" the
+/// signature field.
+/// </summary>
+public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
+{
+    [StructLayout(LayoutKind.Sequential)]
+    struct Position
+    {
+        public double Row0, Column0, Row1, Column1;
+        public int PageNumber;
+        public double PageWidth, PageHeight;
+    }
+
+    static nint P(string type, string name) => ((delegate* unmanaged<nint>)Fn(type, name))();
+    static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
+    static int I(string type, string name) => ((delegate* unmanaged<int>)Fn(type, name))();
+    static int I(string type, string name, nint a) => ((delegate* unmanaged<nint, int>)Fn(type, name))(a);
+    static int SetSignFinishedIsEnabled(int enabled) => ((delegate* unmanaged<int, int>)Fn(Device, "SetSignFinishedIsEnabled"))(enabled);
+
+    const string Static = "<Static><Page>1</Page><X>2</X><Y>20</Y><Width>5</Width><Height>2</Height><Signer>Sam Static</Signer>"
+                          + "<Stamp><Color>#0000FF</Color><Font>DejaVu Sans</Font><Size>10</Size></Stamp></Static>";
+    const string Placeholder = "<Signature><Placeholder>right column</Placeholder><Width>3</Width><Height>1</Height><Signer>Pat Placeholder</Signer></Signature>";
+    const string DigSig = "<DigSig><FieldName>approval</FieldName><Signer>Dana DigSig</Signer></DigSig>";
+
+    static int StartXmlSigning(string entries) => I(SignAPI, "StartXmlSigning", Utf8(
+        $"<ESign><Signatures>{entries}</Signatures><PDF>{Convert.ToBase64String(Data("form.pdf"))}</PDF><AutoStartSig>1</AutoStartSig></ESign>"));
+
+    static string Events() => Marshal.PtrToStringAnsi(P(SignAPI, "GetEventQueue")) ?? "";
+
+    static XElement SignedXml() => XElement.Parse(Encoding.UTF8.GetString(FromLp(P(SignAPI, "GetSignedXml"))));
+
+    static Dictionary<string, nint> Fields()
+    {
+        var array = P(PdfClient, "GetAcroFormFields");
+        return Enumerable.Range(1, (int)Marshal.ReadIntPtr(array))
+            .Select(i => Marshal.ReadIntPtr(array, i * IntPtr.Size))
+            .ToDictionary(f => Str(P(PdfClient, "GetFieldName", f))!);
+    }
+
+    static Position PositionOf(nint field) => Marshal.PtrToStructure<Position>(P(PdfClient, "GetFieldPosition", field));
+
+    static int SignedAndValid(nint field) => I(Crypto, "GetSignatureIsValid", P(PdfClient, "GetSignatureFieldSignature", field));
+
+    /// <summary>Pixels of the 72 dpi page inside the field that match.</summary>
+    static int Count(SKBitmap page, Position p, Func<SKColor, bool> match) =>
+        (from x in Enumerable.Range((int)p.Column0 + 1, (int)(p.Column1 - p.Column0) - 2)
+         from y in Enumerable.Range((int)p.Row0 + 1, (int)(p.Row1 - p.Row0) - 2)
+         where match(page.GetPixel(x, y))
+         select 1).Count();
+
+    /// <summary>Presses a pad button once the simulated signer has started, as a person would.</summary>
+    static Task PressWhenSigning(ButtonKind kind) => Task.Run(() =>
+    {
+        for (var i = 0; i < 500 && !Events().Contains("DeviceAPI | SignStarted"); i++)
+            Thread.Sleep(20);
+        SimulatedPad.PressButton(kind);
+    });
+
+    [Fact]
+    public void SignsOneEntryOfEachKindAndGivesTheSignedXmlAndPdf()
+    {
+        Events();
+        Assert.Equal(0, StartXmlSigning(Static + Placeholder + DigSig));
+        Assert.Contains("SignAPI | XmlSigningUpdate | total 3 static 1 digsig 1 placeholder 1 skipped 0 signed 3", Events());
+
+        var xml = SignedXml();
+        var entries = xml.Element("Signatures")!.Elements().ToList();
+        Assert.Equal(["Static", "Signature", "DigSig"], entries.Select(e => e.Name.LocalName));
+        Assert.All(entries, e => Assert.Equal(("1", "1"), (e.Element("Signed")?.Value, e.Element("Found")?.Value)));
+        Assert.Equal("1", entries[1].Element("SignedProtocol")!.Element("Index")!.Value);
+
+        var pdf = FromLp(P(SignAPI, "GetPdfFromSignedXml"));
+        Assert.Equal(Convert.FromBase64String(xml.Element("PDF")!.Value), pdf);
+        Assert.Equal(0, I(PdfClient, "LoadPdf", Lp(pdf)));
+        var fields = Fields();
+        Assert.Equal(1, SignedAndValid(fields["approval"]));
+        Assert.Equal(1, SignedAndValid(fields["signFieldName0"]));
+        Assert.Equal(1, SignedAndValid(fields["right column_PageNo_0_Index_0"]));
+
+        // The static entry where its centimetres put it; the placeholder's box ends where the
+        // found text's reference area begins (DisplacementTLIndex 1).
+        var atStatic = PositionOf(fields["signFieldName0"]);
+        Assert.Equal((0, 56.0, 566.0, 198.0, 623.0), (atStatic.PageNumber, atStatic.Column0, atStatic.Row0, atStatic.Column1, atStatic.Row1));
+        var text = Marshal.PtrToStructure<Position>(Marshal.ReadIntPtr(P(PdfClient, "FindText", Utf8("right column")), IntPtr.Size));
+        var atPlaceholder = PositionOf(fields["right column_PageNo_0_Index_0"]);
+        Assert.Equal(text.Column0, atPlaceholder.Column1, 1.0);
+        Assert.Equal(text.Row0 - (text.Row1 - text.Row0), atPlaceholder.Row1, 1.0);
+        Assert.Equal(85.0, atPlaceholder.Column1 - atPlaceholder.Column0, 0.5);
+        Assert.Equal(28.0, atPlaceholder.Row1 - atPlaceholder.Row0, 0.5);
+
+        // The signature images are drawn there: the stroke, and the static entry's stamp in its colour.
+        using var page = SKBitmap.Decode(FromLp(((delegate* unmanaged<int, nint>)Fn(PdfClient, "RenderPageAsPng"))(0)));
+        bool Ink(SKColor c) => c.Red + c.Green + c.Blue < 600;
+        Assert.True(Count(page, atStatic, Ink) > 20);
+        Assert.True(Count(page, atPlaceholder, Ink) > 20);
+        Assert.True(Count(page, atStatic, c => c.Blue > c.Red + 60 && c.Blue > c.Green + 60) > 20);
+    }
+
+    [Fact]
+    public void MalformedXmlGivesOneAndNoSignedXml()
+    {
+        Assert.Equal(1, I(SignAPI, "StartXmlSigning", Utf8("<Order><Item>not an ESign</Item></Order>")));
+        Assert.Equal(0, P(SignAPI, "GetSignedXml"));
+    }
+
+    [Fact]
+    public void ThePdfExportsKeepTheirDocumentAfterStartXmlSigning()
+    {
+        // A failed start leaves no session, as in a host that has not signed yet.
+        Assert.Equal(1, I(SignAPI, "StartXmlSigning", Utf8("<ESign/>")));
+        Assert.Equal(0, I(PdfClient, "LoadPdf", Lp(Data("form.pdf"))));
+        var info = ((delegate* unmanaged<nint, nint, nint, nint, nint>)Fn(PdfClient, "GetSignatureInfoOf"))(
+            Utf8("Ann Signer"), Utf8("Approval"), Utf8("Berlin"), Utf8("ann@example.org"));
+        Assert.Equal(0, ((delegate* unmanaged<nint, nint, nint, int>)Fn(SignAPI, "SignSignatureField"))(
+            Fields()["approval"], info, P(SignAPI, "GetBehaviourDefault")));
+
+        Assert.Equal(0, StartXmlSigning(Placeholder));
+        Assert.Equal(2, I(PdfClient, "GetNumberOfPages"));
+        Assert.Equal(1, SignedAndValid(Fields()["approval"]));
+    }
+
+    [Fact]
+    public void NextOnThePadSkipsAnEntryAndCancelEndsTheJob()
+    {
+        Assert.Equal(0, SetSignFinishedIsEnabled(0));
+        try
+        {
+            Events();
+            var next = PressWhenSigning(ButtonKind.Next);
+            Assert.Equal(0, StartXmlSigning(Static));
+            next.Wait();
+            var skipped = SignedXml().Element("Signatures")!.Element("Static")!;
+            Assert.Equal(("0", "1"), (skipped.Element("Signed")!.Value, skipped.Element("Found")!.Value));
+
+            Events();
+            var cancel = PressWhenSigning(ButtonKind.Cancel);
+            Assert.Equal(1, StartXmlSigning(Static));
+            cancel.Wait();
+            Assert.Equal(0, P(SignAPI, "GetSignedXml"));
+        }
+        finally
+        {
+            SetSignFinishedIsEnabled(1);
+        }
+    }
+}
