@@ -1,4 +1,10 @@
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Security.Cryptography.Pkcs;
+using Sig.DeviceAPI;
+using Sig.SignAPI.Stamp;
+using Sig.Wrapper.Common;
+using SkiaSharp;
 using static SigSignAPI.Wrapper.Tests.Native;
 
 namespace SigSignAPI.Wrapper.Tests;
@@ -12,6 +18,9 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
     static nint P(string type, string name) => ((delegate* unmanaged<nint>)Fn(type, name))();
     static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
     static int I(string type, string name, nint a) => ((delegate* unmanaged<nint, int>)Fn(type, name))(a);
+    static int I(string type, string name, nint a, nint b) => ((delegate* unmanaged<nint, nint, int>)Fn(type, name))(a, b);
+    static int I(string type, string name, nint a, int b) => ((delegate* unmanaged<nint, int, int>)Fn(type, name))(a, b);
+    static nint Rectangle(string name, int a, int b, int c, int d) => ((delegate* unmanaged<int, int, int, int, nint>)Fn(SignAPI, name))(a, b, c, d);
 
     static Dictionary<string, nint> Fields()
     {
@@ -27,28 +36,170 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
     static int Sign(nint behaviour) =>
         ((delegate* unmanaged<nint, nint, nint, int>)Fn(SignAPI, "SignSignatureField"))(Fields()["approval"], Info(), behaviour);
 
+    static nint Signature() => P(PdfClient, "GetSignatureFieldSignature", Fields()["approval"]);
+
     /// <summary>The signature the field holds, as the crypto exports check it.</summary>
-    static int SignedAndValid()
+    static int SignedAndValid() => I(Crypto, "GetSignatureIsValid", Signature());
+
+    static SignedCms Cms() => (SignedCms)GCHandle.FromIntPtr(P(Crypto, "GetSignatureSignedCms", Signature())).Target!;
+
+    static nint Behaviour()
     {
-        var signature = P(PdfClient, "GetSignatureFieldSignature", Fields()["approval"]);
-        return I(Crypto, "GetSignatureIsValid", signature);
+        Assert.Equal(0, I(PdfClient, "LoadPdf", Lp(Data("form.pdf"))));
+        return P(SignAPI, "GetBehaviourDefault");
     }
 
-    static void Load() => Assert.Equal(0, I(PdfClient, "LoadPdf", Lp(Data("form.pdf"))));
+    static string Events()
+    {
+        var events = P(SignAPI, "GetEventQueue");
+        var text = Marshal.PtrToStringAnsi(events)!;
+        Marshal.FreeHGlobal(events);
+        return text;
+    }
+
+    /// <summary>Collects the queued events until the pad's pen has left the display.</summary>
+    static string UntilPenUp()
+    {
+        var all = "";
+        for (var i = 0; i < 200 && !all.Contains("PenUp"); i++, Thread.Sleep(50))
+            all += Events();
+        Assert.Contains("PenUp", all);
+        return all;
+    }
 
     [Fact]
     public void SignsAFieldOnThePadWithTheDefaultBehaviour()
     {
-        Load();
-        Assert.Equal(0, Sign(P(SignAPI, "GetBehaviourDefault")));
+        Assert.Equal(0, Sign(Behaviour()));
         Assert.Equal(1, SignedAndValid());
 
-        var signature = P(PdfClient, "GetSignatureFieldSignature", Fields()["approval"]);
-        var attrs = P(Crypto, "GetSignerInfoSignedAttributes", P(Crypto, "GetSignedCmsFirstSignerInfo", P(Crypto, "GetSignatureSignedCms", signature)));
+        var attrs = P(Crypto, "GetSignerInfoSignedAttributes", P(Crypto, "GetSignedCmsFirstSignerInfo", P(Crypto, "GetSignatureSignedCms", Signature())));
         Assert.NotNull(Str(P(Crypto, "GetSignedAttributesBioText", attrs)));
         Assert.NotEmpty(FromLp(P(Crypto, "GetSignedAttributesBioKey", attrs)));
         Assert.NotNull(Str(P(Crypto, "GetSignedAttributesDeviceSerialNumber", attrs)));
         Assert.NotNull(Str(P(Crypto, "GetSignedAttributesNotaryInfo", attrs)));
         Assert.True(((delegate* unmanaged<nint, long>)Fn(Crypto, "GetSignedAttributesDeviceTime"))(attrs) > 0);
+    }
+
+    [Fact]
+    public void TimestampsTheSignatureAtTheGivenAuthority()
+    {
+        using var authority = new Tsa.TimeStampAuthority("http://localhost:50079/");
+        var behaviour = Behaviour();
+        Assert.Equal(0, I(SignAPI, "SetBehaviourUseTsa", behaviour, Utf8("http://localhost:50079/")));
+        Assert.Equal(0, Sign(behaviour));
+        Assert.Equal(1, SignedAndValid());
+        Assert.Contains(Cms().SignerInfos[0].UnsignedAttributes.Cast<CryptographicAttributeObject>(),
+            a => a.Oid.Value == "1.2.840.113549.1.9.16.2.14");
+    }
+
+    [Fact]
+    public void SignsWithAnExternalImageOnAPadRectangleAndThePadsKey()
+    {
+        var behaviour = Behaviour();
+        using var blue = new SKBitmap(120, 40);
+        blue.Erase(SKColors.Blue);
+        Assert.Equal(0, I(SignAPI, "SetBehaviourExternalSignatureImage", behaviour, Lp(blue.Encode(SKEncodedImageFormat.Png, 100).ToArray())));
+        Assert.NotEqual(0, P(SignAPI, "GetRectangleStandard"));
+        Assert.Equal(0, I(SignAPI, "SetBehaviourUseRectangle", behaviour, Rectangle("GetRectangleFromTopLeft", 10, 20, 50, 20)));
+        Assert.Equal(0, I(SignAPI, "SetBehaviourDoHardwareSign", behaviour));
+        Events();
+        Assert.Equal(0, Sign(behaviour));
+        Assert.Equal(1, SignedAndValid());
+
+        // The pen wrote inside the rectangle (top 10 mm, left 20 mm, 50 x 20 mm; 800 dots on 154.2 mm).
+        var dot = 154.2 / 800;
+        foreach (var pen in UntilPenUp().Split(',').Where(e => e.Contains("PenDown")).Select(e => e.Split(' ')))
+        {
+            Assert.InRange(int.Parse(pen[^2]), 20 / dot, 70 / dot);
+            Assert.InRange(int.Parse(pen[^1]), 10 / dot, 30 / dot);
+        }
+        // The signature shows the external image, not the pad's stroke.
+        var field = new double[4]; // row0, column0, row1, column1
+        Marshal.Copy(P(PdfClient, "GetFieldPosition", Fields()["approval"]), field, 0, 4);
+        using var page = SKBitmap.Decode(FromLp(((delegate* unmanaged<int, nint>)Fn(PdfClient, "RenderPageAsPng"))(0)));
+        var pixel = page.GetPixel((int)(field[1] + field[3]) / 2, (int)(field[0] + field[2]) / 2 + 5);
+        Assert.True(pixel.Blue > 200 && pixel.Red < 80, pixel.ToString());
+    }
+
+    [Fact]
+    public void HostClicksCancelOrRepeatWhileThePadWaits()
+    {
+        Assert.Equal(0, ((delegate* unmanaged<int, int>)Fn(Device, "SetSignFinishedIsEnabled"))(0));
+        try
+        {
+            var behaviour = Behaviour();
+            Events();
+            var cancelled = Task.Run(() => Sign(behaviour));
+            UntilPenUp();
+            Assert.Equal(0, I(SignAPI, "SetBehaviourClick", behaviour, (int)ButtonKind.Cancel));
+            Assert.Equal(-1, cancelled.Result);
+            Assert.Equal(0, Signature());
+
+            var repeated = Task.Run(() => Sign(behaviour));
+            UntilPenUp();
+            Assert.Equal(0, I(SignAPI, "SetBehaviourClick", behaviour, (int)ButtonKind.Repeat));
+            UntilPenUp();
+            Assert.Equal(0, I(SignAPI, "SetBehaviourClick", behaviour, (int)ButtonKind.Done4_5_OrSignCompleted));
+            Assert.Equal(0, repeated.Result);
+            Assert.Equal(1, SignedAndValid());
+        }
+        finally
+        {
+            ((delegate* unmanaged<int, int>)Fn(Device, "SetSignFinishedIsEnabled"))(1);
+        }
+    }
+
+    [Fact]
+    public void SignsInTheDocumentViewAtAZoomLevelOrASize()
+    {
+        var behaviour = Behaviour();
+        var zoomed = ((delegate* unmanaged<int, int, int, nint>)Fn(SignAPI, "GetDocSignRectangleFromTopLeftAndZoomLevel"))(10, 10, 2);
+        Assert.Equal(0, I(SignAPI, "SetDocSignRectangleColor", zoomed, unchecked((int)0x4000FF00)));
+        Assert.Equal(0, I(SignAPI, "SetDocSignRectangleBorderColor", zoomed, unchecked((int)0xFF0000FF)));
+        Assert.Equal(0, I(SignAPI, "SetDocSignRectangleBorderWidth", zoomed, 3));
+        Assert.Equal(0, ((delegate* unmanaged<nint, nint, int, int>)Fn(SignAPI, "SetBehaviourSignInDocument"))(behaviour, zoomed, 1));
+        Events();
+        Assert.Equal(0, Sign(behaviour));
+        Assert.Equal(1, SignedAndValid());
+        Assert.Contains("SignAsync | StartSignatureMode | OK", UntilPenUp());
+
+        behaviour = Behaviour();
+        var sized = Rectangle("GetDocSignRectangleFromBottomRightAndWidthHeight", 5, 5, 60, 25);
+        Assert.Equal(0, ((delegate* unmanaged<nint, nint, int, int>)Fn(SignAPI, "SetBehaviourSignInDocument"))(behaviour, sized, 0));
+        Assert.Equal(0, Sign(behaviour));
+        Assert.Equal(1, SignedAndValid());
+    }
+
+    [Fact]
+    public void StampTextBuilderLeavesOutWhatIsSwitchedOff()
+    {
+        var handle = ((delegate* unmanaged<int, int, int, int, nint>)Fn(SignAPI, "GetDefaultTextBuilderOf"))(1, 0, 1, 0);
+        var builder = (TextBuilder)GCHandle.FromIntPtr(handle).Target!;
+        var text = builder("Signed by", "Ann", "Reason", "Approval", "Location and date", "Berlin", DateTime.UtcNow);
+        Assert.Equal("Signed by: Ann<br>Location and date: Berlin", text);
+    }
+
+    [Fact]
+    public void ViewsTheDocumentAndTurnsPagesOnThePad()
+    {
+        Behaviour();
+        Assert.Equal(0, ((delegate* unmanaged<int, int, int, int>)Fn(SignAPI, "ViewDocument"))(0, 2, 1));
+        Assert.Contains("ViewDocumentAsync | SetDocumentViewing | OK", Events());
+        SimulatedPad.PressButton(ButtonKind.NextPageButton);
+        var all = "";
+        for (var i = 0; i < 100 && !all.Contains("SetDocumentViewing"); i++, Thread.Sleep(50))
+            all += Events();
+        Assert.Contains("ViewDocumentAsync | SetDocumentViewing | OK", all);
+    }
+
+    [Fact]
+    public void CleanUpFreesEverythingAndTheNextSigningStartsAfresh()
+    {
+        var behaviour = Behaviour();
+        Assert.Equal(0, ((delegate* unmanaged<int>)Fn(SignAPI, "SCleanUp"))());
+        Assert.True(MemoryTree.FindAdressableNode(behaviour).IsNone);
+        Assert.Equal(0, Sign(Behaviour()));
+        Assert.Equal(1, SignedAndValid());
     }
 }

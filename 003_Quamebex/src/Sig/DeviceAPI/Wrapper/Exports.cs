@@ -48,7 +48,9 @@ public static partial class Exports
     /// </summary>
     /// <returns>error value</returns>
     [UnmanagedCallersOnly]
-    public static int CleanUp()
+    public static int CleanUp() => CleanUpNet();
+
+    internal static int CleanUpNet()
     {
         logger.Debug("Clean up initiated ...");
         // The driver is disposed before FreeAll. It is also in the memory tree, so its Dispose may

@@ -37,10 +37,12 @@ namespace Sig.PdfClient.Wrapper
         private static Logger logger => LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Returns the cached client when there is one. Otherwise it builds the default client,
-        /// caches it and returns that result, which may be None.
+        /// Returns the cached client while the memory tree still holds it. Otherwise (first call,
+        /// or after Free/FreeAll released it) it builds the default client, caches it and returns
+        /// that result, which may be None.
         /// </summary>
-        public static Option<IClient> GetClient() => client.BiBind(Some, BuildDefault);
+        public static Option<IClient> GetClient() =>
+            client.Filter(c => MemoryTree.HasDisposable(c)).BiBind(Some, BuildDefault);
 
         /// <summary>
         /// Blocks until the factory finishes. A null client becomes None and is cached as None, so

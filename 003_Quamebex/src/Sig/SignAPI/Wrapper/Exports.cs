@@ -32,8 +32,9 @@ public static partial class Exports
     public static int SCleanUp()
     {
         // The device wrapper is cleaned up first, so the cached signing session is dropped only
-        // after the device side has been released.
-        var result = Sig.DeviceAPI.Wrapper.Imports.CleanUp();
+        // after the device side has been released. Its managed code is called directly, since
+        // the native shim its Imports name is not part of this library.
+        var result = Sig.DeviceAPI.Wrapper.Exports.CleanUpNet();
         // The cached session is cleared, so the next GetSigning or GetSigningXml call builds a new
         // one from the current driver and client.
         signing = Option<ISigning>.None;
@@ -69,12 +70,14 @@ public static partial class Exports
     private static LanguageExt.Option<IClient> client => Sig.PdfClient.Wrapper.Exports.GetClient();
 
     /// <summary>
-    /// Returns the cached session if there is one. Otherwise it creates a session and caches it.
+    /// Returns the cached session if there is one on the current driver (the device wrapper's
+    /// CleanUp replaces it). Otherwise it creates a session and caches it.
     /// </summary>
     private static LanguageExt.Option<ISigning> GetSigning()
     {
         return 
             signing
+                .Filter(s => driver.Exists(d => d == s.Driver))
                 .BiBind(LanguageExt.Prelude.Some, SetAndGetSigning);
     }
 
