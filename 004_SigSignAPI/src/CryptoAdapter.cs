@@ -30,7 +30,7 @@ namespace Sig.SignAPI
           BuildSignedCms(cert, hashAlgo).Invoke(attrs, signature);
         // A null CMS from the builder becomes a typed failure rather than a null Right.
         return signedCms is null
-          ? Failed.ToGetHardwareInfo 
+          ? Failed.PrepareSignedCms 
           : signedCms;
       };
     
