@@ -69,12 +69,15 @@ public static partial class Exports
     private static LanguageExt.Option<IClient> client => Sig.PdfClient.Wrapper.Exports.GetClient();
 
     /// <summary>
-    /// Returns the cached session if there is one. Otherwise it creates a session and caches it.
+    /// Returns the cached session if it holds the current driver and client (the device and PDF
+    /// client wrappers build new ones after a clean-up or a terminated service). Otherwise it
+    /// creates a session and caches it.
     /// </summary>
     private static LanguageExt.Option<ISigning> GetSigning()
     {
         return 
             signing
+                .Filter(s => driver.Exists(d => d == s.Driver) && client.Exists(c => c == s.Client))
                 .BiBind(LanguageExt.Prelude.Some, SetAndGetSigning);
     }
 
