@@ -31,10 +31,12 @@ public static partial class Exports
     private static Driver? _driver;
 
     /// <summary>
-    /// The first export that needs a driver creates a HID one when none exists yet, so the caller
-    /// does not have to call SetCommunicationType first.
+    /// The first export that needs a driver creates a HID one when none exists yet, or when Free or
+    /// FreeAll has disposed the last one, so the caller does not have to call SetCommunicationType
+    /// first.
     /// </summary>
-    internal static Driver GetDriver() => _driver ?? SetDriver();
+    internal static Driver GetDriver() =>
+        _driver is { } driver && MemoryTree.HasDisposable(driver) ? driver : SetDriver();
 
     /// <summary>
     /// Falls back to a default-constructed Driver when the factory returns null, so GetDriver never
