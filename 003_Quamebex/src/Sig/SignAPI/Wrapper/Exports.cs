@@ -32,8 +32,9 @@ public static partial class Exports
     public static int SCleanUp()
     {
         // The device wrapper is cleaned up first, so the cached signing session is dropped only
-        // after the device side has been released.
-        var result = Sig.DeviceAPI.Wrapper.Imports.CleanUp();
+        // after the device side has been released. Its managed code is called directly, since
+        // the native shim its Imports name is not part of this library.
+        var result = Sig.DeviceAPI.Wrapper.Exports.CleanUpNet();
         // The cached session is cleared, so the next GetSigning or GetSigningXml call builds a new
         // one from the current driver and client.
         signing = Option<ISigning>.None;
@@ -69,12 +70,15 @@ public static partial class Exports
     private static LanguageExt.Option<IClient> client => Sig.PdfClient.Wrapper.Exports.GetClient();
 
     /// <summary>
-    /// Returns the cached session if there is one. Otherwise it creates a session and caches it.
+    /// Returns the cached session if it holds the current driver and client (the device and PDF
+    /// client wrappers build new ones after a clean-up or a terminated service). Otherwise it
+    /// creates a session and caches it.
     /// </summary>
     private static LanguageExt.Option<ISigning> GetSigning()
     {
         return 
             signing
+                .Filter(s => driver.Exists(d => d == s.Driver) && client.Exists(c => c == s.Client))
                 .BiBind(LanguageExt.Prelude.Some, SetAndGetSigning);
     }
 
