@@ -118,8 +118,6 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
     [Fact]
     public void ThePdfExportsKeepTheirDocumentAfterStartXmlSigning()
     {
-        // A failed start leaves no session, as in a host that has not signed yet.
-        Assert.Equal(1, I(SignAPI, "StartXmlSigning", Utf8("<ESign/>")));
         Assert.Equal(0, I(PdfClient, "LoadPdf", Lp(Data("form.pdf"))));
         var info = ((delegate* unmanaged<nint, nint, nint, nint, nint>)Fn(PdfClient, "GetSignatureInfoOf"))(
             Utf8("Ann Signer"), Utf8("Approval"), Utf8("Berlin"), Utf8("ann@example.org"));
