@@ -60,6 +60,13 @@ namespace SimpledialogFrameWork
         /// </summary>
         private readonly object updateComponentStatusLock = new object();
 
+        /// <summary>
+        /// The last pen event queued; the next one runs after it, so a pen down is never handled
+        /// after the pen up that followed it.
+        /// </summary>
+        private System.Threading.Tasks.Task penEvents = System.Threading.Tasks.Task.CompletedTask;
+        private readonly object penEventsLock = new object();
+
         public event EventHandler<SDFWargs> FrameWorkEvents;
 
         public SDFrameWork( Driver driver )
@@ -2189,11 +2196,13 @@ namespace SimpledialogFrameWork
         //Thread Synchronization 
         public void SetPenEvent( int PenState, int XPos, int YPos )
         {
-            // Returns at once. Events may run on different threads, and the lock in
-            // UpdateComponentStatus gives no ordering, so FrameWorkEvents can fire off the
-            // caller's thread.
+            // Returns at once. The events are handled one after the other in the order they came,
+            // off the caller's thread, so FrameWorkEvents fire there too.
             var args = new DialogPenEventArgs( XPos, YPos, ( PenEventType ) PenState );
-            System.Threading.Tasks.Task.Run( () => UpdateComponentStatus( args ) );
+            lock( this.penEventsLock )
+            {
+                this.penEvents = this.penEvents.ContinueWith( _ => UpdateComponentStatus( args ) );
+            }
         }
 
         private bool CheckIfSceneExists( string SceneName )

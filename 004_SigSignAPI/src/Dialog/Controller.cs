@@ -37,6 +37,12 @@ namespace Sig.SignAPI.Dialog {
 
         public virtual bool DisableFormFields() => WarnReturn(false);
 
+        /// <summary>
+        /// Turns the dialog to signing: the entries go into the PDF, the ordinary fields become
+        /// read-only and the signature fields can be signed on the pad.
+        /// </summary>
+        public virtual bool StartSignature(string PathFileName, bool ScrollTosignature = false) => WarnReturn(false);
+
         public virtual bool AddCustomButton(string ButtonName, string ImageFile, string ImagePressedFile, string DisabledImage, CustomButtonNo ButtonNo) => WarnReturn(false);
 
         public virtual bool DeleteCustomButton(CustomButtonNo ButtonNo) => WarnReturn(false);

@@ -88,9 +88,9 @@ internal class ControllerImpl : Controller, IDisposable
 		// Generated images go into a "CreatedImages" subfolder of the temp path. Dispose empties
 		// that folder.
 		TempPath = Path.GetTempPath();
-		if (!Directory.Exists(TempPath + "\\CreatedImages"))
-			Directory.CreateDirectory(TempPath + "\\CreatedImages");
-		TempPath += "CreatedImages\\";
+		if (!Directory.Exists(Path.Combine(TempPath, "CreatedImages")))
+			Directory.CreateDirectory(Path.Combine(TempPath, "CreatedImages"));
+		TempPath = Path.Combine(TempPath, "CreatedImages") + Path.DirectorySeparatorChar;
 		DialogEvents += LogDialogEvent;
 		// Pen input from the device is forwarded to the framework so its components receive
 		// touches.
@@ -158,6 +158,13 @@ internal class ControllerImpl : Controller, IDisposable
 			return false;
 		}
 
+		// None, the wrapper's answer to an unknown number, has no slot.
+		if (ButtonNo == CustomButtonNo.None)
+		{
+			logger.Error("No such custom button");
+			return false;
+		}
+
 		if (CustomButtons[(int)ButtonNo].IsEnabled)
 		{
 			logger.Error("Button Already Exists");
@@ -180,7 +187,10 @@ internal class ControllerImpl : Controller, IDisposable
 		if (fw == null || client == null) return false;
 		IsSignatureMode = false;
 		ScrollToSignature = false;
+		ScrollPosition = 0;
 		if (!GetPageFormFields()) return false;
+		// Once only, however often the dialog is created: each handler would act on every event.
+		fw.FrameWorkEvents -= SDialogFrameWorkEventsHandler;
 		fw.FrameWorkEvents += SDialogFrameWorkEventsHandler;
 		fw.SetSimpleDialogMode();
 		if (!CreateDefaultKeyboards())
@@ -195,7 +205,7 @@ internal class ControllerImpl : Controller, IDisposable
 		if (StartPageNo > MaxNoOfPages - 1)
 			DisPlayedPageNo = MaxNoOfPages - 1;
 		else if (StartPageNo < 1)
-			StartPageNo = 1;
+			DisPlayedPageNo = 0;
 		else
 			DisPlayedPageNo = StartPageNo - 1;
 
@@ -221,6 +231,7 @@ internal class ControllerImpl : Controller, IDisposable
 
 	public override bool DeleteCustomButton(CustomButtonNo ButtonNo)
 	{
+		if (ButtonNo == CustomButtonNo.None) return false;
 		CustomButtons[(int)ButtonNo].IsEnabled = false;
 		return true;
 	}
@@ -242,6 +253,11 @@ internal class ControllerImpl : Controller, IDisposable
 	public override bool DisableFormFields()
 	{
 		return DisableAllNonSignatureFormFields().Result;
+	}
+
+	public override bool StartSignature(string? PathFileName = null, bool ScrollTosignature = false)
+	{
+		return StartDialogsignature(PathFileName, ScrollTosignature);
 	}
 
 	//Local SignAPI.Dialog Functions
@@ -266,9 +282,9 @@ internal class ControllerImpl : Controller, IDisposable
 	}
 
 	/// <summary>
-	/// Order matters here. Fields are read with only signature fields enabled, the current entries
-	/// are saved into the client, and the ordinary fields are made read-only before the scenes are
-	/// rebuilt for signing.
+	/// Order matters here. The dialog's current entries are saved into the client, fields are read
+	/// again with only signature fields enabled, and the ordinary fields are made read-only before
+	/// the scenes are rebuilt for signing.
 	/// </summary>
 	internal bool StartDialogsignature(string? PathFileName = null, bool ScrollTosignature = false)
 	{
@@ -282,13 +298,14 @@ internal class ControllerImpl : Controller, IDisposable
 			return false;
 		}
 
+		//Save the pdf
+		if (Pages != null && !SaveFormFields().Result) return false;
+
 		if (LoadPDFBytes(PathFileName).Result)
 			logger.Info("New pdf {PathFileName} is loaded in to pdf client", Path.GetFileName(PathFileName));
 
 
 		if (!GetPageFormFields(false)) return false;
-		//Save the pdf
-		if (!SaveFormFields().Result) return false;
 
 		if (!DisableAllNonSignatureFormFields().Result) return false;
 
@@ -297,10 +314,10 @@ internal class ControllerImpl : Controller, IDisposable
 
 		if (!fw.SetSimpleDialogMode()) return false;
 
-		// Create may already have subscribed the handler. The exception is ignored so a second
-		// subscription attempt does not abort signature mode.
+		// Create may already have subscribed the handler; it is subscribed once only.
 		try
 		{
+			fw.FrameWorkEvents -= SDialogFrameWorkEventsHandler;
 			fw.FrameWorkEvents += SDialogFrameWorkEventsHandler;
 		}
 		catch (Exception)
@@ -1301,9 +1318,9 @@ internal class ControllerImpl : Controller, IDisposable
 
 		//Crop image to fit the zoom from the image
 		var (sansBarWidth, sansBarHeight) = DisplayHelper.GetDisplaySizeSansBar(driver);
-		// The slice is never shorter than the visible area. A page shorter than the screen leaves
-		// the rest of the slice transparent.
-		var Height = displayedPage.Match(x => Math.Max(sansBarHeight, x.Height), sansBarHeight);
+		// The slice is the visible area, so it never covers a toolbar below the page. A page shorter
+		// than the screen leaves the rest of the slice transparent.
+		var Height = sansBarHeight;
 		displayedPage.Do(x =>
 			TranslateCropAndSave(x, 0, ScrollPosition, sansBarWidth, Height, TempPath + "Scene.png"));
 
@@ -1859,6 +1876,8 @@ internal class ControllerImpl : Controller, IDisposable
 	{
 		if (e.Component != SDFWComponentType.SDFW_BUTTON) return;
 		driver?.StopSignatureCapture();
+		// The capture is over: the pad's sign-finished setting is as it was before.
+		if (driver != null) driver.IsSignFinishedEnabled = PreviouslySetIsSignFinishedEnabled;
 		if (e.ComponentName == "TextCaptureRepeatButton")
 		{
 			logger.Info("Started Signature Capture via Handwriting");
@@ -1888,6 +1907,9 @@ internal class ControllerImpl : Controller, IDisposable
 		{
 			case SDFWComponentType.SDFW_BUTTON:
 			{
+				// Every button of the handwriting popup ends its capture.
+				if (e.SceneName == "TextCaptureHandWriting")
+					driver.IsSignFinishedEnabled = PreviouslySetIsSignFinishedEnabled;
 				if (e.ComponentName == "TextCaptureCloseButton")
 				{
 					var FormField = Pages[DisPlayedPageNo].Component.Find(entry => entry.Name == captureTextFieldName);
@@ -2617,17 +2639,17 @@ internal class ControllerImpl : Controller, IDisposable
 	private async Task<string?> savepdf(string? PathFileName)
 	{
 		if (client == null) return null;
-		PathFileName ??= Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) +
-		                 "\\ModifiedFormFields"
-		                 + DateTime.Now.ToString("yyyy-dd-M--HH-mm-ss") + ".pdf";
+		PathFileName ??= Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)!,
+		                 "ModifiedFormFields"
+		                 + DateTime.Now.ToString("yyyy-dd-M--HH-mm-ss") + ".pdf");
 		var document = await client.DownloadPdfAsync().NoSync();
 
 		if (document == null) return null;
 
 		if (File.Exists(PathFileName))
-			PathFileName = Path.GetDirectoryName(PathFileName) + "\\" +
+			PathFileName = Path.Combine(Path.GetDirectoryName(PathFileName)!,
 			               Path.GetFileNameWithoutExtension(PathFileName) +
-			               DateTime.Now.ToString("yyyy-dd-M--HH-mm-ss") + ".pdf";
+			               DateTime.Now.ToString("yyyy-dd-M--HH-mm-ss") + ".pdf");
 		File.WriteAllBytes(PathFileName, document);
 		return PathFileName;
 	}

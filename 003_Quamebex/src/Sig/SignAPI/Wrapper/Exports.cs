@@ -651,10 +651,17 @@ public static partial class Exports
     /// </summary>
     private static LanguageExt.Option<Sig.SignAPI.Dialog.Controller> dialogController;
 
+    /// <summary>
+    /// The driver and client the cached controller works with. Once the device or PDF wrapper has
+    /// replaced either (CleanUp, TerminateService), the next access builds a new controller.
+    /// </summary>
+    private static (Driver?, IClient?) dialogControllerMadeWith;
+
     private static LanguageExt.Option<Sig.SignAPI.Dialog.Controller> GetDialogController()
     {
         return 
             dialogController
+                .Filter(_ => dialogControllerMadeWith == (driver.FirstOrDefault(), client.FirstOrDefault()))
                 .BiBind(Some, SetAndGetDialogController);
     }
 
@@ -668,6 +675,9 @@ public static partial class Exports
                             .Of(a.theDriver, a.theClient)), 
                     (a, theDialogController) => 
                         theDialogController);
+        dialogControllerMadeWith = (driver.FirstOrDefault(), client.FirstOrDefault());
+        // The dialog's events reach the host through the event queue (OnDialogEvent).
+        dialogController.Do(x => x.DialogEvents += OnDialogEvent);
         return dialogController;
     }
 
@@ -836,6 +846,20 @@ public static partial class Exports
                 .Bind(c => Optional(c.Save(path.ToNullableString())))
                 .Bind(StringToFree.Of)
                 .Match(x => x, LastError.SetReturnZero(-1));
+    }
+
+    /// <summary>
+    /// A null path keeps the loaded PDF; any scrollToSignature above 0 steps the scroll buttons
+    /// from one signature field to the next.
+    /// </summary>
+    [UnmanagedCallersOnly]
+    public static int DialogStartSignature(nint path, int scrollToSignature)
+    {
+        return
+            GetDialogController()
+                .Map(c => c.StartSignature(path.ToNullableString(), scrollToSignature > 0))
+                .Map(F.ResultToInt)
+                .Match(LastError.SetReturn(), LastError.SetReturn(-1));
     }
 
     [UnmanagedCallersOnly]
@@ -1224,6 +1248,7 @@ public static partial class Exports
     /// </summary>
     private static void OnDialogEvent(object sender, DialogArgs e)
     {
+        EventQueue.AddEvent($"SignAPI | DialogEvent | {e.SceneName} | {e.ComponentName} | {e.ComponentType} | page {e.PageNo}");
         var sceneNameToFree = StringToFree.Of(e.SceneName);
         var componentNameToFree = StringToFree.Of(e.ComponentName);
         var structToFree =
