@@ -38,7 +38,7 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     static int MessageBox(string heading, string message, string labels) =>
         ((delegate* unmanaged<nint, nint, nint, int>)Fn(SignAPI, "DialogMessageBox"))(Utf8(heading), Utf8(message), Utf8(labels));
 
-    static string?[] Strings(nint array) => PtrArrayMarshal.GetPointers(array).Select(Str).ToArray();
+    static string[] Strings(nint array) => PtrArrayMarshal.GetPointers(array).Select(p => Str(p)!).ToArray();
 
     static Dictionary<string, nint> Fields() =>
         PtrArrayMarshal.GetPointers(P(PdfClient, "GetAcroFormFields", 0)).ToDictionary(f => Str(P(PdfClient, "GetFieldName", f))!);
