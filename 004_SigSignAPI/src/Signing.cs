@@ -330,8 +330,8 @@ namespace Sig.SignAPI
 
                         SKTypeface typeface = behaviour.stampTextTypeFace;
                         // The font is scaled by qFactor to match the zoomed image.
-                        SKTypeface typefaceZoomed = SKTypeface.FromFamilyName(typeface.FamilyName, typeface.FontWeight, qFactor * typeface.FontWidth, typeface.FontSlant);
-                        int desiredTextSize = qFactor * typeface.FontWidth;
+                        SKTypeface typefaceZoomed = SKTypeface.FromFamilyName(typeface.FamilyName, typeface.FontWeight, typeface.FontWidth, typeface.FontSlant);
+                        int desiredTextSize = (int)(qFactor * behaviour.stampTextFont.Size);
                         
                         SKRect resizedSigRect = image.Info.Rect;
                         const double deviceMargin = 7d;
