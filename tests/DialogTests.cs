@@ -21,7 +21,7 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     static int I(string name, int a) => ((delegate* unmanaged<int, int>)Fn(SignAPI, name))(a);
     static int I(string name, string a) => ((delegate* unmanaged<nint, int>)Fn(SignAPI, name))(Utf8(a));
     static nint P(string name) => ((delegate* unmanaged<nint>)Fn(SignAPI, name))();
-    static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
+    static nint P(string type, string name, nint a) => Native.P(type, name, a);
     static int LastError => ((delegate* unmanaged<int>)Fn(Common, "GetLastQuamebexError"))();
 
     static int Load(byte[] pdf) => ((delegate* unmanaged<nint, int>)Fn(PdfClient, "LoadPdf"))(Lp(pdf));
@@ -39,9 +39,6 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
         ((delegate* unmanaged<nint, nint, nint, int>)Fn(SignAPI, "DialogMessageBox"))(Utf8(heading), Utf8(message), Utf8(labels));
 
     static string[] Strings(nint array) => PtrArrayMarshal.GetPointers(array).Select(p => Str(p)!).ToArray();
-
-    static Dictionary<string, nint> Fields() =>
-        PtrArrayMarshal.GetPointers(P(PdfClient, "GetAcroFormFields", 0)).ToDictionary(f => Str(P(PdfClient, "GetFieldName", f))!);
 
     static int Field(string name, string export) => ((delegate* unmanaged<nint, int>)Fn(PdfClient, export))(Fields()[name]);
 

@@ -11,17 +11,6 @@ namespace SigSignAPI.Wrapper.Tests;
 /// </summary>
 public unsafe class LicenceTests : IClassFixture<PdfServiceFixture>
 {
-    /// <summary>The StructuredFieldPosition layout as a host declares it.</summary>
-    [StructLayout(LayoutKind.Sequential)]
-    struct Position
-    {
-        public double Row0, Column0, Row1, Column1;
-        public int PageNumber;
-        public double PageWidth, PageHeight;
-    }
-
-    static nint P(string type, string name) => ((delegate* unmanaged<nint>)Fn(type, name))();
-    static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
 
     static int SetLicense(nint verifiedString) => ((delegate* unmanaged<nint, int>)Fn(SignAPI, "SetLicense"))(verifiedString);
 

@@ -7,7 +7,7 @@ namespace SigSignAPI.Wrapper.Tests;
 /// Reaches the exports the way a native host does: a function pointer to the
 /// [UnmanagedCallersOnly] method, found by type and method name, and native memory for the data.
 /// </summary>
-static class Native
+static unsafe class Native
 {
     public static nint Fn(string type, string name) =>
         Type.GetType(type + ", SigSignAPI.Wrapper", true)!
@@ -35,6 +35,31 @@ static class Native
         var data = new byte[Marshal.ReadInt32(p)];
         Marshal.Copy(p + 4, data, 0, data.Length);
         return data;
+    }
+
+    public static nint P(string type, string name) => ((delegate* unmanaged<nint>)Fn(type, name))();
+    public static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
+    public static int I(string type, string name) => ((delegate* unmanaged<int>)Fn(type, name))();
+    public static int I(string type, string name, nint a) => ((delegate* unmanaged<nint, int>)Fn(type, name))(a);
+    public static int I(string type, string name, nint a, nint b) => ((delegate* unmanaged<nint, nint, int>)Fn(type, name))(a, b);
+    public static int I(string type, string name, nint a, int b) => ((delegate* unmanaged<nint, int, int>)Fn(type, name))(a, b);
+
+    /// <summary>The StructuredFieldPosition layout as a host declares it.</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct Position
+    {
+        public double Row0, Column0, Row1, Column1;
+        public int PageNumber;
+        public double PageWidth, PageHeight;
+    }
+
+    /// <summary>The loaded document's form fields by name, as the PDF client exports list them.</summary>
+    public static Dictionary<string, nint> Fields()
+    {
+        var array = P(PdfClient, "GetAcroFormFields");
+        return Enumerable.Range(1, (int)Marshal.ReadIntPtr(array))
+            .Select(i => Marshal.ReadIntPtr(array, i * IntPtr.Size))
+            .ToDictionary(f => Str(P(PdfClient, "GetFieldName", f))!);
     }
 
     public static nint Utf8(string s) => Marshal.StringToCoTaskMemUTF8(s);

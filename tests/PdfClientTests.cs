@@ -22,15 +22,6 @@ public sealed unsafe class PdfServiceFixture : IDisposable
 /// </summary>
 public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
 {
-    /// <summary>The StructuredFieldPosition layout as a host declares it.</summary>
-    [StructLayout(LayoutKind.Sequential)]
-    struct Position
-    {
-        public double Row0, Column0, Row1, Column1;
-        public int PageNumber;
-        public double PageWidth, PageHeight;
-    }
-
     /// <summary>The StructuredTextAppearance layout as a host declares it.</summary>
     [StructLayout(LayoutKind.Sequential)]
     struct Appearance

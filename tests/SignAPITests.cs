@@ -15,20 +15,7 @@ namespace SigSignAPI.Wrapper.Tests;
 /// </summary>
 public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
 {
-    static nint P(string type, string name) => ((delegate* unmanaged<nint>)Fn(type, name))();
-    static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
-    static int I(string type, string name, nint a) => ((delegate* unmanaged<nint, int>)Fn(type, name))(a);
-    static int I(string type, string name, nint a, nint b) => ((delegate* unmanaged<nint, nint, int>)Fn(type, name))(a, b);
-    static int I(string type, string name, nint a, int b) => ((delegate* unmanaged<nint, int, int>)Fn(type, name))(a, b);
     static nint Rectangle(string name, int a, int b, int c, int d) => ((delegate* unmanaged<int, int, int, int, nint>)Fn(SignAPI, name))(a, b, c, d);
-
-    static Dictionary<string, nint> Fields()
-    {
-        var array = P(PdfClient, "GetAcroFormFields");
-        return Enumerable.Range(1, (int)Marshal.ReadIntPtr(array))
-            .Select(i => Marshal.ReadIntPtr(array, i * IntPtr.Size))
-            .ToDictionary(f => Str(P(PdfClient, "GetFieldName", f))!);
-    }
 
     static nint Info() => ((delegate* unmanaged<nint, nint, nint, nint, nint>)Fn(PdfClient, "GetSignatureInfoOf"))(
         Utf8("Ann Signer"), Utf8("Approval"), Utf8("Berlin"), Utf8("ann@example.org"));

@@ -15,18 +15,6 @@ namespace SigSignAPI.Wrapper.Tests;
 /// </summary>
 public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
 {
-    [StructLayout(LayoutKind.Sequential)]
-    struct Position
-    {
-        public double Row0, Column0, Row1, Column1;
-        public int PageNumber;
-        public double PageWidth, PageHeight;
-    }
-
-    static nint P(string type, string name) => ((delegate* unmanaged<nint>)Fn(type, name))();
-    static nint P(string type, string name, nint a) => ((delegate* unmanaged<nint, nint>)Fn(type, name))(a);
-    static int I(string type, string name) => ((delegate* unmanaged<int>)Fn(type, name))();
-    static int I(string type, string name, nint a) => ((delegate* unmanaged<nint, int>)Fn(type, name))(a);
     static int SetSignFinishedIsEnabled(int enabled) => ((delegate* unmanaged<int, int>)Fn(Device, "SetSignFinishedIsEnabled"))(enabled);
 
     const string Static = "<Static><Page>1</Page><X>2</X><Y>20</Y><Width>5</Width><Height>2</Height><Signer>Sam Static</Signer>"
@@ -40,14 +28,6 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
     static string Events() => Marshal.PtrToStringAnsi(P(SignAPI, "GetEventQueue")) ?? "";
 
     static XElement SignedXml() => XElement.Parse(Encoding.UTF8.GetString(FromLp(P(SignAPI, "GetSignedXml"))));
-
-    static Dictionary<string, nint> Fields()
-    {
-        var array = P(PdfClient, "GetAcroFormFields");
-        return Enumerable.Range(1, (int)Marshal.ReadIntPtr(array))
-            .Select(i => Marshal.ReadIntPtr(array, i * IntPtr.Size))
-            .ToDictionary(f => Str(P(PdfClient, "GetFieldName", f))!);
-    }
 
     static Position PositionOf(nint field) => Marshal.PtrToStructure<Position>(P(PdfClient, "GetFieldPosition", field));
 
