@@ -17,13 +17,7 @@ public unsafe class LicenceTests : IClassFixture<PdfServiceFixture>
     static int CheckLicenseOfParentSoftware(nint name, nint extensions, int isNextGenDevice, nint customLicensePath) =>
         ((delegate* unmanaged<nint, nint, int, nint, int>)Fn(SignAPI, "CheckLicenseOfParentSoftware"))(name, extensions, isNextGenDevice, customLicensePath);
 
-    static nint Approval()
-    {
-        var array = P(PdfClient, "GetAcroFormFields");
-        return Enumerable.Range(1, (int)Marshal.ReadIntPtr(array))
-            .Select(i => Marshal.ReadIntPtr(array, i * IntPtr.Size))
-            .Single(f => Str(P(PdfClient, "GetFieldName", f)) == "approval");
-    }
+    static nint Approval() => Fields()["approval"];
 
     /// <summary>Red pixels in the field "approval" of the page rendered at one pixel per point.</summary>
     static int RedPixelsInTheField()
