@@ -238,6 +238,7 @@ public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
         Assert.Equal((Helvetica, 12, 0.0, 1.0, 0), (nameLook.Font, nameLook.FontSize, nameLook.Red, nameLook.Blue, nameLook.IsGray));
         Assert.Equal(0, I("SetTextFieldText", name, Utf8("Bob")));
         Assert.Equal("Bob", Str(P("GetTextFieldText", Fields()["name"])));
+        Assert.Equal(0, I("SetTextFieldText", Fields()["name"], Utf8("Bob")));
     }
 
     [Fact]
@@ -340,6 +341,18 @@ public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
         var args = P("GetPrintArgsDefault");
         Assert.Equal(1, I("SetPrintArgsPrintService", args, Utf8("No such printer")));
         Assert.NotEqual(0, I("PrintWithArgs", args));
+    }
+
+    [Fact]
+    public void WithoutADocumentDownloadAndPrintGiveErrorResults()
+    {
+        Assert.Equal(0, I("TerminateService"));
+        Environment.SetEnvironmentVariable("PDF_PRINT_DIR", Directory.CreateTempSubdirectory().FullName);
+        Assert.Equal(0, P("DownloadPdf"));
+        Assert.Equal(-1, LastError);
+        Assert.Equal(-1, I("Print", 0));
+        Assert.Equal(-1, I("PrintWithArgs", P("GetPrintArgsDefault")));
+        Assert.Equal(-1, LastError);
     }
 
     [Fact]

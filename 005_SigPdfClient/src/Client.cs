@@ -268,24 +268,32 @@ namespace Sig.PdfClient
             #region asynchronous call
             logger.Info("Initiating DownloadPdfAsync");
 
-            var client = new Factory(channel);
-            var req = new DownloadPdfRequest { Id = guidByteString };
-            var call = client.DownloadPdf(req);
-            var stream = new MemoryStream();
-            var responseStream = call.ResponseStream;
-
-            // All chunks are kept in memory until the stream ends, so the whole document must fit
-            // in memory.
-            while (await responseStream.MoveNext())
+            try
             {
-                byte[] chunk = responseStream.Current.Chunk.ToByteArray();
-                stream.Write(chunk, 0, chunk.Length);
-            }
+                var client = new Factory(channel);
+                var req = new DownloadPdfRequest { Id = guidByteString };
+                var call = client.DownloadPdf(req);
+                var stream = new MemoryStream();
+                var responseStream = call.ResponseStream;
 
-            var downloadedDocument = stream.ToArray();
-            // Size is logged in whole KiB, so a document under 1024 bytes logs 0.
-            logger.Info("Download Pdf of {downloadedDocument} KiB", downloadedDocument.Length / 1024);
-            return downloadedDocument;
+                // All chunks are kept in memory until the stream ends, so the whole document must fit
+                // in memory.
+                while (await responseStream.MoveNext())
+                {
+                    byte[] chunk = responseStream.Current.Chunk.ToByteArray();
+                    stream.Write(chunk, 0, chunk.Length);
+                }
+
+                var downloadedDocument = stream.ToArray();
+                // Size is logged in whole KiB, so a document under 1024 bytes logs 0.
+                logger.Info("Download Pdf of {downloadedDocument} KiB", downloadedDocument.Length / 1024);
+                return downloadedDocument;
+            }
+            catch (Exception e)
+            {
+                logger.Error(e, "Download Pdf failed.");
+                return null;
+            }
             #endregion asynchronous call
         }
 
@@ -1113,7 +1121,6 @@ namespace Sig.PdfClient
         toTmpPathAsync()
         {
             byte[] document = await DownloadPdfAsync().NoSync();
-            // DownloadPdfAsync returns an array rather than null; a failed call throws instead.
             if (document is null)
             {
                 logger.Error("Failed to get the document. Is a document loaded?");
@@ -1145,8 +1152,8 @@ namespace Sig.PdfClient
             var mayDocPath = await toDocPathAsync(printArgs);
             var mayPrintPath = await PrintPathRpc().NoSync();
             var mayStartInfo = toProcessStartInfo(printArgs, mayDocPath, mayPrintPath);
-            // When either path is missing the start info is null, and Process.Start then throws
-            // instead of returning a code.
+            if (mayStartInfo.IsNone)
+                return null;
             var process = new Process { StartInfo = mayStartInfo.IfNoneUnsafe(() => null) };
             process.Start();
             // Blocks the calling thread until the helper program exits.

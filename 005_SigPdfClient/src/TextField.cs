@@ -23,10 +23,10 @@ namespace Sig.PdfClient
 
         public async Task<bool> SetTextAsync(string text)
         {
-            // Unlike the other setters, equal text returns false although the field already holds
-            // the value. A null argument throws here.
+            // Like the other setters, equal text returns true, as the field already holds the value.
+            // A null argument throws here.
             if (Text.Equals(text))
-                return false;
+                return true;
 
             var oldText = Text;
             Text = text;

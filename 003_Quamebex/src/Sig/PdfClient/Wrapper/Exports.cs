@@ -930,16 +930,16 @@ namespace Sig.PdfClient.Wrapper
             var mayClient = GetClient();
             // A null print result and a missing client both give -1.
             return mayClient
-                .Select(theClient => WaitForResult(theClient.Print(mayPath)))
-                .Map(x => x ?? -1).IfNone(-1);
+                .Select(theClient => WaitForResult(theClient.Print(mayPath)) ?? -1)
+                .IfNone(-1);
         }
 
         [UnmanagedCallersOnly]
         public static int PrintWithArgs(nint printArgs) =>
             GetClient()
                 .SelectMany(theClient => printArgs.GetInstance<BoxedPrintArgs>(),
-                    (theClient, thePrintArgs) => WaitForResult(theClient.Print(thePrintArgs.printArgs)))
-                .Bind(Optional)
+                    (theClient, thePrintArgs) => Optional(WaitForResult(theClient.Print(thePrintArgs.printArgs))))
+                .Bind(identity)
                 .IfNone(LastError.SetReturn(-1));
 
         [UnmanagedCallersOnly]

@@ -2,7 +2,6 @@
 // java -cp "<jar>" com.so.pdfService.Main --port <port> --timeout <seconds> --fileLog <level>.
 package com.so.pdfService;
 
-import io.grpc.ForwardingServerCallListener.SimpleForwardingServerCallListener;
 import io.grpc.Metadata;
 import io.grpc.Server;
 import io.grpc.ServerCall;
@@ -18,23 +17,25 @@ import java.io.InputStream;
 import java.net.InetAddress;
 import java.net.InetSocketAddress;
 import java.util.HashMap;
+import java.util.List;
 import java.util.Map;
+import java.util.Objects;
 import java.util.concurrent.TimeUnit;
-import java.util.concurrent.atomic.AtomicInteger;
 import java.util.logging.FileHandler;
 import java.util.logging.Handler;
 import java.util.logging.Level;
 import java.util.logging.Logger;
 import java.util.logging.SimpleFormatter;
+import java.util.stream.Stream;
 
 /**
- * Serves {@link PdfServiceImpl} on localhost with the certificate bundled in the jar, and exits
- * after {@code --timeout} idle seconds (no document loaded and no call running) or on Terminate.
+ * Serves {@link PdfServiceImpl} on localhost with the certificate bundled in the jar, and exits on
+ * Terminate, when the process that started it ends (or any process above it, as a shell that 007 may
+ * start it through stays while it runs), or when no call came within {@code --timeout} seconds.
  */
 public final class Main {
     static final Logger log = Logger.getLogger("com.so.pdfService");
-    private static final AtomicInteger running = new AtomicInteger();
-    private static volatile long lastCall = System.nanoTime();
+    private static volatile boolean called;
     private static volatile boolean stop;
     private static Server server;
 
@@ -47,6 +48,9 @@ public final class Main {
         int timeout = Integer.parseInt(options.getOrDefault("--timeout", "30"));
         fileLog(Integer.parseInt(options.getOrDefault("--fileLog", "0")));
 
+        List<ProcessHandle> starters = Stream.iterate(ProcessHandle.current().parent().orElse(null), Objects::nonNull,
+            handle -> handle.parent().orElse(null)).toList();
+        long started = System.nanoTime();
         PdfServiceImpl service = new PdfServiceImpl();
         SslContextBuilder tls = SslContextBuilder.forServer(resource("ca-cert.pem"), resource("server-key.pem"));
         server = NettyServerBuilder
@@ -57,10 +61,10 @@ public final class Main {
             .start();
         log.info("Listening on port " + port);
 
-        while (!stop && !(timeout > 0 && running.get() == 0 && service.isEmpty()
-                && System.nanoTime() - lastCall > TimeUnit.SECONDS.toNanos(timeout)))
+        while (!stop && starters.stream().allMatch(ProcessHandle::isAlive) && (called || timeout <= 0
+                || System.nanoTime() - started <= TimeUnit.SECONDS.toNanos(timeout)))
             Thread.sleep(200);
-        log.info(stop ? "Terminated." : "Idle for " + timeout + " s, shutting down.");
+        log.info(stop ? "Terminated." : "The starting process ended, or no call came in " + timeout + " s: shutting down.");
         server.shutdown().awaitTermination(2, TimeUnit.SECONDS);
         System.exit(0);
     }
@@ -75,32 +79,11 @@ public final class Main {
         return Main.class.getResourceAsStream(name);
     }
 
-    /** Counts the calls in progress and notes when the last one ended, for the idle timeout. */
+    /** Notes that a call came, for the wait for the first call. */
     private static <Q, R> ServerCall.Listener<Q> track(ServerCall<Q, R> call, Metadata headers, ServerCallHandler<Q, R> next) {
-        running.incrementAndGet();
-        lastCall = System.nanoTime();
+        called = true;
         log.fine(call.getMethodDescriptor().getFullMethodName());
-        return new SimpleForwardingServerCallListener<Q>(next.startCall(call, headers)) {
-            private boolean ended;
-
-            private void end() {
-                if (!ended) {
-                    ended = true;
-                    lastCall = System.nanoTime();
-                    running.decrementAndGet();
-                }
-            }
-
-            @Override
-            public void onComplete() {
-                try { super.onComplete(); } finally { end(); }
-            }
-
-            @Override
-            public void onCancel() {
-                try { super.onCancel(); } finally { end(); }
-            }
-        };
+        return next.startCall(call, headers);
     }
 
     /** File log levels as 007 passes them: Off = 0, Info = 1, Debug = 2, Error = 7; the file is pdfService.log in the temp folder. */

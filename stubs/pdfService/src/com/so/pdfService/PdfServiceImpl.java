@@ -69,10 +69,6 @@ final class PdfServiceImpl extends PdfServiceGrpc.PdfServiceImplBase {
     private final Map<ByteString, Doc> docs = new ConcurrentHashMap<>();
     private File printHelper;
 
-    boolean isEmpty() {
-        return docs.isEmpty();
-    }
-
     // ---- documents
 
     @Override
