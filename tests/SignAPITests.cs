@@ -54,6 +54,10 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
         return all;
     }
 
+    /// <summary>Where the pen went down on the display, from the queued events.</summary>
+    static IEnumerable<(int X, int Y)> PenDowns(string events) =>
+        events.Split(',').Where(e => e.Contains("PenDown")).Select(e => e.Split(' ')).Select(p => (int.Parse(p[^2]), int.Parse(p[^1])));
+
     [Fact]
     public void SignsAFieldOnThePadWithTheDefaultBehaviour()
     {
@@ -88,18 +92,18 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
         blue.Erase(SKColors.Blue);
         Assert.Equal(0, I(SignAPI, "SetBehaviourExternalSignatureImage", behaviour, Lp(blue.Encode(SKEncodedImageFormat.Png, 100).ToArray())));
         Assert.NotEqual(0, P(SignAPI, "GetRectangleStandard"));
-        Assert.Equal(0, I(SignAPI, "SetBehaviourUseRectangle", behaviour, Rectangle("GetRectangleFromTopLeft", 10, 20, 50, 20)));
+        Assert.Equal(0, I(SignAPI, "SetBehaviourUseRectangle", behaviour, Rectangle("GetRectangleFromTopLeft", 20, 10, 50, 20)));
         Assert.Equal(0, I(SignAPI, "SetBehaviourDoHardwareSign", behaviour));
         Events();
         Assert.Equal(0, Sign(behaviour));
         Assert.Equal(1, SignedAndValid());
 
-        // The pen wrote inside the rectangle (top 10 mm, left 20 mm, 50 x 20 mm; 800 dots on 154.2 mm).
+        // The pen wrote inside the rectangle (x 20 mm from the left, y 10 mm from the top, 50 x 20 mm; 800 dots on 154.2 mm).
         var dot = 154.2 / 800;
-        foreach (var pen in UntilPenUp().Split(',').Where(e => e.Contains("PenDown")).Select(e => e.Split(' ')))
+        foreach (var (x, y) in PenDowns(UntilPenUp()))
         {
-            Assert.InRange(int.Parse(pen[^2]), 20 / dot, 70 / dot);
-            Assert.InRange(int.Parse(pen[^1]), 10 / dot, 30 / dot);
+            Assert.InRange(x, 20 / dot, 70 / dot);
+            Assert.InRange(y, 10 / dot, 30 / dot);
         }
         // The signature shows the external image, not the pad's stroke.
         var field = new double[4]; // row0, column0, row1, column1
@@ -149,7 +153,11 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
         Events();
         Assert.Equal(0, Sign(behaviour));
         Assert.Equal(1, SignedAndValid());
-        Assert.Contains("SignAsync | StartSignatureMode | OK", UntilPenUp());
+        var events = UntilPenUp();
+        Assert.Contains("SignAsync | StartSignatureMode | OK", events);
+        // The pen wrote only inside the frame shown, whose green fill lies over the white page.
+        using var shown = SKBitmap.Decode(SimulatedPad.SignBackground);
+        Assert.All(PenDowns(events), pen => Assert.Equal(new SKColor(191, 255, 191), shown.GetPixel(pen.X, pen.Y)));
 
         behaviour = Behaviour();
         var sized = Rectangle("GetDocSignRectangleFromBottomRightAndWidthHeight", 5, 5, 60, 25);
@@ -170,6 +178,8 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
     [Fact]
     public void ViewsTheDocumentAndTurnsPagesOnThePad()
     {
+        Assert.Equal(0, I(PdfClient, "TerminateService"));
+        Assert.Equal(-1, ((delegate* unmanaged<int, int, int, int>)Fn(SignAPI, "ViewDocument"))(0, 2, 1));
         Behaviour();
         Assert.Equal(0, ((delegate* unmanaged<int, int, int, int>)Fn(SignAPI, "ViewDocument"))(0, 2, 1));
         Assert.Contains("ViewDocumentAsync | SetDocumentViewing | OK", Events());

@@ -143,6 +143,22 @@ namespace Sig.SignAPI
                                 image = snapshot.Encode().ToArray();
                             }
                         }
+                        // The pad captures only inside the field as it is shown.
+                        var scrollCorrect = (docSignRectangle is DocSign.IFromRight ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_HOR : 0)
+                                            | (docSignRectangle is DocSign.IFromTop ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_VER : 0);
+                        error = GetDriver()
+                                .Map(d => crop
+                                    ? d.SetSignatureRectangle((int)cropRectangle.Left, (int)cropRectangle.Top, (int)cropRectangle.Width, (int)cropRectangle.Height,
+                                                              scrollX, scrollY, 0, 0)
+                                    : d.SetSignatureRectangle((int)rectangle.Left, (int)rectangle.Top, (int)rectangle.Width, (int)rectangle.Height,
+                                                              scrollX, scrollY, SignRectOption.SCRECT_ADVANTUREZOOMED, scrollCorrect))
+                                .IfNone(Error.IO_ERROR);
+                        if (error != Error.SUCCESS)
+                        {
+                            EventQueue.AddEvent("SignAsync | SetSignatureRectangle | " + error);
+                            return false;
+                        }
+
                         // Sends a page number one higher than FieldPosition.PageNumber, together
                         // with the total page count. When no driver is available, the result is
                         // IO_ERROR.
@@ -317,13 +333,12 @@ namespace Sig.SignAPI
         internal static SKImage DrawRectangleSkia(SKImage page, SKRect rect, SignAPI.DocSign.Appearance appearance)
         {
             var surfaceCreate = SKSurface.Create(page.Info);
+            surfaceCreate.Canvas.DrawImage(page, 0, 0);
             if (SKColors.Transparent != appearance.color)
             {
-                // The fill is drawn before the page, so it only shows through where the page image
-                // is transparent. The border is drawn after the page and stays visible on top.
+                // The fill is drawn over the page, and the border over the fill.
                 surfaceCreate.Canvas.DrawRect(rect, new SKPaint { Color = appearance.color, Style = SKPaintStyle.Fill });
             }
-            surfaceCreate.Canvas.DrawImage(page, 0, 0);
             surfaceCreate.Canvas.DrawRect(rect, new SKPaint { Color = appearance.borderColor, StrokeWidth = (float)appearance.borderWidth, Style = SKPaintStyle.Stroke });
             return ImageHelper.FlushSnapshot(surfaceCreate);
         }

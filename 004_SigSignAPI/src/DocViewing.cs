@@ -173,7 +173,8 @@ internal abstract class DocViewing
         var maybeDisplay = DriverAdapter.MayGetDisplaySizeSansBar(Driver);
         return await await maybePage.ToAsync()
                    .SelectMany(page => maybeDisplay.ToAsync(),
-                               (page, display) => RenderAndViewPage(numberOfPages, pageNumber, zoomLevel, display, page));
+                               (page, display) => RenderAndViewPage(numberOfPages, pageNumber, zoomLevel, display, page))
+                   .IfNone(Task.FromResult(false));
     }
 
     private protected double GetFactor()

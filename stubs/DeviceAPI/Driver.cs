@@ -195,9 +195,12 @@ namespace Sig.DeviceAPI
         public Error SetSignatureRectangle(int left, int top, int width, int height, IntPtr windowHandle) =>
             SetSignatureRectangle(left, top, width, height);
 
+        /// <summary>A scrolled rectangle is captured where it shows: left at the scroll column, bottom at the scroll row.</summary>
         public Error SetSignatureRectangle(int left, int top, int width, int height, int scrollColumn, int scrollRow,
                                            SignRectOption option, SignRectScrollCorrect correct) =>
-            SetSignatureRectangle(left, top, width, height);
+            option == SignRectOption.SCRECT_ADVANTUREZOOMED
+                ? SetSignatureRectangle(scrollColumn, scrollRow - height, width, height)
+                : SetSignatureRectangle(left, top, width, height);
 
         public Error SetSignText(string text, int fontSize) => Show("sign text", (text, fontSize));
 
@@ -483,6 +486,8 @@ namespace Sig.DeviceAPI
         public Error SetSignBackground(byte[] png) => Show("sign background", png);
 
         public Error SetSignBackground(byte[] png, int page, int pages) => Show("sign background", (png, page, pages));
+
+        internal object? Shown(string what) => shown.GetValueOrDefault(what);
 
         Error Show(string what, object content)
         {

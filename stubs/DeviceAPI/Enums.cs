@@ -51,10 +51,11 @@ namespace Sig.DeviceAPI
 
     public enum SimpleDialogFileLoadOptions { LoadFileDefaultPallette }
 
-    public enum SignRectOption { NoneStaySame }
+    /// <summary>SCRECT_ADVANTUREZOOMED: the rectangle lies on a page image that the pad scrolls so that it shows at the scroll position.</summary>
+    public enum SignRectOption { NoneStaySame, SCRECT_ADVANTUREZOOMED }
 
     [Flags]
-    public enum SignRectScrollCorrect { SignRectNoOption = 0 }
+    public enum SignRectScrollCorrect { SignRectNoOption = 0, SCRECT_SCROLL_CORRECT_HOR = 1, SCRECT_SCROLL_CORRECT_VER = 2 }
 
     /// <summary>None keeps the stroke at the pad's pixel scale; Fit scales it to fill the image.</summary>
     public enum ResizeOptions { None, Fit }

@@ -17,6 +17,7 @@
 //   SimulatedPad.Tap(x, y)                               pen down and up at (x, y), e.g. on a
 //                                                        button a simple dialog drew there
 //   SimulatedPad.Scroll(isPageNumber, number)            scrolls or asks for a page (ScrollEvent)
+//   SimulatedPad.SignBackground                          what the pad shows behind a signature (PNG)
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using SkiaSharp;
@@ -65,6 +66,9 @@ namespace Sig.DeviceAPI
         }
 
         public static void Scroll(bool isPageNumber, int number) => Connected?.RaiseScroll(isPageNumber, number);
+
+        public static byte[]? SignBackground =>
+            Connected?.Shown("sign background") switch { (byte[] png, int, int) => png, byte[] png => png, _ => null };
 
         /// <summary>The simulated signer's stroke: a fixed wave across the middle of the rectangle.</summary>
         internal static SKPointI[] Stroke(SKRectI r) =>

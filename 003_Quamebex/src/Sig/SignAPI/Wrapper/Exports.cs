@@ -348,25 +348,25 @@ public static partial class Exports
     [UnmanagedCallersOnly]
     public static nint GetRectangleFromTopLeft(int x, int y, int width, int height)
     {
-        return Return(Rectangle.FromTopLeft(x, y, width, height));
+        return Return(Rectangle.FromTopLeft(y, x, width, height));
     }
 
     [UnmanagedCallersOnly]
     public static nint GetRectangleFromBottomLeft(int x, int y, int width, int height)
     {
-        return Return(Rectangle.FromBottomLeft(x, y, width, height));
+        return Return(Rectangle.FromBottomLeft(y, x, width, height));
     }
 
     [UnmanagedCallersOnly]
     public static nint GetRectangleFromTopRight(int x, int y, int width, int height)
     {
-        return Return(Rectangle.FromTopRight(x, y, width, height));
+        return Return(Rectangle.FromTopRight(y, x, width, height));
     }
 
     [UnmanagedCallersOnly]
     public static nint GetRectangleFromBottomRight(int x, int y, int width, int height)
     {
-        return Return(Rectangle.FromBottomRight(x, y, width, height));
+        return Return(Rectangle.FromBottomRight(y, x, width, height));
     }
 
     [UnmanagedCallersOnly]
