@@ -186,6 +186,52 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
         Assert.Equal(-1, I("DialogDeleteKeyboard", "Deutsch"));
     }
 
+    /// <summary>Taps the keys into the name field on page 1, then Enter and save; the text the PDF takes.</summary>
+    static string? Typed(params (int x, int y)[] keys)
+    {
+        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
+        Assert.Equal(0, Create(1));
+        Tap(150, 237);                                      // name: the keyboard opens
+        foreach (var (x, y) in keys) Tap(x, y);
+        Tap(720, 460); Tap(265, 440);                       // Enter, save
+        Seen("| SaveDialog |");
+        Assert.Null(Save(null!));                           // writes the entries only
+        return Str(P(PdfClient, "GetTextFieldText", Fields()["name"]));
+    }
+
+    [Fact]
+    public void SpaceKeyTypesASpace()
+    {
+        Fresh();
+        Assert.Equal("a b", Typed((36, 380), (400, 460), (489, 420)));   // a space b
+    }
+
+    [Fact]
+    public void EnglishCapsSwitchKeyShowsTheSymbols()
+    {
+        Fresh();
+        Assert.Equal(0, I("DialogSetDefaultCapsKeyboard", "EnglishCaps"));
+        Assert.Equal(0, I("DialogSetDefaultSymbolsAndNumbersKeyboard", "NumericNSymbolsKeyBoard"));
+        Assert.Equal("1", Typed((44, 420), (133, 460), (40, 340)));      // ABC, ?123, 1
+    }
+
+    [Fact]
+    public void ARebuiltControllerSendsOneEventATap()
+    {
+        Fresh();
+        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
+        Assert.Equal(0, Create(1));
+        ((delegate* unmanaged<int>)Fn(PdfClient, "TerminateService"))();
+        Fresh();                                            // a new controller
+        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
+        Assert.Equal(0, Create(2));
+        Tap(265, 440);
+        Seen("| SaveDialog |");
+        Thread.Sleep(500);
+        Read();
+        Assert.Single(events, e => e.Contains("| SaveDialog |"));
+    }
+
     [Fact]
     public void CustomAndBuiltInButtonsShowOnTheToolbar()
     {

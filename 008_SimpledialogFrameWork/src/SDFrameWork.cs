@@ -2548,13 +2548,8 @@ namespace SimpledialogFrameWork
                         {
                             key.Pressed = false;
                             this.UpdateKeyBoardKey( keyboard, key, keyboard.ButtonColorArgb32 );
-                            // Rewrites the stored key text itself. A "SPACE" key becomes " " and
-                            // sends a space from then on.
+                            // A "SPACE" key sends a space; its stored text stays as it is.
                             key.Text = key.Text.Trim();
-                            if( key.Text.ToUpper() == "SPACE" )
-                            {
-                                key.Text = " ";
-                            }
 
                             var Scene = this.GetCurrentActiveScene();
                             string Scenename = null;
@@ -2563,7 +2558,7 @@ namespace SimpledialogFrameWork
                                 Scenename = Scene.Name;
                             }
 
-                            var Args = new SDFWargs( Scenename, SDFWComponentType.KeyBoard, keyboard.Name, true, 0, key.Text );
+                            var Args = new SDFWargs( Scenename, SDFWComponentType.KeyBoard, keyboard.Name, true, 0, key.Text.ToUpper() == "SPACE" ? " " : key.Text );
                             this.FrameWorkEvents?.Invoke( null, Args );
                             continue;
                         }

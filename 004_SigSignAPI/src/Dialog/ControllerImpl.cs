@@ -54,6 +54,7 @@ internal class ControllerImpl : Controller, IDisposable
 	private List<CustomButton> CustomButtons = new();
 	private bool ScrollToSignature;
 	private bool IsSignatureMode;
+	private EventHandler<PenEventArgs>? penHandler;
 
 	public override event EventHandler<DialogArgs> DialogEvents;
 
@@ -93,8 +94,8 @@ internal class ControllerImpl : Controller, IDisposable
 		TempPath = Path.Combine(TempPath, "CreatedImages") + Path.DirectorySeparatorChar;
 		DialogEvents += LogDialogEvent;
 		// Pen input from the device is forwarded to the framework so its components receive
-		// touches.
-		driver.PenEvent += (_, e) => fw.SetPenEvent((int)e.PenEventType, e.X, e.Y);
+		// touches. Dispose unhooks it.
+		driver.PenEvent += penHandler = (_, e) => fw.SetPenEvent((int)e.PenEventType, e.X, e.Y);
 	}
 
 	[SuppressMessage("Design", "GCop120:Catch Exceptions That Cannot Be Thrown", Justification = "LanguageExt Unit covariancy")]
@@ -695,7 +696,7 @@ internal class ControllerImpl : Controller, IDisposable
 			    (uint)SKColors.White,
 			    (uint)SKColors.Black, (uint)SKColors.Gray, "Arial", 24, FontStyle.Normal, (uint)SKColors.White) != Error.OK)
 			return false;
-		totalstr = "Q,W,E,R,T,Y,U,I,O,P | A,S,D,F,G,H,J,K,L | abc,Z,X,C,V,B,N,M,BS | ? 123, space,Enter";
+		totalstr = "Q,W,E,R,T,Y,U,I,O,P | A,S,D,F,G,H,J,K,L | abc,Z,X,C,V,B,N,M,BS | ?123, space,Enter";
 		(keypositionallocation, totalstr) = getKeysize(totalstr);
 
 		fw.DeleteElement(SDFWComponentType.SDFW_KEYBOARD, "EnglishCaps");
@@ -2720,12 +2721,13 @@ internal class ControllerImpl : Controller, IDisposable
 	}
 
 	/// <summary>
-	/// This empties the temp image folder. The client is disposed only when this controller created
-	/// it.
+	/// This empties the temp image folder and unhooks the pen handler from the driver. The client is
+	/// disposed only when this controller created it.
 	/// </summary>
 	public override void Dispose()
 	{
 		Empty(TempPath);
+		driver?.PenEvent -= penHandler;
 		if (hasOwnClient) client?.Dispose();
 	}
 }

@@ -672,6 +672,8 @@ public static partial class Exports
 
     private static LanguageExt.Option<Sig.SignAPI.Dialog.Controller> SetAndGetDialogController()
     {
+        // A replaced controller is unhooked from the event queue and the driver's pen events.
+        dialogController.Do(x => { x.DialogEvents -= OnDialogEvent; x.Dispose(); });
         dialogController = 
             driver.SelectMany(theDriver => client, (theDriver, theClient) => 
                     new { theDriver, theClient })
