@@ -233,6 +233,22 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     }
 
     [Fact]
+    public void ClearingAListIsSaved()
+    {
+        Fresh();
+        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
+        Assert.Equal(0, Create(1));
+        Tap(760, 440);                                      // Down
+        Tap(150, 270); Tap(380, 122); Tap(380, 160); Tap(580, 97); // fruits: Apple and Cherry off, close
+        Tap(265, 440);
+        Seen("| SaveDialog |");
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+        Assert.Equal(path, Save(path));
+        Assert.Equal(0, Load(File.ReadAllBytes(path)));
+        Assert.Equal(0, P(PdfClient, "GetChoiceFieldSelection", Fields()["fruits"]));  // no entries: no list
+    }
+
+    [Fact]
     public void CustomAndBuiltInButtonsShowOnTheToolbar()
     {
         Fresh();

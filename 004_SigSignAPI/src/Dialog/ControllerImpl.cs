@@ -2586,8 +2586,7 @@ internal class ControllerImpl : Controller, IDisposable
 			.Where(Y => Y.Name == DComb.Name)
 			.Cast<PdfClient.ComboBox>()
 			.FirstOrDefault();
-		// An empty selection writes nothing, so the PDF keeps its earlier selection.
-		if (FieldElement != null && DComb.SelectedText.Count() > 0)
+		if (FieldElement != null)
 		{
 			var selectionlist = new List<string>();
 			foreach (var text in DComb.SelectedText)
@@ -2615,7 +2614,7 @@ internal class ControllerImpl : Controller, IDisposable
 			.Where(Y => Y.Name == DList.Name)
 			.Cast<PdfClient.ListBox>()
 			.FirstOrDefault();
-		if (FieldElement != null && DList.SelectedText.Count() > 0)
+		if (FieldElement != null)
 		{
 			var selectionlist = new List<string>();
 			foreach (var selcttext in DList.SelectedText)

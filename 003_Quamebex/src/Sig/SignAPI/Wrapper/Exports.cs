@@ -844,7 +844,7 @@ public static partial class Exports
     }
 
     /// <summary>
-    /// A null path is passed to Save as null. The returned string is not added to MemoryTree.
+    /// A null path is passed to Save as null. The returned string is registered in MemoryTree.
     /// </summary>
     private static nint DialogSaveNet(nint path)
     {
@@ -852,6 +852,7 @@ public static partial class Exports
             GetDialogController()
                 .Bind(c => Optional(c.Save(path.ToNullableString())))
                 .Bind(StringToFree.Of)
+                .Do(AddToMemoryTree)
                 .Match(x => x, LastError.SetReturnZero(-1));
     }
 
