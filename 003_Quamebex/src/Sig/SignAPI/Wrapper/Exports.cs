@@ -672,6 +672,8 @@ public static partial class Exports
 
     private static LanguageExt.Option<Sig.SignAPI.Dialog.Controller> SetAndGetDialogController()
     {
+        // A replaced controller is unhooked from the event queue and the driver's pen events.
+        dialogController.Do(x => { x.DialogEvents -= OnDialogEvent; x.Dispose(); });
         dialogController = 
             driver.SelectMany(theDriver => client, (theDriver, theClient) => 
                     new { theDriver, theClient })
@@ -842,7 +844,7 @@ public static partial class Exports
     }
 
     /// <summary>
-    /// A null path is passed to Save as null. The returned string is not added to MemoryTree.
+    /// A null path is passed to Save as null. The returned string is registered in MemoryTree.
     /// </summary>
     private static nint DialogSaveNet(nint path)
     {
@@ -850,6 +852,7 @@ public static partial class Exports
             GetDialogController()
                 .Bind(c => Optional(c.Save(path.ToNullableString())))
                 .Bind(StringToFree.Of)
+                .Do(AddToMemoryTree)
                 .Match(x => x, LastError.SetReturnZero(-1));
     }
 
