@@ -19,8 +19,8 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
 
     const string Static = "<Static><Page>1</Page><X>2</X><Y>20</Y><Width>5</Width><Height>2</Height><Signer>Sam Static</Signer>"
                           + "<Stamp><Color>#0000FF</Color><Font>DejaVu Sans</Font><Size>10</Size></Stamp></Static>";
-    const string Placeholder = "<Signature><Placeholder>right column</Placeholder><Width>3</Width><Height>1</Height><Signer>Pat Placeholder</Signer></Signature>";
-    const string DigSig = "<DigSig><FieldName>approval</FieldName><Signer>Dana DigSig</Signer></DigSig>";
+    const string Placeholder = "<Signature><Placeholder>right column</Placeholder><Width>3</Width><Height>1</Height><Signer>Pat Placeholder</Signer><Reason>Checked</Reason><Location>Bonn</Location></Signature>";
+    const string DigSig = "<DigSig><FieldName>approval</FieldName><Signer>Dana DigSig</Signer><Reason>Approved</Reason><Location>Kiel</Location></DigSig>";
 
     static int StartXmlSigning(string entries) => I(SignAPI, "StartXmlSigning", Utf8(
         $"<ESign><Signatures>{entries}</Signatures><PDF>{Convert.ToBase64String(Data("form.pdf"))}</PDF><AutoStartSig>1</AutoStartSig></ESign>"));
@@ -68,6 +68,10 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
         Assert.Equal(1, SignedAndValid(fields["approval"]));
         Assert.Equal(1, SignedAndValid(fields["signFieldName0"]));
         Assert.Equal(1, SignedAndValid(fields["right column_PageNo_0_Index_0"]));
+        string?[] Info(string field) => new[] { "Name", "Reason", "Location" }
+            .Select(x => Str(P(PdfClient, "GetSignatureInfo" + x, P(PdfClient, "GetSignatureFieldSignatureInfo", fields[field])))).ToArray();
+        Assert.Equal(["Dana DigSig", "Approved", "Kiel"], Info("approval"));
+        Assert.Equal(["Pat Placeholder", "Checked", "Bonn"], Info("right column_PageNo_0_Index_0"));
 
         // The static entry where its centimetres put it; the placeholder's box ends where the
         // found text's reference area begins (DisplacementTLIndex 1).

@@ -521,6 +521,7 @@ internal partial class XmlSigning : Signing
             var FilteredPlaceholder = placeholder[FilteredFieldPositions[Count].PlaceHolderCount];
             signatureInfo.Name = FilteredPlaceholder.Signer is null ? "" : FilteredPlaceholder.Signer;
             signatureInfo.Reason = FilteredPlaceholder.Reason is null ? "" : FilteredPlaceholder.Reason;
+            signatureInfo.Location = FilteredPlaceholder.Location is null ? "" : FilteredPlaceholder.Location;
             var signratio = FilteredFieldPositions[Count].fieldPosition.Width / FilteredFieldPositions[Count].fieldPosition.Height;
             var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(FilteredPlaceholder.SignatureDisplayPlacement, signratio);
             DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
@@ -1070,6 +1071,7 @@ internal partial class XmlSigning : Signing
             returnstatus = await SignAsync(
                     signFieldName: field.Name,
                     signFieldPosition: field.Position,
+                    signatureInfo: signatureInfo,
                     behaviour: behaviour);
 
             if (returnstatus == Returnstatus.success)
