@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Sig.DeviceAPI;
 using SkiaSharp;
@@ -40,12 +41,23 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
          where match(page.GetPixel(x, y))
          select 1).Count();
 
-    /// <summary>Presses a pad button once the simulated signer has started, as a person would.</summary>
-    static Task PressWhenSigning(ButtonKind kind) => Task.Run(() =>
+    /// <summary>
+    /// Presses the pad buttons in turn, each once the simulated signer has started the next capture, as a
+    /// person would; gives the events read meanwhile.
+    /// </summary>
+    static Task<string> PressWhenSigning(params ButtonKind[] kinds) => Task.Run(() =>
     {
-        for (var i = 0; i < 500 && !Events().Contains("DeviceAPI | SignStarted"); i++)
-            Thread.Sleep(20);
-        SimulatedPad.PressButton(kind);
+        var events = "";
+        for (var k = 1; k <= kinds.Length; k++)
+        {
+            for (var i = 0; i < 500 && Regex.Count(events, @"DeviceAPI \| SignStarted") < k; i++)
+            {
+                Thread.Sleep(20);
+                events += Events();
+            }
+            SimulatedPad.PressButton(kinds[k - 1]);
+        }
+        return events;
     });
 
     [Fact]
@@ -76,7 +88,7 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
         // The static entry where its centimetres put it; the placeholder's box ends where the
         // found text's reference area begins (DisplacementTLIndex 1).
         var atStatic = PositionOf(fields["signFieldName0"]);
-        Assert.Equal((0, 56.0, 566.0, 198.0, 623.0), (atStatic.PageNumber, atStatic.Column0, atStatic.Row0, atStatic.Column1, atStatic.Row1));
+        Assert.Equal((0, 57.0, 567.0, 198.0, 624.0), (atStatic.PageNumber, atStatic.Column0, atStatic.Row0, atStatic.Column1, atStatic.Row1));
         var text = Marshal.PtrToStructure<Position>(Marshal.ReadIntPtr(P(PdfClient, "FindText", Utf8("right column")), IntPtr.Size));
         var atPlaceholder = PositionOf(fields["right column_PageNo_0_Index_0"]);
         Assert.Equal(text.Column0, atPlaceholder.Column1, 1.0);
@@ -90,6 +102,21 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
         Assert.True(Count(page, atStatic, Ink) > 20);
         Assert.True(Count(page, atPlaceholder, Ink) > 20);
         Assert.True(Count(page, atStatic, c => c.Blue > c.Red + 60 && c.Blue > c.Green + 60) > 20);
+    }
+
+    [Fact]
+    public void EachPlaceholderEntrySignsItsOwnMatchesAndWithoutFilterCountEveryOne()
+    {
+        // Two entries share the text "column" (twice on page 0), one occurrence each; "m" stands
+        // four times on the two pages.
+        static string Entry(string text, string filter) =>
+            $"<Signature><Placeholder>{text}</Placeholder>{filter}<Width>1</Width><Height>1</Height></Signature>";
+        var job = Task.Run(() => StartXmlSigning(
+            Entry("column", "<FilterCount>1:1</FilterCount>") + Entry("column", "<FilterCount>2:2</FilterCount>") + Entry("m", "")));
+        Assert.True(job.Wait(TimeSpan.FromMinutes(2)));
+        Assert.Equal(0, job.Result);
+        Assert.Equal(["10", "01", "1111"], SignedXml().Element("Signatures")!.Elements()
+            .Select(e => string.Concat(e.Element("SignedProtocol")!.Elements().Select(i => i.Value))));
     }
 
     [Fact]
@@ -114,15 +141,19 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
     }
 
     [Fact]
-    public void NextOnThePadSkipsAnEntryAndCancelEndsTheJob()
+    public void NextAndPrevOnThePadSkipAndReturnAndCancelEndsTheJob()
     {
         Assert.Equal(0, SetSignFinishedIsEnabled(0));
         try
         {
+            // Next on the first entry, Prev from the second back to it (skipped, so the count drops),
+            // Next on both; the third is on a page past the end, passed over but not skipped, so Prev
+            // from the fourth returns to it and the count stays.
             Events();
-            var next = PressWhenSigning(ButtonKind.Next);
-            Assert.Equal(0, StartXmlSigning(Static));
-            next.Wait();
+            var presses = PressWhenSigning(ButtonKind.Next, ButtonKind.Prev, ButtonKind.Next, ButtonKind.Next, ButtonKind.Prev, ButtonKind.Next);
+            Assert.Equal(0, StartXmlSigning(Static + Static + Static.Replace("<Page>1</Page>", "<Page>9</Page>") + Static));
+            var events = presses.Result + Events();
+            Assert.Equal([1, 0, 1, 2, 2, 3], Regex.Matches(events, @"skipped (\d+)").Select(m => int.Parse(m.Groups[1].Value)));
             var skipped = SignedXml().Element("Signatures")!.Element("Static")!;
             Assert.Equal(("0", "1"), (skipped.Element("Signed")!.Value, skipped.Element("Found")!.Value));
 

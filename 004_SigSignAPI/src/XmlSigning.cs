@@ -222,6 +222,7 @@ internal partial class XmlSigning : Signing
         FieldPosition FieldPosition = new();
         SignatureInfo signatureInfo = new();
         int Count = 0;
+        List<int> skippedEntries = new();
         bool IsfinishedViewDoc = false;
         int noOfPages = await Client.GetNumberOfPagesAsync();
         logger.Info("Static Signature Count = {value}", Statics.Length());
@@ -321,6 +322,7 @@ internal partial class XmlSigning : Signing
                 }
                 else if (returnstatus == Returnstatus.next)
                 {
+                    skippedEntries.Add(Count);
                     Count++;
                     skippedSignatures++;
                     logger.Debug("Next Button Clicked");
@@ -340,9 +342,9 @@ internal partial class XmlSigning : Signing
                         }
                     }
 
-                    // skippedSignatures drops by one per step back, whether or not the entry
-                    // returned to had been skipped, and never goes below 0.
-                    if (skippedSignatures > 0)
+                    // skippedSignatures drops by one only when the entry returned to had been
+                    // skipped.
+                    if (skippedEntries.Remove(Count))
                     {
                         skippedSignatures--;
                     }
@@ -512,6 +514,7 @@ internal partial class XmlSigning : Signing
 
         totalPlaceholderSignatures = FilteredFieldPositions.Count();
         int Count = 0;
+        List<int> skippedEntries = new();
         bool IsfinishedViewDoc = false;
 
         while (Count < totalPlaceholderSignatures)
@@ -592,6 +595,7 @@ internal partial class XmlSigning : Signing
             }
             else if (returnstatus == Returnstatus.next)
             {
+                skippedEntries.Add(Count);
                 Count++;
                 skippedSignatures++;
                 logger.Debug("Next Button Pressed");
@@ -608,7 +612,7 @@ internal partial class XmlSigning : Signing
                         break;
                     }
                 }
-                if (skippedSignatures > 0)
+                if (skippedEntries.Remove(Count))
                 {
                     skippedSignatures--;
                 }
@@ -664,15 +668,15 @@ internal partial class XmlSigning : Signing
 
         placeholder.ForEach((x) =>
        {
-           // Matches are selected by text. Two entries with the same placeholder text each also
-           // pick up the other's matches, and those carry the other's PlaceHolderCount.
-           var signaturename = positionIndex.Where((pi) => pi.name == x.Placeholder);
+           // Matches are selected by the entry's own index, so two entries with the same
+           // placeholder text each keep only their own matches.
+           var signaturename = positionIndex.Where((pi) => pi.PlaceHolderCount == placeholder.IndexOf(x));
 
            // The page filter is applied first, then the occurrence filter runs on those page
            // matches. FilterCount values are occurrence indices in the document-wide order, not
-           // positions within the selected pages. A null FilterCount admits indices 0 ..
-           // noOfPages-1. Within one entry, output follows FilterCount order first, then page
-           // order.
+           // positions within the selected pages. A null FilterCount admits every occurrence of
+           // the entry, and negative bounds count from its last occurrence. Within one entry,
+           // output follows FilterCount order first, then page order.
            getFiltered(x.FilterPage, noOfPages).ForEach(fp =>
            {
 
@@ -680,7 +684,7 @@ internal partial class XmlSigning : Signing
 
            });
 
-           getFiltered(x.FilterCount, noOfPages).ForEach(fc =>
+           getFiltered(x.FilterCount, signaturename.Count()).ForEach(fc =>
            {
                FilteredcountIndex = FilteredcountIndex.Concat(FilteredpositionIndex.Where(fp => fp.filterIndex == fc));
            });
@@ -1008,6 +1012,7 @@ internal partial class XmlSigning : Signing
     {
         SignatureInfo signatureInfo = new();
         var Count = 0;
+        List<int> skippedEntries = new();
         IAcroForm? f = Client.GetAcroFormAsync().GetAwaiter().GetResult();
         List<SignatureField> signatures = new();
         if (f is not null)
@@ -1077,9 +1082,8 @@ internal partial class XmlSigning : Signing
             if (returnstatus == Returnstatus.success)
             {
                 eSign.Signatures.DigSig[Count].Signed = 1;
-                // The read-only state is what the skip check above and the Prev walk rely on. The
-                // returned task is not awaited.
-                field.SetReadOnlyAsync(true);
+                // The read-only state is what the skip check above and the Prev walk rely on.
+                await field.SetReadOnlyAsync(true);
                 logger.Debug("Signature Successful");
                 signedSignatures++;
                 Count++;
@@ -1091,6 +1095,7 @@ internal partial class XmlSigning : Signing
             }
             else if (returnstatus == Returnstatus.next)
             {
+                skippedEntries.Add(Count);
                 Count++;
                 skippedSignatures++;
                 logger.Debug("Next Button pressed");
@@ -1110,7 +1115,7 @@ internal partial class XmlSigning : Signing
                     }
                 }
 
-                if (skippedSignatures > 0)
+                if (skippedEntries.Remove(Count))
                 {
                     skippedSignatures--;
                 }
@@ -1224,9 +1229,9 @@ internal partial class XmlSigning : Signing
 
     /// <summary>
     /// 72 points per inch over 2.54 cm gives about 28.35 points per centimetre. The result is
-    /// truncated, so 2.5 cm becomes 70, not 71.
+    /// rounded, so 2.5 cm becomes 71.
     /// </summary>
-    int CentimeterToPoint(double x) => (int)(x * (defaultDpi / 2.54));
+    int CentimeterToPoint(double x) => (int)Math.Round(x * (defaultDpi / 2.54));
     async Task<Returnstatus> SignAsync(string? signFieldName, FieldPosition? signFieldPosition, SignatureInfo? signatureInfo = null, Behaviour? behaviour = null)
         => await SignArgs.Of(signFieldName, signFieldPosition, signatureInfo, behaviour).MapAsync(SignAsync);
 
