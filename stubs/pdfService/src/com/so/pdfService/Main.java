@@ -17,21 +17,17 @@ import java.io.InputStream;
 import java.net.InetAddress;
 import java.net.InetSocketAddress;
 import java.util.HashMap;
-import java.util.List;
 import java.util.Map;
-import java.util.Objects;
 import java.util.concurrent.TimeUnit;
 import java.util.logging.FileHandler;
 import java.util.logging.Handler;
 import java.util.logging.Level;
 import java.util.logging.Logger;
 import java.util.logging.SimpleFormatter;
-import java.util.stream.Stream;
 
 /**
  * Serves {@link PdfServiceImpl} on localhost with the certificate bundled in the jar, and exits on
- * Terminate, when the process that started it ends (or any process above it, as a shell that 007 may
- * start it through stays while it runs), or when no call came within {@code --timeout} seconds.
+ * Terminate, when the process that started it ends, or when no call came within {@code --timeout} seconds.
  */
 public final class Main {
     static final Logger log = Logger.getLogger("com.so.pdfService");
@@ -48,8 +44,10 @@ public final class Main {
         int timeout = Integer.parseInt(options.getOrDefault("--timeout", "30"));
         fileLog(Integer.parseInt(options.getOrDefault("--fileLog", "0")));
 
-        List<ProcessHandle> starters = Stream.iterate(ProcessHandle.current().parent().orElse(null), Objects::nonNull,
-            handle -> handle.parent().orElse(null)).toList();
+        // 007 may start it through a shell (sh -c "java ..."), which stays while it runs: the starter is above it.
+        ProcessHandle starter = ProcessHandle.current().parent().orElse(ProcessHandle.current());
+        while (starter.info().command().orElse("").matches(".*(sh|cmd\\.exe)") && starter.parent().isPresent())
+            starter = starter.parent().get();
         long started = System.nanoTime();
         PdfServiceImpl service = new PdfServiceImpl();
         SslContextBuilder tls = SslContextBuilder.forServer(resource("ca-cert.pem"), resource("server-key.pem"));
@@ -61,7 +59,7 @@ public final class Main {
             .start();
         log.info("Listening on port " + port);
 
-        while (!stop && starters.stream().allMatch(ProcessHandle::isAlive) && (called || timeout <= 0
+        while (!stop && starter.isAlive() && (called || timeout <= 0
                 || System.nanoTime() - started <= TimeUnit.SECONDS.toNanos(timeout)))
             Thread.sleep(200);
         log.info(stop ? "Terminated." : "The starting process ended, or no call came in " + timeout + " s: shutting down.");
