@@ -26,6 +26,12 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
 
     static int Load(byte[] pdf) => ((delegate* unmanaged<nint, int>)Fn(PdfClient, "LoadPdf"))(Lp(pdf));
     static int Create(int page) => I("DialogCreate", page);
+    static void CreateWithSave(int page)
+    {
+        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
+        Assert.Equal(0, Create(page));
+    }
+
     static int StartSignature(int scrollToSignature) =>
         ((delegate* unmanaged<nint, int, int>)Fn(SignAPI, "DialogStartSignature"))(0, scrollToSignature);
     static string? Save(string path) => Str(((delegate* unmanaged<nint, nint>)Fn(SignAPI, "DialogSave"))(Utf8(path)));
@@ -136,8 +142,7 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     public void CreateShowsTheAskedPageFromItsTop()
     {
         Fresh();
-        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
-        Assert.Equal(0, Create(2));
+        CreateWithSave(2);
         Tap(265, 440);                                      // save
         Seen("| SaveDialog | Button | page 1");
         Tap(760, 440); Tap(265, 440);                       // Down, save
@@ -189,8 +194,7 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     /// <summary>Taps the keys into the name field on page 1, then Enter and save; the text the PDF takes.</summary>
     static string? Typed(params (int x, int y)[] keys)
     {
-        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
-        Assert.Equal(0, Create(1));
+        CreateWithSave(1);
         Tap(150, 237);                                      // name: the keyboard opens
         foreach (var (x, y) in keys) Tap(x, y);
         Tap(720, 460); Tap(265, 440);                       // Enter, save
@@ -219,12 +223,10 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     public void ARebuiltControllerSendsOneEventATap()
     {
         Fresh();
-        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
-        Assert.Equal(0, Create(1));
+        CreateWithSave(1);
         ((delegate* unmanaged<int>)Fn(PdfClient, "TerminateService"))();
         Fresh();                                            // a new controller
-        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
-        Assert.Equal(0, Create(2));
+        CreateWithSave(2);
         Tap(265, 440);
         Seen("| SaveDialog |");
         Thread.Sleep(500);
@@ -236,8 +238,7 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
     public void ClearingAListIsSaved()
     {
         Fresh();
-        Assert.Equal(0, I("DialogSetEnableSaveButton", 1));
-        Assert.Equal(0, Create(1));
+        CreateWithSave(1);
         Tap(760, 440);                                      // Down
         Tap(150, 270); Tap(380, 122); Tap(380, 160); Tap(580, 97); // fruits: Apple and Cherry off, close
         Tap(265, 440);
