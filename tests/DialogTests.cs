@@ -199,7 +199,7 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
         foreach (var (x, y) in keys) Tap(x, y);
         Tap(720, 460); Tap(265, 440);                       // Enter, save
         Seen("| SaveDialog |");
-        Assert.Null(Save(null!));                           // writes the entries only
+        Thread.Sleep(1000); Assert.Null(Save(null!));                           // writes the entries only
         return Str(P(PdfClient, "GetTextFieldText", Fields()["name"]));
     }
 
@@ -232,6 +232,20 @@ public unsafe class DialogTests : IClassFixture<PdfServiceFixture>
         Thread.Sleep(500);
         Read();
         Assert.Single(events, e => e.Contains("| SaveDialog |"));
+    }
+
+    [Fact]
+    public void ThePopUpTitleIsNoEntry()
+    {
+        Fresh();
+        var city = Strings(P(PdfClient, "GetChoiceFieldSelection", Fields()["city"]));
+        CreateWithSave(1);
+        Tap(760, 440);                                      // Down
+        Tap(150, 195); Tap(380, 97); Tap(580, 97);          // city: its pop-up's title, close
+        Tap(265, 440);
+        Seen("| SaveDialog |");
+        Assert.Null(Save(null!));                           // the fields saved into the loaded document
+        Assert.Equal(city, Strings(P(PdfClient, "GetChoiceFieldSelection", Fields()["city"])));
     }
 
     [Fact]

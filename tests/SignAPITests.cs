@@ -55,7 +55,7 @@ public unsafe class SignAPITests : IClassFixture<PdfServiceFixture>
     }
 
     /// <summary>Where the pen went down on the display, from the queued events.</summary>
-    static IEnumerable<(int X, int Y)> PenDowns(string events) =>
+    internal static IEnumerable<(int X, int Y)> PenDowns(string events) =>
         events.Split(',').Where(e => e.Contains("PenDown")).Select(e => e.Split(' ')).Select(p => (int.Parse(p[^2]), int.Parse(p[^1])));
 
     [Fact]

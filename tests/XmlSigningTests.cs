@@ -65,7 +65,14 @@ public unsafe class XmlSigningTests : IClassFixture<PdfServiceFixture>
     {
         Events();
         Assert.Equal(0, StartXmlSigning(Static + Placeholder + DigSig));
-        Assert.Contains("SignAPI | XmlSigningUpdate | total 3 static 1 digsig 1 placeholder 1 skipped 0 signed 3", Events());
+        var events = Events();
+        Assert.Contains("SignAPI | XmlSigningUpdate | total 3 static 1 digsig 1 placeholder 1 skipped 0 signed 3", events);
+        // The last capture's pen wrote only inside the red frame shown for it.
+        using var shown = SKBitmap.Decode(SimulatedPad.SignBackground);
+        var frame = (from x in Enumerable.Range(0, shown.Width) from y in Enumerable.Range(0, shown.Height)
+                     let c = shown.GetPixel(x, y) where c.Red > 150 && c.Green < 100 && c.Blue < 100 select (x, y)).ToList();
+        Assert.All(SignAPITests.PenDowns(events[events.LastIndexOf("SignStarted")..]), pen =>
+            Assert.True(pen.X > frame.Min(f => f.x) && pen.X < frame.Max(f => f.x) && pen.Y > frame.Min(f => f.y) && pen.Y < frame.Max(f => f.y)));
 
         var xml = SignedXml();
         var entries = xml.Element("Signatures")!.Elements().ToList();

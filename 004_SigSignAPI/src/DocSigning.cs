@@ -144,15 +144,12 @@ namespace Sig.SignAPI
                             }
                         }
                         // The pad captures only inside the field as it is shown.
-                        var scrollCorrect = (docSignRectangle is DocSign.IFromRight ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_HOR : 0)
-                                            | (docSignRectangle is DocSign.IFromTop ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_VER : 0);
-                        error = GetDriver()
-                                .Map(d => crop
-                                    ? d.SetSignatureRectangle((int)cropRectangle.Left, (int)cropRectangle.Top, (int)cropRectangle.Width, (int)cropRectangle.Height,
-                                                              scrollX, scrollY, 0, 0)
-                                    : d.SetSignatureRectangle((int)rectangle.Left, (int)rectangle.Top, (int)rectangle.Width, (int)rectangle.Height,
-                                                              scrollX, scrollY, SignRectOption.SCRECT_ADVANTUREZOOMED, scrollCorrect))
-                                .IfNone(Error.IO_ERROR);
+                        error = crop
+                            ? GetDriver()
+                                .Map(d => d.SetSignatureRectangle((int)cropRectangle.Left, (int)cropRectangle.Top, (int)cropRectangle.Width, (int)cropRectangle.Height,
+                                                                  scrollX, scrollY, 0, 0))
+                                .IfNone(Error.IO_ERROR)
+                            : SetScrolledSignatureRectangle(rectangle, scrollX, scrollY, docSignRectangle);
                         if (error != Error.SUCCESS)
                         {
                             EventQueue.AddEvent("SignAsync | SetSignatureRectangle | " + error);

@@ -96,6 +96,18 @@ namespace Sig.SignAPI
             .Map(d => SetRectangle(d, rectangle))
             .IfNone(Unit.Default);
 
+        /// <summary>
+        /// Lets the pad capture only inside a field shown at the scroll position: the page
+        /// rectangle is zoomed and moved there, and the scroll is corrected for rectangles measured
+        /// from the right or the top. Without a driver the result is IO_ERROR.
+        /// </summary>
+        internal DeviceAPI.Error SetScrolledSignatureRectangle(SKRect rectangle, int scrollX, int scrollY, DocSign.Rectangle docSignRectangle) => GetDriver()
+            .Map(d => d.SetSignatureRectangle((int)rectangle.Left, (int)rectangle.Top, (int)rectangle.Width, (int)rectangle.Height,
+                                              scrollX, scrollY, SignRectOption.SCRECT_ADVANTUREZOOMED,
+                                              (docSignRectangle is DocSign.IFromRight ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_HOR : 0)
+                                              | (docSignRectangle is DocSign.IFromTop ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_VER : 0)))
+            .IfNone(DeviceAPI.Error.IO_ERROR);
+
         public virtual async Task<bool> SignAsync(SignArgs signArgs) => false;
 
         /// <summary>

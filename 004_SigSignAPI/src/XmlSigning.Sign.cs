@@ -62,9 +62,14 @@ internal partial class XmlSigning
         }
         using var background = surface.FlushSnapshot();
 
-        var error = GetDriver()
-            .Map(d => d.SetSignBackground(background.Encode().ToArray(), signFieldPosition.PageNumber + 1, Client.GetNumberOfPages()))
-            .IfNone(Error.IO_ERROR);
+        // The pad captures only inside the field as it is shown.
+        var error = SetScrolledSignatureRectangle(rectangle, scrollX, scrollY, docSignRectangle);
+        if (error == Error.SUCCESS)
+        {
+            error = GetDriver()
+                .Map(d => d.SetSignBackground(background.Encode().ToArray(), signFieldPosition.PageNumber + 1, Client.GetNumberOfPages()))
+                .IfNone(Error.IO_ERROR);
+        }
         if (error == Error.SUCCESS)
         {
             error = Driver.StartSignatureMode(SignMode.StandardSign);

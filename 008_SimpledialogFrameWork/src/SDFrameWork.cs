@@ -2422,9 +2422,10 @@ namespace SimpledialogFrameWork
                     return;
                 }
 
-                // Item labels are hit-tested only in the pop-up scene.
+                // Item labels are hit-tested only in the pop-up scene; its first label box is the
+                // title, not an item.
                 var LabelBox = comp as SimpleDialogFWLabelBox;
-                if( ( LabelBox != null ) && ( CurrentScene == PopUpBoxScene ) )
+                if( ( LabelBox != null ) && ( CurrentScene == PopUpBoxScene ) && ( LabelBox != Scene.getLabelBoxList()[0] ) )
                 {
                     this.UpdateComboboxSelection( LabelBox );
                 }

@@ -45,9 +45,14 @@ public final class Main {
         fileLog(Integer.parseInt(options.getOrDefault("--fileLog", "0")));
 
         // 007 may start it through a shell (sh -c "java ..."), which stays while it runs: the starter is above it.
-        ProcessHandle starter = ProcessHandle.current().parent().orElse(ProcessHandle.current());
-        while (starter.info().command().orElse("").matches(".*(sh|cmd\\.exe)") && starter.parent().isPresent())
+        // Once the starter ends, the process just below it has another parent, even before the starter is waited for.
+        ProcessHandle below = ProcessHandle.current();
+        ProcessHandle starter = below.parent().orElse(below);
+        while (starter.info().command().orElse("").matches(".*(sh|cmd\\.exe)") && starter.parent().isPresent()) {
+            below = starter;
             starter = starter.parent().get();
+        }
+        long starterPid = starter.pid();
         long started = System.nanoTime();
         PdfServiceImpl service = new PdfServiceImpl();
         SslContextBuilder tls = SslContextBuilder.forServer(resource("ca-cert.pem"), resource("server-key.pem"));
@@ -59,7 +64,7 @@ public final class Main {
             .start();
         log.info("Listening on port " + port);
 
-        while (!stop && starter.isAlive() && (called || timeout <= 0
+        while (!stop && below.parent().map(p -> p.pid() == starterPid).orElse(false) && (called || timeout <= 0
                 || System.nanoTime() - started <= TimeUnit.SECONDS.toNanos(timeout)))
             Thread.sleep(200);
         log.info(stop ? "Terminated." : "The starting process ended, or no call came in " + timeout + " s: shutting down.");
