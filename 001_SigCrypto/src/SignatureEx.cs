@@ -23,7 +23,7 @@ namespace Sig.Crypto
         }
 
         internal static bool SequenceEqual(this IEnumerable<Pkcs9MessageDigest> digests, byte[] equalDigest)
-            => digests.All(digest => digest.MessageDigest.SequenceEqual(equalDigest)); // compare individually, that they are if particular exact value
+            => digests.Any() && digests.All(digest => digest.MessageDigest.SequenceEqual(equalDigest)); // compare individually, that they are if particular exact value
 
         internal static bool HasSignedAttributes(this SignerInfo signer) => 0 < signer.SignedAttributes.Count;
 
