@@ -96,11 +96,14 @@ namespace Sig.Crypto
             var newSignerInfo = Stamp(firstSignerInfo, digestAlgo, TSA_address);
             if (newSignerInfo == null) return null;               
 
+            var signerInfos = signedData.SignerInfos.ToArray();
+            signerInfos[0] = newSignerInfo;
+
             var signedData2 = new SignedData(signedData.DigestAlgorithms,
                 signedData.EncapContentInfo,
                 signedData.Certificates,
                 signedData.CRLs,
-                new DerSet(newSignerInfo));
+                new DerSet(signerInfos));
 
             return signedData2;
         }
