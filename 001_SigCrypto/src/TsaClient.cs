@@ -33,7 +33,7 @@ namespace Sig.Crypto
         [Obsolete("Consider using RequestAsync")]
         public TsaClient(string requestUri, HashAlgorithmName hashAlgorithmName, byte[] digest)
         {
-            var task = RequestAsync(requestUri, hashAlgorithmName, digest);
+            var task = Task.Run(() => RequestAsync(requestUri, hashAlgorithmName, digest));
             task.ConfigureAwait(false);
             task.Wait();
 
