@@ -105,6 +105,10 @@ namespace Sig.SignAPI.Dialog
 		/// </summary>
 		private bool PreviouslySetIsSignFinishedEnabled = true; // This is set when text capturing via HandWriting is started;
 		/// <summary>
+		/// True while handwriting capture has sign-finished turned off and the kept value is still to be restored.
+		/// </summary>
+		private bool IsSignFinishedSuspended;
+		/// <summary>
 		/// The constructor replaces this with exactly four entries, one per custom button slot; the
 		/// scene layout indexes slots 0 to 3 directly.
 		/// </summary>
@@ -193,8 +197,8 @@ namespace Sig.SignAPI.Dialog
 					resizeRatio = pdfPageWidth / item.Position.PageWidth;
 					heightResizeRatio = pdfPageWidth * pdfratio / item.Position.PageHeight;
 					var pageHeight = (int)(item.Position.PageHeight * heightResizeRatio);
-					widthcropRatio = (double)pdfPageWidth / ((double)(pdfPageWidth - Properties.LeftMargin));
-					heightcropRatio = (double)pageHeight / ((double)(pageHeight - Properties.TopMargin));
+					widthcropRatio = (double)pdfPageWidth / ((double)(pdfPageWidth - Properties.LeftMargin - Properties.RightMargin));
+					heightcropRatio = (double)pageHeight / ((double)(pageHeight - Properties.TopMargin - Properties.BottomMargin));
 					LastPageNo = item.Position.PageNumber;
 				}
 				// Scale to display pixels, remove the left or top margin, then stretch by the crop
@@ -946,9 +950,11 @@ namespace Sig.SignAPI.Dialog
 			var size = DisplayHelper.GetDisplaySizeSansBar(driver);
 			int pdfwidth = size.Item1;
 			Image Imgnew = resizeImage(t.Result, new Size(pdfwidth, (int)(ratio * pdfwidth)));
+			t.Result.Dispose();
 			Imgnew.Save(TempPath + "Resizedimg.png", System.Drawing.Imaging.ImageFormat.Png);
 
 			Bitmap nb = new Bitmap(Imgnew);
+			Imgnew.Dispose();
 			// LeftMargin + RightMargin must be less than the scaled width, and TopMargin +
 			// BottomMargin less than the scaled height, or the crop rectangle is empty or out of
 			// bounds.
@@ -962,7 +968,9 @@ namespace Sig.SignAPI.Dialog
 			// width × height as before and the field positions computed with the crop ratios line
 			// up.
 			Imgnew = resizeImage(b, new Size(pdfwidth, (int)(ratio * pdfwidth)));
+			b.Dispose();
 			Imgnew.Save(TempPath + "CroppedResizedimg.png", System.Drawing.Imaging.ImageFormat.Png);
+			DisplayedPage?.Dispose();
 			DisplayedPage = new Bitmap(Imgnew);
 			Imgnew.Dispose();
 			return true;
@@ -1223,7 +1231,11 @@ namespace Sig.SignAPI.Dialog
 			}
 			// Sign-finished is turned off during the capture and the earlier value is kept, so the
 			// surrounding signing flow is not ended by this capture.
-			PreviouslySetIsSignFinishedEnabled = driver.IsSignFinishedEnabled;
+			if (!IsSignFinishedSuspended)
+			{
+				PreviouslySetIsSignFinishedEnabled = driver.IsSignFinishedEnabled;
+				IsSignFinishedSuspended = true;
+			}
 			driver.IsSignFinishedEnabled = false;
 			Fw.StartSignatureInBox(CaptureHandwritingScene, "CaptureTextImage"); ;
 			return true;
@@ -1383,7 +1395,8 @@ namespace Sig.SignAPI.Dialog
             {
 				return false;
             }
-			// Subscribed again on every call, so each Create adds one more handler.
+			// Removed first, so the handler is subscribed only once however often Create is called.
+			Fw.FrameWorkEvents -= this.SDialogFrameWorkEventsHandler;
 			Fw.FrameWorkEvents += this.SDialogFrameWorkEventsHandler;
 			Fw.SetSimpleDialogMode();
 			if (!CreateDefaultKeyboards())
@@ -1514,13 +1527,13 @@ namespace Sig.SignAPI.Dialog
 			{
 				logger.Info($"New pdf {Path.GetFileName(PathFileName)} is loaded in to pdf client");
 			}
-			// Gets the formfields in the new pdf while preesrving the filled formfields in the old pdf.
-			if (GetPageFormFields(false) == false)
+			// Saves the old formfield values before disabling them for signature capture.
+			if (Pages != null && SaveFormFields().Result == false)
 			{
 				return false;
 			}
-			// Saves the old formfield values before disabling them for signature capture.
-			if (SaveFormFields().Result == false)
+			// Gets the formfields in the new pdf while preesrving the filled formfields in the old pdf.
+			if (GetPageFormFields(false) == false)
 			{
 				return false;
 			}
@@ -1541,7 +1554,8 @@ namespace Sig.SignAPI.Dialog
 			}
 			try
 			{
-				// Adds one more handler on every call, as Create also does.
+				// Removed first, so the handler is subscribed only once, as Create also does.
+				Fw.FrameWorkEvents -= this.SDialogFrameWorkEventsHandler;
 				Fw.FrameWorkEvents += this.SDialogFrameWorkEventsHandler;
 			}
 			catch (Exception)
@@ -2124,6 +2138,11 @@ namespace Sig.SignAPI.Dialog
 		}
 		private void ClosePopUp()
 		{
+			if (IsSignFinishedSuspended && driver != null)
+			{
+				driver.IsSignFinishedEnabled = PreviouslySetIsSignFinishedEnabled;
+				IsSignFinishedSuspended = false;
+			}
 			if (Fw != null)
 			{
 				Fw.DisplayScene(SceneNameBeforePopUp, DispalyOPtion.CompleteRedraw);
@@ -2466,15 +2485,21 @@ namespace Sig.SignAPI.Dialog
 					}
 				}
 			}
-			// Waits for every task to finish one at a time; faulted tasks are removed without
-			// rethrowing their exceptions.
+			// Waits for every task to finish one at a time; a faulted or cancelled task is logged
+			// and makes the method return false.
+			bool allSaved = true;
 			while (SavingTasksList.Count > 0)
 			{
 				var t = await Task.WhenAny(SavingTasksList);
 				SavingTasksList.Remove(t);
+				if (t.IsFaulted || t.IsCanceled)
+				{
+					logger.Error(t.Exception, "Saving a formfield failed");
+					allSaved = false;
+				}
 			}
 			logger.Info("Saving Formfields Tasks completed");
-			return true;
+			return allSaved;
 		}
 		/// <summary>
 		/// Saves the radiobutton values from the IDriver to SigPdfClient and returns the saving task.
