@@ -126,7 +126,7 @@ namespace Sig.SignAPI
 							Resources.SignedBy, signatureInfo.Name,
 							Resources.ReasonForSigning, signatureInfo.Reason,
 							Resources.Location, signatureInfo.Location,
-							timestamp: new DateTime((signatureInfo.GetTime() ?? DateTimeOffset.UtcNow).Ticks, DateTimeKind.Utc)
+							timestamp: (signatureInfo.GetTime() ?? DateTimeOffset.UtcNow).UtcDateTime
 						);
 					// The font grows by the same factor 8 as the image, so the text keeps its size
 					// relative to the field.
@@ -204,13 +204,13 @@ namespace Sig.SignAPI
 			var signFinished = false;
 			// Both handlers set the shared flag that ends the spin; only SignFinished marks
 			// completion, only ButtonEvent records the button.
-			EventHandler driver_SignFinished = (sender, e) => { flag = true; signFinished = true; };
+			EventHandler driver_SignFinished = (sender, e) => { signFinished = true; Volatile.Write(ref flag, true); };
 			driver.SignFinished += driver_SignFinished;
 			ButtonKind? buttonKind = null;
 			EventHandler<ButtonEventArgs> driver_ButtonEvent = (sender, e) => { buttonKind = e.ButtonKind; flag = true; };
 			driver.ButtonEvent += driver_ButtonEvent;
 			// Spins with no timeout, so this worker blocks until one of the two events fires.
-			SpinWait.SpinUntil(() => flag);
+			SpinWait.SpinUntil(() => Volatile.Read(ref flag));
 			// Handlers are detached before returning so a later wait does not react to old events.
 			driver.SignFinished -= driver_SignFinished;
 			driver.ButtonEvent -= driver_ButtonEvent;
