@@ -189,7 +189,7 @@ namespace Sig.SignAPI.Stamp
 
             RenderText(g, coolFont, brush, htmlDocument, startPos);
             // The foreground is drawn after the text, so opaque signature pixels cover the stamp.
-            g.DrawImage(foreground, new Point(0, 0));
+            g.DrawImage(foreground, new Rectangle(0, 0, foreground.Width, foreground.Height));
 
             return background;
         }
