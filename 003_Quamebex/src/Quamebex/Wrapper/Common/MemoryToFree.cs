@@ -19,7 +19,7 @@ public abstract class MemoryToFree
         // Each child gets a callback that detaches it from this parent once it has been freed.
         toFree.Remove = () =>
         {
-            children = LanguageExt.Prelude.AtomSeq(children.Where(x => toFree != x));
+            children.Swap(s => s.Filter(x => toFree != x));
         };
         children.Add(toFree);
         return LanguageExt.Prelude.unit;
