@@ -24,7 +24,7 @@ public static class MemoryTree
             logger.Debug("Freeing Root");
             // Frees every registered node; an exception is logged and swallowed so it does not
             // reach native code.
-            Root.Free();
+            lock (freeLock) Root.Free();
             logger.Debug("Freeing Root Successful");
         }
         catch (Exception e)
@@ -35,7 +35,7 @@ public static class MemoryTree
 
     public static void Free(nint ptr)
     {
-        // Only single-pointer frees take this lock; Free() of the whole tree does not.
+        // Single-pointer frees and Free() of the whole tree share this lock.
         lock (freeLock)
         {
             var toFree = FindAdressableNode(ptr);
