@@ -11,7 +11,7 @@ namespace Sig.SignAPI.DocSign {
         /// pure scale, not an offset.
         /// </summary>
         internal static SKRectI Transform(Func<int, int> xTransform, Func<int, int> yTransform, SKRectI rectangle) =>
-            new SKRectI(xTransform(rectangle.Left), yTransform(rectangle.Top), xTransform(rectangle.Width), yTransform(rectangle.Height));
+            SKRectI.Create(xTransform(rectangle.Left), yTransform(rectangle.Top), xTransform(rectangle.Width), yTransform(rectangle.Height));
 
         /// <summary>
         /// Millimetres divided by dot size, truncated toward zero: 10 mm at 0.3 mm per dot gives 33
