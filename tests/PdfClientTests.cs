@@ -355,6 +355,30 @@ public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
         Assert.Equal(-1, LastError);
     }
 
+    /// <summary>
+    /// The start info that the client runs, with the service jar reached through a folder whose name
+    /// holds a space: java must get the whole path and the service must come up.
+    /// </summary>
+    [Fact]
+    public void TheServiceStartsFromAFolderWithASpace()
+    {
+        const int port = 50052;
+        var info = Quamebex.PdfService.Jar.StartInfo.Get(port, 30).IfNone(() => throw new InvalidOperationException());
+        var jar = Directory.GetFiles(AppContext.BaseDirectory, "pdfService-*-jar-with-dependencies.jar").Single();
+        var folder = Directory.CreateDirectory(Path.Combine(Directory.CreateTempSubdirectory().FullName, "pdf service"));
+        Assert.Contains(jar, info.Arguments);
+        info.Arguments = info.Arguments.Replace(jar, File.CreateSymbolicLink(Path.Combine(folder.FullName, Path.GetFileName(jar)), jar).FullName);
+        using var service = System.Diagnostics.Process.Start(info)!;
+        try
+        {
+            var deadline = DateTime.Now.AddSeconds(30);
+            while (!service.HasExited && DateTime.Now < deadline)
+                try { new TcpClient().Connect(IPAddress.Loopback, port); return; } catch (SocketException) { Thread.Sleep(200); }
+            Assert.Fail("The service did not come up.");
+        }
+        finally { service.Kill(true); }
+    }
+
     [Fact]
     public void NegativeTextPagesCountFromTheLastPage()
     {

@@ -131,7 +131,7 @@ namespace Quamebex.PdfService.Jar
             => (arguments) => IsWin
                 ? "/C java " + arguments
                 : IsUnix
-                    ? "sh -c \"java " + arguments + "\""
+                    ? "sh -c \"java " + arguments.Replace("\"", "\\\"") + "\""
                     : arguments;
 
         private static Option<string> Shell
