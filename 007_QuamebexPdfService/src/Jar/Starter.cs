@@ -80,10 +80,18 @@ namespace Quamebex.PdfService.Jar
             logger.Error(message);
         }
 
+        private void ReadOutput()
+        {
+            this.Process.OutputDataReceived += (sender, line) => logger.Info(line.Data);
+            this.Process.ErrorDataReceived += (sender, line) => logger.Error(line.Data);
+            this.Process.BeginOutputReadLine();
+            this.Process.BeginErrorReadLine();
+        }
+
         private void StartProcess(string pdfServiceJarPath, int port, int timeout)
         {
-            // The jar path is not quoted, so a path with spaces splits into several arguments.
-            var args = $" -cp {pdfServiceJarPath}"
+            // The jar path is quoted, so a path with spaces stays one argument.
+            var args = $" -cp \"{pdfServiceJarPath}\""
                 + $" com.so.pdfService.Main "
                 + $" --port {port}"
                 + $" --timeout {timeout}";
@@ -97,8 +105,8 @@ namespace Quamebex.PdfService.Jar
                     this.Process = new Process();
                     this.Process.StartInfo.FileName = "cmd.exe";
                     this.Process.StartInfo.UseShellExecute = false;
-                    // Both streams are redirected but never read here, so a service that writes a
-                    // lot can block once the pipe buffers fill.
+                    // Both streams are redirected and read asynchronously once the process has
+                    // started, so the pipe buffers do not fill.
                     this.Process.StartInfo.RedirectStandardOutput = true;
                     this.Process.StartInfo.RedirectStandardError = true;
                     // /C makes cmd run the java command and then exit.
@@ -106,6 +114,7 @@ namespace Quamebex.PdfService.Jar
 
                     this.Process.Start();
                     this.Log();
+                    this.ReadOutput();
                 }
                 catch (Exception e)
                 {
@@ -123,10 +132,11 @@ namespace Quamebex.PdfService.Jar
                     this.Process.StartInfo.RedirectStandardError = true;
                     // The whole java command is passed as one quoted sh argument so the shell
                     // resolves java on PATH.
-                    this.Process.StartInfo.Arguments = "sh -c \"java " + args + "\"";
+                    this.Process.StartInfo.Arguments = "sh -c \"java " + args.Replace("\"", "\\\"") + "\"";
 
                     this.Process.Start();
                     this.Log();
+                    this.ReadOutput();
                 }
                 catch (Exception e)
                 {
