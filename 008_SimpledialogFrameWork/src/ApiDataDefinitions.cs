@@ -135,7 +135,7 @@ namespace SimpledialogFrameWork
         Normal,
         Italic,
         Bold,
-        Underline
+        Underline = 4
     }
 
     internal delegate SKImage RedrawButton(SimpleDialogFWButton button, bool pressed);
