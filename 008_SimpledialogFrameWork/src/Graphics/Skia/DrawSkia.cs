@@ -143,7 +143,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
             // With no text, only the coloured face is drawn.
             Optional(button.Text)
                 .Do(DrawText(canvas, button.Font.ToSKPaint(),
-                b => new SKPoint((info.Width - b.Width) / 2, (info.Height - b.Height) / 2)));
+                b => new SKPoint((info.Width - b.Width) / 2, (info.Height - b.Height) / 2 - b.Top)));
             return surface.FlushSnapshot();
         }
 
@@ -303,7 +303,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
         {
             label.TextNotEmpty
                 .IfSome(DrawText(canvas, label.Font.ToSKPaint(),
-                    b => label.Rect().Location));
+                    b => new SKPoint(label.Rect().Left, label.Rect().Top - b.Top)));
         }
 
         /// <summary>
@@ -361,18 +361,19 @@ namespace SimpledialogFrameWork.Graphics.Skia
                     }
                 }
 
-                // The height of the first line is used for every line. With no lines, an empty
-                // string is measured.
+                // The height of the first line is used for every line, or the font spacing when
+                // that line has no height. With no lines, an empty string is measured.
                 var (_, firstLineBounds) = MeasureText(textPaint,availableLines.HeadOrNone().IfNone(""));
+                var lineHeight = firstLineBounds.Height > 0 ? firstLineBounds.Height : textPaint.FontSpacing;
                 // As a worked example, a 100-pixel-high box with an 18-pixel line height holds
                 // floor(100 / 18) = 5 lines. Lines beyond that are not drawn.
-                var maxLines = (int)System.Math.Floor(size.Item2 / firstLineBounds.Height);
+                var maxLines = (int)System.Math.Floor(size.Item2 / lineHeight);
                 ListExtensions.Zip(Prelude.Range(1, maxLines), availableLines.Take(maxLines)).ToSeq().Do(next =>
                 {
                     // Line k (counting from 1) has its baseline at k × line height: 18, 36, 54, 72
                     // and 90 in that example. This keeps the first line's glyphs below the top
                     // edge.
-                    canvas.DrawText(next.Item2, new SKPoint(0, next.Item1 * firstLineBounds.Height), textPaint);
+                    canvas.DrawText(next.Item2, new SKPoint(0, next.Item1 * lineHeight), textPaint);
                 });
             });
             return surface.FlushSnapshot();
@@ -433,7 +434,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
             canvas.DrawRect(borderRect, paint);
             // Only the first selected text is shown.
             comboBox.SelectedText.ToSeq().HeadOrNone()
-                .IfSome(DrawText(canvas, comboBox.Font.ToSKPaint(), bounds => new SKPoint(0, (height - bounds.Height) / 2)));
+                .IfSome(DrawText(canvas, comboBox.Font.ToSKPaint(), bounds => new SKPoint(0, (height - bounds.Height) / 2 - bounds.Top)));
             return surface.FlushSnapshot();
         }
 
@@ -641,7 +642,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
                 image.Dispose();
             });
             if(box.IsDrawLine)
-                canvas .DrawLine(new(0,0.9f*box.size.Height), new (0,0.9f*box.size.Height), new SKPaint() { Color = box.LineColorArgb32,StrokeWidth=3,PathEffect=SKPathEffect.CreateDash(new float[] { 4,2},0) });
+                canvas .DrawLine(new(box.Rect().Left,box.Rect().Top+0.9f*box.size.Height), new (box.Rect().Right,box.Rect().Top+0.9f*box.size.Height), new SKPaint() { Color = box.LineColorArgb32,StrokeWidth=3,PathEffect=SKPathEffect.CreateDash(new float[] { 4,2},0) });
         }
     }
 }
