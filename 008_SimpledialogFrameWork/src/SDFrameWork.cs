@@ -1206,7 +1206,7 @@ namespace SimpledialogFrameWork
 
             this.DrawToDisplayBuffer( (Scene.Location.X + compLocation.X, Scene.Location.Y + compLocation.Y) );
 
-            return Error.InvalidComponentName;
+            return Error.SUCCESS;
         }
 
         /// <summary>
@@ -1252,13 +1252,16 @@ namespace SimpledialogFrameWork
                     using( var surface = SKSurface.Create( new SKImageInfo( box.SizeTup.Item1, box.SizeTup.Item2 ) ) )
                     {
                         var c = surface.Canvas;
-                        c.DrawRect( box.Rect(), new SKPaint { Color = SKColors.White, Style = SKPaintStyle.Fill } );
+                        c.DrawRect( box.SizeRect(), new SKPaint { Color = SKColors.White, Style = SKPaintStyle.Fill } );
                         Optional( SKImage.FromEncodedData( bmp ) ).IfSome( image =>
                         {
                             c.DrawImage( image, 0, 0 );
                             image.Dispose();
                         });
+                        SaveUpdatePngAndDispose( surface.Snapshot() );
                     }
+
+                    DrawToDisplayBuffer( box.LocationTup, DispalyBuffer.Shadow );
                 }
             };
 
@@ -1489,6 +1492,10 @@ namespace SimpledialogFrameWork
             {
                 this.KeyBoardNameBeforePopUp = Keyboard.Name;
             }
+            else
+            {
+                this.KeyBoardNameBeforePopUp = null;
+            }
 
             // The result is ignored; the scene may already be missing.
             this.DeleteScene( MessageBoxSceneName );
@@ -1645,7 +1652,7 @@ namespace SimpledialogFrameWork
                 {
                     for( var i = 0; i < Words.Count(); i++ )
                     {
-                        if( MeasureString( outString[0] + Words[i] + " ", RichText.Font.Name, RichText.Font.Size, RichText.Font.Style ).Width <= RichText.size.Width )
+                        if( outString[1].Length == 0 && MeasureString( outString[0] + Words[i] + " ", RichText.Font.Name, RichText.Font.Size, RichText.Font.Style ).Width <= RichText.size.Width )
                         {
                             outString[0] += Words[i] + " ";
                         }
@@ -1680,7 +1687,7 @@ namespace SimpledialogFrameWork
             var index = 0;
             (float width, float height) size = default;
             var Str = "";
-            while( size.width <= richText.size.Width )
+            while( index < line.Length && size.width <= richText.size.Width )
             {
                 index++;
                 Str = line.Substring( 0, index );
@@ -1688,7 +1695,7 @@ namespace SimpledialogFrameWork
             }
 
             outString[0] = Str;
-            outString[1] = line.Substring( index, line.Length - index ) + " ";
+            outString[1] = index < line.Length ? line.Substring( index, line.Length - index ) + " " : "";
 
             return outString;
         }
@@ -1770,8 +1777,8 @@ namespace SimpledialogFrameWork
             if( RichText.Text != null )
             {
                 var Lines = RichText.Text.Split( new string[] { "\n" }, StringSplitOptions.None );
-                var size = MeasureString( Lines[0], RichText.Font.Name, RichText.Font.Size, RichText.Font.Style );
-                var MaxLines = ( int ) Math.Floor( (( double ) RichText.size.Height) / ( ( double ) size.Height )  );
+                var size = MeasureString( Lines[0].Length > 0 ? Lines[0] : " ", RichText.Font.Name, RichText.Font.Size, RichText.Font.Style );
+                var MaxLines = Math.Max( 1, ( int ) Math.Floor( (( double ) RichText.size.Height) / ( ( double ) size.Height )  ) );
                 if( Lines.Count() >= MaxLines )
                 {
                     if( MeasureString( Lines[MaxLines - 1] + updatestring, RichText.Font.Name, RichText.Font.Size, RichText.Font.Style ).Width >= RichText.size.Width )
