@@ -2424,8 +2424,8 @@ internal class ControllerImpl : Controller, IDisposable
 
 	/// <summary>
 	/// This writes the dialog model back into the client's form fields and waits for every write. A
-	/// faulted task is removed like a completed one, because WhenAny does not rethrow its
-	/// exception. Signature and button fields are not written.
+	/// faulted or cancelled write is logged and makes the result false. Signature and button fields
+	/// are not written.
 	/// </summary>
 	private async Task<bool> SaveFormFields()
 	{
@@ -2484,14 +2484,20 @@ internal class ControllerImpl : Controller, IDisposable
 			}
 
 		//Wait till all the tasks are completed
+		var allSaved = true;
 		while (SavingTasksList.Count > 0)
 		{
 			var FTask = await Task.WhenAny(SavingTasksList);
 			SavingTasksList.Remove(FTask);
+			if (FTask.IsFaulted || FTask.IsCanceled)
+			{
+				logger.Error(FTask.Exception, "Saving a formfield failed");
+				allSaved = false;
+			}
 		}
 
 		logger.Info("Saving Formfields Tasks completed");
-		return true;
+		return allSaved;
 	}
 
     [SuppressMessage(
