@@ -80,7 +80,7 @@ public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
     static SKBitmap Render(int page, int dpi = 72) => SKBitmap.Decode(FromLp(
         dpi == 72 ? P("RenderPageAsPng", page) : ((delegate* unmanaged<int, int, nint>)Fn(PdfClient, "RenderPageWithDpiAsPng"))(page, dpi)));
 
-    /// <summary>The host's part of job 6: a CMS over the content digest, made by the crypto exports.</summary>
+    /// <summary>The host's part of signing a field: a CMS over the content digest, made by the crypto exports.</summary>
     static nint SignedCmsOf(byte[] digest)
     {
         var cert = ((delegate* unmanaged<nint, nint, nint>)Fn(Crypto, "GetX509CertificateFromPkcs12AndPassword"))(Lp(Data("signer.p12")), Utf8("test"));
