@@ -49,11 +49,11 @@ namespace Quamebex.PdfService.Jar
         public void Locate()
         {
             // Both checks run on a lower-cased name, so the prefix must stay lower case here.
-            Func<string, bool> prehicate = name => name is string s
+            Func<string, bool> predicate = name => name is string s
                 && s.StartsWith("pdfservice")
                 && s.EndsWith("-jar-with-dependencies.jar");
 
-            bool nameMatch(string path) => Path.GetFileName(path) is string name && prehicate(name.ToLower());
+            bool nameMatch(string path) => Path.GetFileName(path) is string name && predicate(name.ToLower());
 
             // Stays null when enumeration throws, so the null-conditional below leaves
             // PdfServiceJarPath null.

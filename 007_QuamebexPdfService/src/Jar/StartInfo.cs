@@ -107,7 +107,7 @@ namespace Quamebex.PdfService.Jar
         /// sh.
         /// </summary>
         private static Option<ProcessStartInfo> WithSystemJava(string arguments)
-            => WithJava(Shell, ArgWarp(arguments));
+            => WithJava(Shell, ArgWrap(arguments));
 
         /// <summary>
         /// Gets the start info for java in system path with the provided shell and arguments.
@@ -127,7 +127,7 @@ namespace Quamebex.PdfService.Jar
         /// On other platforms the arguments are passed through unchanged, but Shell is then None,
         /// so no start info results.
         /// </summary>
-        private static Func<string, string> ArgWarp
+        private static Func<string, string> ArgWrap
             => (arguments) => IsWin
                 ? "/C java " + arguments
                 : IsUnix

@@ -76,7 +76,7 @@ namespace Quamebex.PdfService.Jar
             var message = $"Starting a process {this.Process.ProcessName} "
                 + $"with id {this.Process.Id} and arguments:"
                 + NewLine
-                + this.Process.StartInfo.Arguments.ToString();
+                + this.Process.StartInfo.Arguments;
             logger.Error(message);
         }
 
