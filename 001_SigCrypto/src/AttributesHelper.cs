@@ -299,10 +299,10 @@ namespace Sig.Crypto
         /// </summary>
         internal static Asn1EncodableVector BuildSignedAttributesVector(byte[] contentDigest)
         {
-            Attribute typeTs = new Attribute(CmsAttributes.ContentType, new DerSet(BouncyOidList.Pkcs7IdData()));
+            Attribute contentType = new Attribute(CmsAttributes.ContentType, new DerSet(BouncyOidList.Pkcs7IdData()));
             Attribute typeDigest = new Attribute(CmsAttributes.MessageDigest, new DerSet(new DerOctetString(contentDigest)));
 
-            return new Asn1EncodableVector(typeTs, typeDigest);
+            return new Asn1EncodableVector(contentType, typeDigest);
         }
 
         internal static Attributes BuildSignedAttributes(byte[] contentDigest)

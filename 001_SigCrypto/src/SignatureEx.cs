@@ -33,7 +33,6 @@ namespace Sig.Crypto
         internal static IEnumerable<Pkcs9MessageDigest> GetMessageDigests(this IEnumerable<CryptographicAttributeObject> signedAttributes)
         {
             return signedAttributes.Where(attribute => attribute.Oid.Value.Equals("1.2.840.113549.1.9.4"))
-                    .Cast<CryptographicAttributeObject>()
                     .SelectMany(cryptAttributeObj => cryptAttributeObj.Values.Cast<AsnEncodedData>())
                     .Where(attribute => attribute is Pkcs9MessageDigest)
                     .Cast<Pkcs9MessageDigest>();

@@ -61,7 +61,7 @@ namespace Sig.Crypto
             //          TimeStamp token 
             //       }
             //  }
-            DerSet set = new DerSet((Asn1Encodable)Asn1Object.FromByteArray(timeStampToken.GetEncoded()));
+            DerSet set = new DerSet(Asn1Object.FromByteArray(timeStampToken.GetEncoded()));
 
             Org.BouncyCastle.Asn1.Cms.Attribute signatureTimestampAttribute = new Org.BouncyCastle.Asn1.Cms.Attribute
                 (
