@@ -20,8 +20,8 @@ public static class AddressableToFreeMarshal
     private static Option<HGlobalToFree> _AdressablesToHArray(
         Seq<AddressableToFree> addressables)
     {
-        var b = addressables.Map(a => a.GetPointer());
-        return PtrArrayMarshal.ToLengthPrefixedHArray(b).Map(HGlobalToFree.Of)
+        var pointers = addressables.Map(a => a.GetPointer());
+        return PtrArrayMarshal.ToLengthPrefixedHArray(pointers).Map(HGlobalToFree.Of)
             .Do(hGlobalToFree =>
             {
                 // The listed nodes become children of the array, so freeing the array also frees

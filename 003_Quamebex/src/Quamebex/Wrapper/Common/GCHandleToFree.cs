@@ -38,7 +38,6 @@ public sealed class GCHandleToFree : AddressableToFree
     }
     private protected override void LogFree()
     {
-        var logger=MemoryToFree.logger;
         // The target is read before FreeThis runs, because the node logs before freeing.
         logger.Debug($"Freeing GCHandle {PrettyAddress()} to a {handle.Target?.GetType()}");
     }

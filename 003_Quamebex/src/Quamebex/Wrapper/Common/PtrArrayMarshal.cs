@@ -72,7 +72,7 @@ public static partial class PtrArrayMarshal
     {
         // Reserves one slot for the count ahead of the pointers.
         var array = AllocArray(count + 1);
-        Marshal.WriteIntPtr(array, (int)nint.Zero + count);
+        Marshal.WriteIntPtr(array, count);
         return array;
     }
 

@@ -683,12 +683,12 @@ public static partial class Exports
     public static IntPtr GetFileInfos() => GetFileInfosNet();
 
     /// <summary>
-    /// Each file info is pinned and handed out by pointer. GetFileInfoName, GetFileInfoSize and
+    /// Each file info is kept alive and handed out by pointer. GetFileInfoName, GetFileInfoSize and
     /// DeleteFile accept those pointers only while this node lives.
     /// </summary>
     private static IntPtr GetFileInfosNet() => DriverGetFileInfos()
         .Map(ToHGlobalToFree)
-        .Bind(ToHeapArrayOrGeneralFailure)
+        .Bind(ToHeapArrayOrInvalidHandle)
         .Do(AddToMemoryTree)
         .Match(x => (AddressableToFree)x, e => LastError.SetReturnZero((int)e)());
 
@@ -1662,14 +1662,14 @@ public static partial class Exports
     [UnmanagedCallersOnly]
     public static IntPtr GetDeviceCryptoIds()
     {
-        // Each crypto id is pinned by its own GCHandle. The caller can then pass those pointers
+        // Each crypto id is held by its own GCHandle. The caller can then pass those pointers
         // back to the GetCryptoId* and SetDeviceCryptoId exports.
         var mayCryptoIds = GetDeviceProperties()
             .Map(d => d.GetCryptoIds()
                 .Map(ToAddressable));
 
         // The pointer array and its handles form one node, so freeing the array also releases the
-        // pinned ids.
+        // held ids.
         return mayCryptoIds.Bind(ls => ls.ToHArray())
             .Do(AddToMemoryTree)
             .Match(x => (AddressableToFree)x, LastError.SetReturnZero(-1));
@@ -1866,7 +1866,7 @@ public static partial class Exports
     /// An empty or failed conversion is reported as INVALID_HANDLE_VALUE, which GetFileInfosNet
     /// returns as the last error with a zero pointer.
     /// </summary>
-    private static Either<Error, HGlobalToFree> ToHeapArrayOrGeneralFailure(IEnumerable<AddressableToFree> addressables)
+    private static Either<Error, HGlobalToFree> ToHeapArrayOrInvalidHandle(IEnumerable<AddressableToFree> addressables)
     {
         var mayList = addressables.ToHArray();
         return mayList.Match<Either<Error, HGlobalToFree>>(x => x, () => Error.INVALID_HANDLE_VALUE);
@@ -1883,8 +1883,8 @@ public static partial class Exports
             .ToList();
 
     /// <summary>
-    /// The object is pinned by a GCHandle so its address stays stable while unmanaged code holds
-    /// it. GetInstance later turns that handle back into the object. The handle is released when
+    /// The object is held by a GCHandle, so it stays alive while unmanaged code holds the
+    /// handle. GetInstance later turns that handle back into the object. The handle is released when
     /// the owning memory node is freed.
     /// </summary>
     private static AddressableToFree ToAddressable<T>(T t) where T : class =>

@@ -194,8 +194,8 @@ namespace Sig.PdfClient.Wrapper
         private static nint FindTextNet(nint text)
         {
             var mayText = StringMarshal.ToManagedString(text);
-            var nint = mayText.Map(FindTextNet);
-            return nint.Match(x => x, LastError.SetReturnZero(-1));
+            var mayPointer = mayText.Map(FindTextNet);
+            return mayPointer.Match(x => x, LastError.SetReturnZero(-1));
         }
 
         private static nint FindTextNet(string text) => Lock(() =>
@@ -760,7 +760,7 @@ namespace Sig.PdfClient.Wrapper
         /// rather than escaping to the native caller.
         /// </summary>
         private static Option<StructuredFieldPosition> ToStructuredFieldPosition(nint structuredFieldPosition) =>
-            TryToStructuredFieldPosition(structuredFieldPosition).Match(Some, (Option<StructuredFieldPosition>)None);
+            TryToStructuredFieldPosition(structuredFieldPosition).Match(Some, None);
 
         private static Try<StructuredFieldPosition> TryToStructuredFieldPosition(nint structuredFieldPosition) =>
             () => Marshal.PtrToStructure<StructuredFieldPosition>(structuredFieldPosition);

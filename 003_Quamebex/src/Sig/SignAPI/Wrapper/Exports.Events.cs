@@ -6,7 +6,7 @@ public static partial class Exports
     /// The XML signing run's progress reaches the host through the event queue it reads with
     /// GetEventQueue, as "SignAPI | XmlSigningUpdate | " and the counters.
     /// </summary>
-    private static void OnSiginingUpdateEvent(object? sender, EventArgs e)
+    private static void OnSigningUpdateEvent(object? sender, EventArgs e)
     {
         if (e is not XmlSigningEventArgs args) return;
         var text = $"SignAPI | XmlSigningUpdate | total {args.totalSignatures} static {args.totalStaticSignatures} " +

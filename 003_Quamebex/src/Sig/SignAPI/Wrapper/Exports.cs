@@ -126,7 +126,7 @@ public static partial class Exports
                 .SelectMany(a => Wait.WaitForOptResult(SigningFactory.StartAsync(a.theDriver, xmlDocument)), (a, theSigning) => theSigning);
         // Subscribes to update events from the new session. Every session created here gets its
         // own subscription.
-        signing.Do(x => x.SigningUpdateEvent += OnSiginingUpdateEvent);
+        signing.Do(x => x.SigningUpdateEvent += OnSigningUpdateEvent);
         return signing;
     }
 
@@ -279,7 +279,7 @@ public static partial class Exports
     }
 
     /// <summary>
-    /// The handle is pinned through a GCHandle and recorded in MemoryTree, so the Behaviour stays
+    /// The Behaviour is held by a GCHandle recorded in MemoryTree, so the Behaviour stays
     /// alive while native code holds the pointer.
     /// </summary>
     private static nint GetBehaviourDefaultNet()
@@ -1298,7 +1298,7 @@ public static partial class Exports
     }
 
     /// <summary>
-    /// Pins the object with a GCHandle and registers it, so it stays alive until MemoryTree
+    /// Holds the object with a GCHandle and registers it, so it stays alive until MemoryTree
     /// releases it. The returned pointer is the handle, not the object's address.
     /// </summary>
     private static IntPtr Return<T>(T t)
