@@ -24,7 +24,7 @@ using static Sig.Crypto.CmsHelper;
 namespace Sig.PdfClient
 {
     using Com.So.PdfService;
-    using Factory = Com.So.PdfService.PdfService.PdfServiceClient;
+    using ServiceClient = Com.So.PdfService.PdfService.PdfServiceClient;
     using static TaskExtensions;
 
     internal partial class Client : IClient, IDisposable
@@ -50,7 +50,7 @@ namespace Sig.PdfClient
         {
             try
             {
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new FreeRequest { Id = guidByteString };
                 client.Free(req);
                 logger.Info("Freeing successful.");
@@ -115,7 +115,7 @@ namespace Sig.PdfClient
             GrpcChannelOptions channelOptions = GetChannelOptions();
             // Without a certificate the options are null and the Null delegate is used, so
             // ConnectAsync returns null even when the socket is reachable.
-            var initCliient = channelOptions is null
+            var initClient = channelOptions is null
                 ? Null
                 : new InitClient((address, port) =>
                     {
@@ -127,7 +127,7 @@ namespace Sig.PdfClient
                     );
             
             // A null address falls back to "localhost"; the port is passed through unchanged.
-            return await ConnectAsync(address ?? "localhost", port, initCliient);
+            return await ConnectAsync(address ?? "localhost", port, initClient);
         }
 
         async static Task<Client>
@@ -211,7 +211,7 @@ namespace Sig.PdfClient
         {
             // Reads stream.Length, so the stream must be seekable.
             logger.Debug($"Size of pdf is {stream.Length / 1024}kiB");
-            var client = new Factory(channel);
+            var client = new ServiceClient(channel);
             int count = 0;
             var call = client.LoadPdf();
 
@@ -270,7 +270,7 @@ namespace Sig.PdfClient
 
             try
             {
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new DownloadPdfRequest { Id = guidByteString };
                 var call = client.DownloadPdf(req);
                 var stream = new MemoryStream();
@@ -342,7 +342,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Initiating RenderPageToMemoryStreamAsync");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 using (var call = client.RenderPage(new RenderPageRequest { Id = guidByteString, Page = page, Dpi = dpi }))
                 {
                     var stream = new MemoryStream();
@@ -350,16 +350,16 @@ namespace Sig.PdfClient
 
                     while (await responseStream.MoveNext())
                     {
-                        var curret = responseStream.Current;
+                        var current = responseStream.Current;
                         // Any nonzero error chunk ends the render and discards the bytes received
                         // so far.
-                        if (curret.Error != 0)
+                        if (current.Error != 0)
                         {
-                            logger.Error(" Rendering  MoveNext failed with error = {error}", curret.Error);
+                            logger.Error(" Rendering  MoveNext failed with error = {error}", current.Error);
                             return None;
                         }
 
-                        byte[] chunk = curret.Chunk.ToByteArray();
+                        byte[] chunk = current.Chunk.ToByteArray();
                         stream.Write(chunk, 0, chunk.Length);
                     }
 
@@ -381,7 +381,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting to GetNumberOfPagesAsync");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new GetNumberOfPagesRequest { Id = guidByteString };
                 var reply = await client.GetNumberOfPagesAsync(req);
                 logger.Info("GetNumberOfPagesAsync successful");
@@ -402,7 +402,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting to GetPagesAsync");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new GetPagesRequest { Id = guidByteString };
                 var reply = await client.GetPagesAsync(req);
                 logger.Info("GetPagesAsync successful");
@@ -421,7 +421,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting to GetNumberOfPages");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new GetNumberOfPagesRequest { Id = guidByteString };
                 var reply = client.GetNumberOfPages(req);
                 logger.Info("GetNumberOfPages successful");
@@ -440,7 +440,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting to GetPages");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new GetPagesRequest { Id = guidByteString };
                 GetPagesReply reply = client.GetPages(req);
                 logger.Info("GetPages Successfull");
@@ -459,7 +459,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting to terminate RPC Async");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new TerminateRequest { Id = guidByteString };
                 await client.TerminateAsync(req);
                 logger.Info("Terminate RPC Async Successfull");
@@ -478,7 +478,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting to terminate RPC");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new TerminateRequest { Id = guidByteString };
                 client.Terminate(req);
                 logger.Info("Terminate RPC successful");
@@ -497,7 +497,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting FindText RPC async");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 logger.Info("FindText RPC async successfull");
                 // The success message is logged before the RPC runs, so it also appears when the
                 // call then fails.
@@ -516,7 +516,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting FindText RPC");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 logger.Info("FindText RPC successfull");
                 // As in the async variant, the success message is logged before the call is made.
                 return client.FindText(new FindTextRequest { Id = guidByteString, Text = text });
@@ -574,7 +574,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting GetAcroFormAsync");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new GetAcroFormRequest { Id = guidByteString };
                 var response = await client.GetAcroFormAsync(req);
                 logger.Info("GetAcroFormAsync successful");
@@ -595,7 +595,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting GetAcroForm");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var req = new GetAcroFormRequest { Id = guidByteString };
                 var response = client.GetAcroForm(req);
                 logger.Info("GetAcroForm successful");
@@ -681,7 +681,7 @@ namespace Sig.PdfClient
                 };
 
                 // check wether the field is there
-                if (ChoiceState.Descriptor.FindFieldByNumber(9) is not null)
+                if (ChoiceState.Descriptor.FindFieldByNumber(ChoiceState.OptionDisplayValuesFieldNumber) is not null)
                     choiceField.DisplayValues = messageField.OptionDisplayValues;
 
 
@@ -700,10 +700,10 @@ namespace Sig.PdfClient
             }
 
             f.Name = field.Name;
-            var position = field.Positions;
+            var positions = field.Positions;
             // Only the first position is kept; with no positions the default Position message is
             // passed on.
-            f.Position = new FieldPosition(position.FirstOrDefault(new Com.So.PdfService.Position()));
+            f.Position = new FieldPosition(positions.FirstOrDefault(new Com.So.PdfService.Position()));
             f.IsReadOnly = field.CommonFlags.FieldFlags.ReadOnly;
 
             return f;
@@ -711,7 +711,7 @@ namespace Sig.PdfClient
 
         private Field BuildButtonField(Com.So.PdfService.Field field)
         {
-            Field f = new ButtonField(this);
+            Field f;
             
             // Push button is checked first, then radio; any other button is read as a checkbox.
             if (field.ButtonFlags.PushButton)
@@ -738,7 +738,7 @@ namespace Sig.PdfClient
         {
             try
             {
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 Com.So.PdfService.Field f = new Com.So.PdfService.Field
                 {
                     Name = field.Name,
@@ -830,7 +830,7 @@ namespace Sig.PdfClient
             {
                 logger.Info("Attempting AddSignatureFieldAsync");
 
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var request = BuildAddSignatureFieldRequest(fieldName, position);
                 await client.AddSignatureFieldAsync(request);
 
@@ -851,7 +851,7 @@ namespace Sig.PdfClient
             {
                 logger.Info("Attempting AddSignatureField");
 
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var request = BuildAddSignatureFieldRequest(fieldName, position);
                 client.AddSignatureField(request);
 
@@ -897,7 +897,7 @@ namespace Sig.PdfClient
             try
             {
                 #region asynchronous call
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var call = client.PrepareSignature();
 
                 var fieldName = signatureField.Name;
@@ -909,9 +909,9 @@ namespace Sig.PdfClient
                 int count = 0;
                 while (stream.Position < stream.Length)
                 {
-                    int charsIn = Math.Min(chunkSize, (int)(stream.Length - stream.Position));
-                    byte[] chunk = new byte[charsIn];
-                    stream.Read(chunk, 0, charsIn);
+                    int bytesIn = Math.Min(chunkSize, (int)(stream.Length - stream.Position));
+                    byte[] chunk = new byte[bytesIn];
+                    stream.Read(chunk, 0, bytesIn);
                     var request = new PrepareSignatureRequest
                     {
                         Id = guidByteString,
@@ -958,7 +958,7 @@ namespace Sig.PdfClient
             try
             {
                 logger.Info("Attempting SignDetachedAsync");
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
                 var call = client.SignDetached();
 
                 var stream = new MemoryStream(signatureField.signedCms.Encode());
@@ -967,9 +967,9 @@ namespace Sig.PdfClient
                 int index = 0;
                 while (stream.Position < stream.Length)
                 {
-                    int charsIn = Math.Min(chunkSize, (int)(stream.Length - stream.Position));
-                    byte[] chunk = new byte[charsIn];
-                    stream.Read(chunk, 0, charsIn);
+                    int bytesIn = Math.Min(chunkSize, (int)(stream.Length - stream.Position));
+                    byte[] chunk = new byte[bytesIn];
+                    stream.Read(chunk, 0, bytesIn);
                     var request = new SignDetachedRequest
                     {
                         Id = guidByteString,
@@ -1001,7 +1001,7 @@ namespace Sig.PdfClient
             {
                 logger.Info("Attempting GetSignatureAsync");
 
-                var client = new Factory(channel);
+                var client = new ServiceClient(channel);
 
                 var request = new GetSignatureRequest { Id = guidByteString, FieldName = signatureField.Name };
 
@@ -1052,7 +1052,7 @@ namespace Sig.PdfClient
         {
             logger.Info("Attempting DrawImage");
 
-            var client = new Factory(channel);
+            var client = new ServiceClient(channel);
             var call = client.DrawImage();
 
             int count = 0;
@@ -1104,7 +1104,7 @@ namespace Sig.PdfClient
         {
             try
             {
-                var pdfClient = new Factory(channel);
+                var pdfClient = new ServiceClient(channel);
                 var request = new PrintPathRequest { Id = guidByteString };
                 var reply = await pdfClient.PrintPathAsync(request).ResponseAsync.NoSync();
                 // A nonzero error gives null, the same as a failed call.
@@ -1181,7 +1181,7 @@ namespace Sig.PdfClient
         async internal Task<ImmutableList<string>>
         PrintServicesRpc()
         {
-            var pdfClient = new Factory(channel);
+            var pdfClient = new ServiceClient(channel);
             var mayPrintServicesReply = await TryAsync(() => pdfClient.PrintServicesAsync(new PrintServicesRequest { Id = guidByteString }).ResponseAsync)
                 .Match(reply => Some(reply), e => { logger.Error(e); return None; })
                 .NoSync();
@@ -1198,7 +1198,7 @@ namespace Sig.PdfClient
             // The page count is fetched first to resolve a missing start or end; on failure it is
             // -1 and is passed on as it is.
             var pages = await GetNumberOfPagesAsync().NoSync();
-            var pdfClient = new Factory(channel);
+            var pdfClient = new ServiceClient(channel);
 
             var request = new ExtractTextRequest
             {

@@ -15,7 +15,7 @@ namespace Sig.PdfClient
         {
             // Blocks the calling thread until the connection task finishes. ConfigureAwait here
             // has no effect on Wait, and Result rethrows a fault wrapped in an AggregateException.
-            var builder = Client.ConnectAsync(Connector.DefaultAddress, 50051);
+            var builder = Client.ConnectAsync(Connector.DefaultAddress, Client.DefaultPort);
             builder.ConfigureAwait(false);
             // Waiting synchronously on a thread with a synchronization context can deadlock if
             // ConnectAsync resumes on that context.
@@ -51,7 +51,7 @@ namespace Sig.PdfClient
         /// the service is shared.
         /// Starting the service (if needed) is non-blocking.
         /// </summary>
-        public static async Task<IClient> BuildDefaultAsync() => await Client.ConnectAsync(Connector.DefaultAddress, 50051).NoSync();
+        public static async Task<IClient> BuildDefaultAsync() => await Client.ConnectAsync(Connector.DefaultAddress, Client.DefaultPort).NoSync();
 
         /// <summary>
         /// The service PDF service will be started on the requested port. Creates a <see cref="Task"/> to enable client tasks to be awaited.
