@@ -64,10 +64,10 @@ internal partial class XmlSigning : Signing
 
     const int NumberOfIntermediateLevels = 2;
 
-    internal XmlSigning(IDriver driver, IClient client, ESign eSgn)
+    internal XmlSigning(IDriver driver, IClient client, ESign eSign)
         : base(driver, client)
     {
-        eSign = eSgn;
+        this.eSign = eSign;
         this.client = client;
         this.driver = driver;
     }
@@ -132,8 +132,8 @@ internal partial class XmlSigning : Signing
 
             // The current document is downloaded and embedded as Base64 in PDF, making this the
             // full job result.
-            byte[] tmp = client.DownloadPdfAsync().GetAwaiter().GetResult();
-            rawEsign.PDF = Convert.ToBase64String(tmp, 0, tmp.Length);
+            byte[] pdf = client.DownloadPdfAsync().GetAwaiter().GetResult();
+            rawEsign.PDF = Convert.ToBase64String(pdf, 0, pdf.Length);
 
             xmlSerializer.Serialize(result, rawEsign);
             logger.Debug("xml without pdf serialized to string");
@@ -161,8 +161,8 @@ internal partial class XmlSigning : Signing
             AutoStartSig = eSign.AutoStartSig
         };
 
-        byte[] tmp = client.DownloadPdfAsync().GetAwaiter().GetResult();
-        rawEsign.PDF = Convert.ToBase64String(tmp, 0, tmp.Length);
+        byte[] pdf = client.DownloadPdfAsync().GetAwaiter().GetResult();
+        rawEsign.PDF = Convert.ToBase64String(pdf, 0, pdf.Length);
         rawEsign.PDF = string.Empty;
 
         xmlSerializer.Serialize(result, rawEsign);
@@ -263,8 +263,8 @@ internal partial class XmlSigning : Signing
                 signatureInfo.Reason = Statics[Count].Reason is null ? "" : Statics[Count].Reason;
 
                 var signratio = (FieldPosition.Column1 - FieldPosition.Column0) / (FieldPosition.Row1 - FieldPosition.Row0);
-                var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(Statics[Count].SignatureDisplayPlacement, signratio);
-                DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
+                var (Left, Top, Outerwidth, Outerheight) = CalcSignRectOnDisplay(Statics[Count].SignatureDisplayPlacement, signratio);
+                DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Top, Left, Outerwidth, Outerheight);
 
                 Behaviour behaviour1 = Behaviour.GetDefault()
                     .SignInDocument(rectangle, true)
@@ -452,7 +452,7 @@ internal partial class XmlSigning : Signing
                 else
                     return false;
             case SignatureType.Placeholder:
-                if (eSign.Signatures.Placeholder is not null && eSign.Signatures.Placeholder[filteredFieldPositions[Count].PlaceHolderCount].SignedProtocol.Id[filteredFieldPositions[Count].filterIndex].Value == "1")
+                if (eSign.Signatures.Placeholder is not null && eSign.Signatures.Placeholder[filteredFieldPositions[Count].PlaceholderIndex].SignedProtocol.Id[filteredFieldPositions[Count].filterIndex].Value == "1")
                     return true;
                 else
                     return false;
@@ -475,7 +475,7 @@ internal partial class XmlSigning : Signing
                 else
                     return false;
             case SignatureType.Placeholder:
-                if (eSign.Signatures.Placeholder is not null && eSign.Signatures.Placeholder[filteredFieldPositions[Count].PlaceHolderCount].Mandatory is not null)
+                if (eSign.Signatures.Placeholder is not null && eSign.Signatures.Placeholder[filteredFieldPositions[Count].PlaceholderIndex].Mandatory is not null)
                     return true;
                 else
                     return false;
@@ -489,14 +489,14 @@ internal partial class XmlSigning : Signing
         internal FieldPosition fieldPosition { get; }
         internal int filterIndex { get; }
 
-        internal int PlaceHolderCount { get; }
+        internal int PlaceholderIndex { get; }
 
-        internal PositionIndex(string nm, FieldPosition fp, int fi, int pcnt)
+        internal PositionIndex(string name, FieldPosition fieldPosition, int filterIndex, int placeholderIndex)
         {
-            name = nm;
-            fieldPosition = fp;
-            filterIndex = fi;
-            PlaceHolderCount = pcnt;
+            this.name = name;
+            this.fieldPosition = fieldPosition;
+            this.filterIndex = filterIndex;
+            PlaceholderIndex = placeholderIndex;
         }
     }
 
@@ -521,13 +521,13 @@ internal partial class XmlSigning : Signing
         {
             // Several list positions can refer to the same Signature. Found and Signed are set on
             // that shared entry, while the per-occurrence state lives in SignedProtocol.
-            var FilteredPlaceholder = placeholder[FilteredFieldPositions[Count].PlaceHolderCount];
+            var FilteredPlaceholder = placeholder[FilteredFieldPositions[Count].PlaceholderIndex];
             signatureInfo.Name = FilteredPlaceholder.Signer is null ? "" : FilteredPlaceholder.Signer;
             signatureInfo.Reason = FilteredPlaceholder.Reason is null ? "" : FilteredPlaceholder.Reason;
             signatureInfo.Location = FilteredPlaceholder.Location is null ? "" : FilteredPlaceholder.Location;
             var signratio = FilteredFieldPositions[Count].fieldPosition.Width / FilteredFieldPositions[Count].fieldPosition.Height;
-            var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(FilteredPlaceholder.SignatureDisplayPlacement, signratio);
-            DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
+            var (Left, Top, Outerwidth, Outerheight) = CalcSignRectOnDisplay(FilteredPlaceholder.SignatureDisplayPlacement, signratio);
+            DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Top, Left, Outerwidth, Outerheight);
 
             Behaviour behaviour = Behaviour.GetDefault()
                 .SignInDocument(rectangle, true)
@@ -585,7 +585,7 @@ internal partial class XmlSigning : Signing
                 FilteredPlaceholder.Signed = 1;
                 signedSignatures++;
                 logger.Debug("Signature Successful");
-                placeholder[FilteredFieldPositions[Count].PlaceHolderCount].SignedProtocol.Id[FilteredFieldPositions[Count].filterIndex].Value = "1";
+                placeholder[FilteredFieldPositions[Count].PlaceholderIndex].SignedProtocol.Id[FilteredFieldPositions[Count].filterIndex].Value = "1";
                 OnXmlSigningUpdateEvent();
                 ++Count;
             }
@@ -607,7 +607,7 @@ internal partial class XmlSigning : Signing
                 {
                     Count--;
                     // Going back is decided by the occurrence's protocol value.
-                    if (placeholder[FilteredFieldPositions[Count].PlaceHolderCount].SignedProtocol.Id[FilteredFieldPositions[Count].filterIndex].Value != "1")
+                    if (placeholder[FilteredFieldPositions[Count].PlaceholderIndex].SignedProtocol.Id[FilteredFieldPositions[Count].filterIndex].Value != "1")
                     {
                         break;
                     }
@@ -635,7 +635,7 @@ internal partial class XmlSigning : Signing
 
     /// <summary>
     /// Builds the ordered list of placeholder occurrences to sign. filterIndex is the occurrence's
-    /// position among all matches of that text in the whole document. PlaceHolderCount is the
+    /// position among all matches of that text in the whole document. PlaceholderIndex is the
     /// entry's index in the placeholder list. Both are later used to index the list and
     /// SignedProtocol.Id.
     /// </summary>
@@ -647,7 +647,7 @@ internal partial class XmlSigning : Signing
         IEnumerable<PositionIndex> FilteredIndex = new PositionIndex[] { };
 
 
-        int placeholdercount = 0;
+        int placeholderIndex = 0;
         placeholder.ForEach((x) =>
         {
             // The order of the search results fixes filterIndex. Stored SignedProtocol marks only
@@ -658,11 +658,11 @@ internal partial class XmlSigning : Signing
             int count = 0;
             foreach (var fp in fps)
             {
-                PositionIndex pi = new(x.Placeholder, fp, count, placeholdercount);
+                PositionIndex pi = new(x.Placeholder, fp, count, placeholderIndex);
                 count++;
                 positionIndex = positionIndex.Append(pi);
             }
-            placeholdercount++;
+            placeholderIndex++;
         }
         );
 
@@ -670,7 +670,7 @@ internal partial class XmlSigning : Signing
        {
            // Matches are selected by the entry's own index, so two entries with the same
            // placeholder text each keep only their own matches.
-           var signaturename = positionIndex.Where((pi) => pi.PlaceHolderCount == placeholder.IndexOf(x));
+           var signaturename = positionIndex.Where((pi) => pi.PlaceholderIndex == placeholder.IndexOf(x));
 
            // The page filter is applied first, then the occurrence filter runs on those page
            // matches. FilterCount values are occurrence indices in the document-wide order, not
@@ -775,13 +775,13 @@ internal partial class XmlSigning : Signing
         fieldPosition.PageNumber = fieldPos.PageNumber;
         // Indices 1-3 anchor to y0, 4-6 to yMid and 7-9 to y1. The box is placed so that it ends
         // at the anchor, then clamped to the page.
-        fieldPosition.Row0 = IsX0(signature.DisplacementTLIndex) ? y0 : IsX1(signature.DisplacementTLIndex) ? yMid : y1;
-        fieldPosition.Row0 = IsWithinBounds(fieldPosition.Row0 - CentimeterToPoint(signature.Height), CentimeterToPoint(signature.Height), pageWidthOrHeight: fieldPos.PageHeight);
+        fieldPosition.Row0 = IsTopRow(signature.DisplacementTLIndex) ? y0 : IsMiddleRow(signature.DisplacementTLIndex) ? yMid : y1;
+        fieldPosition.Row0 = ClampToPage(fieldPosition.Row0 - CentimeterToPoint(signature.Height), CentimeterToPoint(signature.Height), pageWidthOrHeight: fieldPos.PageHeight);
         fieldPosition.Row1 = fieldPosition.Row0 + CentimeterToPoint(signature.Height);
         // Indices 1, 4, 7 anchor to x0, 2, 5, 8 to xMid and 3, 6, 9 to x1. Here too the box ends
         // at the anchor.
-        fieldPosition.Column0 = IsY0(signature.DisplacementTLIndex) ? x0 : IsY1(signature.DisplacementTLIndex) ? xMid : x1;
-        fieldPosition.Column0 = IsWithinBounds(fieldPosition.Column0 - CentimeterToPoint(signature.Width), CentimeterToPoint(signature.Width), fieldPos.PageWidth);
+        fieldPosition.Column0 = IsLeftColumn(signature.DisplacementTLIndex) ? x0 : IsCentreColumn(signature.DisplacementTLIndex) ? xMid : x1;
+        fieldPosition.Column0 = ClampToPage(fieldPosition.Column0 - CentimeterToPoint(signature.Width), CentimeterToPoint(signature.Width), fieldPos.PageWidth);
         fieldPosition.Column1 = fieldPosition.Column0 + CentimeterToPoint(signature.Width);
 
         // FeldPositionIndex then moves the box a second time, relative to this first placement and
@@ -792,12 +792,12 @@ internal partial class XmlSigning : Signing
         // after both grid steps and clamped again.
         if (signature.Offset_X is not null)
         {
-            fieldPosition.Column0 = IsWithinBounds(fieldPosition.Column0 + CentimeterToPoint(double.Parse(signature.Offset_X, CultureInfo.InvariantCulture)), CentimeterToPoint(signature.Width), fieldPos.PageWidth);
+            fieldPosition.Column0 = ClampToPage(fieldPosition.Column0 + CentimeterToPoint(double.Parse(signature.Offset_X, CultureInfo.InvariantCulture)), CentimeterToPoint(signature.Width), fieldPos.PageWidth);
             fieldPosition.Column1 = fieldPosition.Column0 + CentimeterToPoint(signature.Width);
         }
         if (signature.Offset_Y is not null)
         {
-            fieldPosition.Row0 = IsWithinBounds(fieldPosition.Row0 + CentimeterToPoint(double.Parse(signature.Offset_Y, CultureInfo.InvariantCulture)), CentimeterToPoint(signature.Height), fieldPos.PageHeight);
+            fieldPosition.Row0 = ClampToPage(fieldPosition.Row0 + CentimeterToPoint(double.Parse(signature.Offset_Y, CultureInfo.InvariantCulture)), CentimeterToPoint(signature.Height), fieldPos.PageHeight);
             fieldPosition.Row1 = fieldPosition.Row0 + CentimeterToPoint(signature.Height);
         }
         return fieldPosition;
@@ -810,69 +810,69 @@ internal partial class XmlSigning : Signing
     /// </summary>
     FieldPosition UpdateFeldPositionIndex(FieldPosition fieldPosition, Signature signature, FieldPosition originalFieldPostion)
     {
-        FieldPosition FeldPositionForDispplace = new();
-        FeldPositionForDispplace.PageNumber = fieldPosition.PageNumber;
-        if (IsY0(signature.FeldPositionIndex))
+        FieldPosition displacedFieldPosition = new();
+        displacedFieldPosition.PageNumber = fieldPosition.PageNumber;
+        if (IsLeftColumn(signature.FeldPositionIndex))
         {
-            FeldPositionForDispplace.Column0 = fieldPosition.Column0;
-            FeldPositionForDispplace.Column1 = fieldPosition.Column1;
+            displacedFieldPosition.Column0 = fieldPosition.Column0;
+            displacedFieldPosition.Column1 = fieldPosition.Column1;
         }
-        else if (IsY1(signature.FeldPositionIndex))
+        else if (IsCentreColumn(signature.FeldPositionIndex))
         {
             // The point within the text lies at a quarter, half or three quarters of its width,
             // chosen by the column of DisplacementTLIndex. Text columns 100..180 with column 1, 4
             // or 7 give 120, and a 2 cm wide box (half width 28 pt) then starts at 92.
             double signWidthPoint = (originalFieldPostion.Column1 - originalFieldPostion.Column0) / 2;
-            if (IsY0(signature.DisplacementTLIndex))
+            if (IsLeftColumn(signature.DisplacementTLIndex))
             {
                 signWidthPoint = signWidthPoint - (signWidthPoint / 2);
             }
-            else if (IsY1(signature.DisplacementTLIndex))
+            else if (IsCentreColumn(signature.DisplacementTLIndex))
             {
-                signWidthPoint = signWidthPoint;
+                // The centre column keeps the half width.
             }
             else
             {
                 signWidthPoint = signWidthPoint + (signWidthPoint / 2);
             }
             double startPosition1 = (originalFieldPostion.Column0 + signWidthPoint) - CentimeterToPoint(signature.Width / 2);
-            FeldPositionForDispplace.Column0 = IsWithinBounds(startPosition1, CentimeterToPoint(signature.Width), originalFieldPostion.PageWidth);
-            FeldPositionForDispplace.Column1 = FeldPositionForDispplace.Column0 + CentimeterToPoint(signature.Width);
+            displacedFieldPosition.Column0 = ClampToPage(startPosition1, CentimeterToPoint(signature.Width), originalFieldPostion.PageWidth);
+            displacedFieldPosition.Column1 = displacedFieldPosition.Column0 + CentimeterToPoint(signature.Width);
 
         }
         else
         {
-            FeldPositionForDispplace.Column0 = fieldPosition.Column1;
+            displacedFieldPosition.Column0 = fieldPosition.Column1;
             var startPosition1 = fieldPosition.Column1 + CentimeterToPoint(signature.Width);
-            FeldPositionForDispplace.Column1 = IsWithinBounds(
+            displacedFieldPosition.Column1 = ClampToPage(
                 startPosition1, CentimeterToPoint(signature.Width), originalFieldPostion.PageWidth);
         }
 
-        if (IsX0(signature.FeldPositionIndex))
+        if (IsTopRow(signature.FeldPositionIndex))
         {
-            FeldPositionForDispplace.Row0 = fieldPosition.Row0;
-            FeldPositionForDispplace.Row1 = fieldPosition.Row1;
+            displacedFieldPosition.Row0 = fieldPosition.Row0;
+            displacedFieldPosition.Row1 = fieldPosition.Row1;
         }
-        else if (IsX1(signature.FeldPositionIndex))
+        else if (IsMiddleRow(signature.FeldPositionIndex))
         {
             double signHeightPoint = (fieldPosition.Row1 - fieldPosition.Row0) / 2;
             double startPosition = fieldPosition.Row0;
             startPosition = fieldPosition.Row0 + signHeightPoint;
-            FeldPositionForDispplace.Row0 = IsWithinBounds(
+            displacedFieldPosition.Row0 = ClampToPage(
             startPosition, CentimeterToPoint(signature.Height), originalFieldPostion.PageHeight);
-            FeldPositionForDispplace.Row1 = FeldPositionForDispplace.Row0 + CentimeterToPoint(signature.Height);
+            displacedFieldPosition.Row1 = displacedFieldPosition.Row0 + CentimeterToPoint(signature.Height);
 
         }
         else
         {
-            FeldPositionForDispplace.Row0 = fieldPosition.Row1;
-            FeldPositionForDispplace.Row1 = IsWithinBounds(
+            displacedFieldPosition.Row0 = fieldPosition.Row1;
+            displacedFieldPosition.Row1 = ClampToPage(
                 fieldPosition.Row1 + CentimeterToPoint(signature.Height), CentimeterToPoint(signature.Height), originalFieldPostion.PageHeight);
         }
-        return FeldPositionForDispplace;
+        return displacedFieldPosition;
     }
 
-    bool IsX0(int displacementTLIndex)
+    bool IsTopRow(int displacementTLIndex)
     {
         if (displacementTLIndex == 1 || displacementTLIndex == 2 || displacementTLIndex == 3)
         {
@@ -884,7 +884,7 @@ internal partial class XmlSigning : Signing
         }
     }
 
-    bool IsX1(int displacementTLIndex)
+    bool IsMiddleRow(int displacementTLIndex)
     {
         if (displacementTLIndex == 4 || displacementTLIndex == 5 || displacementTLIndex == 6)
         {
@@ -896,28 +896,26 @@ internal partial class XmlSigning : Signing
         }
     }
 
-    bool IsY0(int displacementTLIndex)
+    bool IsLeftColumn(int displacementTLIndex)
     {
-        var isY0 = displacementTLIndex switch
+        return displacementTLIndex switch
         {
             1 => true,
             4 => true,
             7 => true,
             _ => false
         };
-        return isY0;
     }
 
-    bool IsY1(int displacementTLIndex)
+    bool IsCentreColumn(int displacementTLIndex)
     {
-        var isY1 = displacementTLIndex switch
+        return displacementTLIndex switch
         {
             2 => true,
             5 => true,
             8 => true,
             _ => false
         };
-        return isY1;
     }
 
     /// <summary>
@@ -926,11 +924,11 @@ internal partial class XmlSigning : Signing
     /// page, a 56 pt box starting at 800 moves to 786. A box larger than the page gets a negative
     /// start.
     /// </summary>
-    double IsWithinBounds(double startPosition, double signWidthOrHeight, double pageWidthOrHeight)
+    double ClampToPage(double startPosition, double signWidthOrHeight, double pageWidthOrHeight)
     {
         if (startPosition >= 0)
         {
-            return IsLessThanMax(startPosition, signWidthOrHeight, pageWidthOrHeight);
+            return ClampToPageEnd(startPosition, signWidthOrHeight, pageWidthOrHeight);
         }
         else
         {
@@ -938,7 +936,7 @@ internal partial class XmlSigning : Signing
         }
     }
 
-    double IsLessThanMax(double startPosition, double signWidthOrHeight, double pageWidthOrHeight)
+    double ClampToPageEnd(double startPosition, double signWidthOrHeight, double pageWidthOrHeight)
     {
         if (startPosition + signWidthOrHeight >= pageWidthOrHeight)
         {
@@ -1031,15 +1029,15 @@ internal partial class XmlSigning : Signing
             var field = signatures.Find(x => x!.Name == digSigs[Count].FieldName);
             // A missing or read-only field counts as signed and is skipped, so a field locked
             // after an earlier signature is not offered again.
-            if (field is null || field is null || field!.IsReadOnly)
+            if (field is null || field!.IsReadOnly)
             {
                 Count++;
                 signedSignatures++;
                 continue;
             }
             var signratio = (field.Position.Column1 - field.Position.Column0) / (field.Position.Row1 - field.Position.Row0);
-            var (Top, Left, Outerwidth, Outerheight) = CalcSignRectOnDisplay(digSigs[Count].SignatureDisplayPlacement, signratio);
-            DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Left, Top, Outerwidth, Outerheight);
+            var (Left, Top, Outerwidth, Outerheight) = CalcSignRectOnDisplay(digSigs[Count].SignatureDisplayPlacement, signratio);
+            DocSignRectangle rectangle = DocSignRectangle.FromTopLeft(Top, Left, Outerwidth, Outerheight);
 
             Behaviour behaviour = Behaviour.GetDefault()
               .SignInDocument(rectangle, true)
@@ -1109,7 +1107,7 @@ internal partial class XmlSigning : Signing
                     // Unlike the other stages, going back here is decided by the field's read-only
                     // state, not by Signed.
                     field = signatures.Find(x => x!.Name == digSigs[Count].FieldName);
-                    if (field is not null && field is not null && !field!.IsReadOnly)
+                    if (field is not null && !field!.IsReadOnly)
                     {
                         break;
                     }
@@ -1136,7 +1134,7 @@ internal partial class XmlSigning : Signing
 
     }
 
-    (int Top, int Left, int Outerwidth, int Outerheight) CalcSignRectOnDisplay(SignatureDisplayPlacements? sdp, double SignRectRatio)
+    (int Left, int Top, int Outerwidth, int Outerheight) CalcSignRectOnDisplay(SignatureDisplayPlacements? sdp, double SignRectRatio)
     {
         // Sizes the capture box on the pad. The display extent is the dot count times the dot
         // size. Without usable placement, the box is 70% of the width and keeps the field's aspect
