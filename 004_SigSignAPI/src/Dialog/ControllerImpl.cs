@@ -476,9 +476,9 @@ internal class ControllerImpl : Controller, IDisposable
 		//Assigning The formfields
 		var PageNo = -1;
 		var (displayWidth, _) = DisplayHelper.GetDisplaySizeSansBar(driver);
-		var i1 = 0;
-		var PrevLHS = 1.0;
-		var PreviousAspectRatio = 1.0;
+		var radioGroupNo = 0;
+		var scaleX = 1.0;
+		var scaleY = 1.0;
 		var PreviousZoomX = 1.0;
 		var PreviousZoomY = 1.0;
 		SignatureFieldArrayNo = 0;
@@ -491,14 +491,14 @@ internal class ControllerImpl : Controller, IDisposable
 				//Page hasnt been initilized yet create the AR and scaling
 				var PreviousWidth = FormElement.Position.PageWidth; //Actual PdfPage.Width 
 				var PreviousHeight = FormElement.Position.PageHeight; //Actual PdfPage.Height from PdfClient
-				// PrevLHS and PreviousAspectRatio both reduce to displayWidth / pageWidth. For a
+				// scaleX and scaleY both reduce to displayWidth / pageWidth. For a
 				// 612x792 page on an 800 px display, both are 1.307 and OriginalHeight is about
 				// 1035.
 				var aspectRatio = PreviousHeight / PreviousWidth;
-				PrevLHS = displayWidth / PreviousWidth;
-				PreviousAspectRatio = displayWidth * aspectRatio / PreviousHeight;
+				scaleX = displayWidth / PreviousWidth;
+				scaleY = displayWidth * aspectRatio / PreviousHeight;
 
-				var OriginalHeight = (int)(FormElement.Position.PageHeight * PreviousAspectRatio);
+				var OriginalHeight = (int)(FormElement.Position.PageHeight * scaleY);
 
 				//ZoomX and Y to come after applying offset
 				PreviousZoomX =
@@ -508,9 +508,9 @@ internal class ControllerImpl : Controller, IDisposable
 				PageNo = FormElement.Position.PageNumber;
 			}
 
-			var fieldx = FormElement.Position.Column0 * PrevLHS;
+			var fieldx = FormElement.Position.Column0 * scaleX;
 			fieldx = (fieldx - Properties.LeftMargin) * PreviousZoomX;
-			var fieldy = FormElement.Position.Row0 * PreviousAspectRatio;
+			var fieldy = FormElement.Position.Row0 * scaleY;
 			fieldy = (fieldy - Properties.TopMargin) * PreviousZoomY;
 			ComponentBase? DialogElement = null;
 			switch (FormElement)
@@ -520,12 +520,12 @@ internal class ControllerImpl : Controller, IDisposable
 					var NoOfOptions = Rb.Choices.Count();
 					// Each radio field gets its own group number starting at 1, so choices of
 					// different radio fields never toggle each other.
-					i1++;
+					radioGroupNo++;
 					var DRb = new RadioButton();
 					DRb.IsEnabled = !Rb.IsReadOnly & SignatureFieldIsReadOnly;
 					DRb.Name = Rb.Name;
-					DRb.size = ((int)(Rb.Position.Width * PrevLHS * PreviousZoomX + 2),
-						(int)(Rb.Position.Height * PreviousAspectRatio * PreviousZoomY + 2));
+					DRb.size = ((int)(Rb.Position.Width * scaleX * PreviousZoomX + 2),
+						(int)(Rb.Position.Height * scaleY * PreviousZoomY + 2));
 					DRb.Choices = Rb.Choices.ToList();
 					DRb.Selection = "";
 					if (Rb.Selection.Count() > 0) DRb.Selection = Rb.Selection.ElementAt(0);
@@ -533,14 +533,14 @@ internal class ControllerImpl : Controller, IDisposable
 					// computed from the field's main rectangle.
 					for (var i = 0; i < NoOfOptions; i++)
 					{
-						fieldx = Rb.Positions.ElementAt(i).Column0 * PrevLHS;
+						fieldx = Rb.Positions.ElementAt(i).Column0 * scaleX;
 						fieldx = (fieldx - Properties.LeftMargin) * PreviousZoomX;
 
-						fieldy = Rb.Positions.ElementAt(i).Row0 * PreviousAspectRatio;
+						fieldy = Rb.Positions.ElementAt(i).Row0 * scaleY;
 						fieldy = (fieldy - Properties.TopMargin) * PreviousZoomY;
 
 						DRb.Position.Add(((int)fieldx, (int)fieldy));
-						DRb.Group = i1;
+						DRb.Group = radioGroupNo;
 					}
 
 					Pages[FormElement.Position.PageNumber].Component.Add(DRb);
@@ -643,8 +643,8 @@ internal class ControllerImpl : Controller, IDisposable
 			{
 				DialogElement.Name = FormElement.Name;
 				DialogElement.Position = ((int)fieldx, (int)fieldy);
-				DialogElement.size = ((int)(FormElement.Position.Width * PrevLHS * PreviousZoomX + 2),
-					(int)(FormElement.Position.Height * PreviousAspectRatio * PreviousZoomY + 2));
+				DialogElement.size = ((int)(FormElement.Position.Width * scaleX * PreviousZoomX + 2),
+					(int)(FormElement.Position.Height * scaleY * PreviousZoomY + 2));
 				Pages[FormElement.Position.PageNumber].Component.Add(DialogElement);
 			}
 		}
@@ -1273,9 +1273,6 @@ internal class ControllerImpl : Controller, IDisposable
 		var task = GetDisplayedPage(page).Match(identity,
 			static ()
 				=> false);
-		// The ConfigureAwait result is discarded, so this line does not change how Wait below
-		// behaves.
-		task.ConfigureAwait(false);
 		return task.Wait(TimeSpan.FromSeconds(30)) && task.Result;
 	}
 
@@ -1696,34 +1693,34 @@ internal class ControllerImpl : Controller, IDisposable
 
 		//Textcapture Buttons = Keyboard,Ok,Repeat(WriteAgain),Cancel
 		var buttonwidth = TextcaptureScenceWidth / 4 - 5;
-		var buttonwHeight = TextcaptureScenceHeight * 20 / 100 - 10;
+		var buttonHeight = TextcaptureScenceHeight * 20 / 100 - 10;
 		//KeyBoarkButton
-		CreateButton(buttonwidth, buttonwHeight, Resources.KeyboardPng,
+		CreateButton(buttonwidth, buttonHeight, Resources.KeyboardPng,
 			Properties.ScrollButtonBackgroundColorArgb32, "Keyboard.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.KeyboardPng,
+		CreateButton(buttonwidth, buttonHeight, Resources.KeyboardPng,
 			Properties.ScrollButtonBackgroundPressedColorArgb32,
 			"KeyboardPressed.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.KeyboardPng, (uint)SKColors.Gray,
+		CreateButton(buttonwidth, buttonHeight, Resources.KeyboardPng, (uint)SKColors.Gray,
 			"KeyboardDisabled.png");
 		//OkButton
-		CreateButton(buttonwidth, buttonwHeight, Resources.Okpng, (uint)SKColors.Green, "Ok.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.Okpng, (uint)SKColors.DarkGreen,
+		CreateButton(buttonwidth, buttonHeight, Resources.Okpng, (uint)SKColors.Green, "Ok.png");
+		CreateButton(buttonwidth, buttonHeight, Resources.Okpng, (uint)SKColors.DarkGreen,
 			"OkPressed.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.Okpng, (uint)SKColors.Gray, "OkDisabled.png");
+		CreateButton(buttonwidth, buttonHeight, Resources.Okpng, (uint)SKColors.Gray, "OkDisabled.png");
 		//repeat button
-		CreateButton(buttonwidth, buttonwHeight, Resources.Repeatpng, (uint)SKColors.Yellow, "Repeat.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.Repeatpng, (uint)SKColors.Orange, "RepeatPressed.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.Repeatpng, (uint)SKColors.Gray,
+		CreateButton(buttonwidth, buttonHeight, Resources.Repeatpng, (uint)SKColors.Yellow, "Repeat.png");
+		CreateButton(buttonwidth, buttonHeight, Resources.Repeatpng, (uint)SKColors.Orange, "RepeatPressed.png");
+		CreateButton(buttonwidth, buttonHeight, Resources.Repeatpng, (uint)SKColors.Gray,
 			"RepeatDisabled.png");
 		//cancel button
-		CreateButton(buttonwidth, buttonwHeight, Resources.Cancelpng, (uint)SKColors.Red, "Cancel.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.Cancelpng, (uint)SKColors.DarkRed,
+		CreateButton(buttonwidth, buttonHeight, Resources.Cancelpng, (uint)SKColors.Red, "Cancel.png");
+		CreateButton(buttonwidth, buttonHeight, Resources.Cancelpng, (uint)SKColors.DarkRed,
 			"CancelPressed.png");
-		CreateButton(buttonwidth, buttonwHeight, Resources.Cancelpng, (uint)SKColors.Gray, "CancelDisabled.png");
+		CreateButton(buttonwidth, buttonHeight, Resources.Cancelpng, (uint)SKColors.Gray, "CancelDisabled.png");
 
 		//Buttons
 		(result, _) = fw.AddComponent(captureScenceName, "CaptureKeyBoardButton",
-			(5, TextcaptureScenceHeight - buttonwHeight - 5), (0, 0),
+			(5, TextcaptureScenceHeight - buttonHeight - 5), (0, 0),
 			SDFWComponentType.SDFW_BUTTON, false, !IsSignature);
 		if (result != Error.OK)
 			return false;
@@ -1733,7 +1730,7 @@ internal class ControllerImpl : Controller, IDisposable
 		captureKeyBoardButton.DisabledImageFile = TempPath + "KeyboardDisabled.png";
 
 		(result, _) = fw.AddComponent(captureScenceName, "TextCaptureOkButton",
-			(5 + buttonwidth + 5, TextcaptureScenceHeight - buttonwHeight - 5), (0, 0),
+			(5 + buttonwidth + 5, TextcaptureScenceHeight - buttonHeight - 5), (0, 0),
 			SDFWComponentType.SDFW_BUTTON);
 		if (result != Error.OK)
 			return false;
@@ -1743,7 +1740,7 @@ internal class ControllerImpl : Controller, IDisposable
 		captureoKbutton.DisabledImageFile = TempPath + "OkDisabled.png";
 
 		(result, _) = fw.AddComponent(captureScenceName, "TextCaptureRepeatButton",
-			((5 + buttonwidth) * 2 + 5, TextcaptureScenceHeight - buttonwHeight - 5), (0, 0),
+			((5 + buttonwidth) * 2 + 5, TextcaptureScenceHeight - buttonHeight - 5), (0, 0),
 			SDFWComponentType.SDFW_BUTTON);
 		if (result != Error.OK)
 			return false;
@@ -1753,7 +1750,7 @@ internal class ControllerImpl : Controller, IDisposable
 		captureRepeatButton.DisabledImageFile = TempPath + "RepeatDisabled.png";
 
 		(result, _) = fw.AddComponent(captureScenceName, "TextCaptureCancelButton",
-			((5 + buttonwidth) * 3 + 5, TextcaptureScenceHeight - buttonwHeight - 5), (0, 0),
+			((5 + buttonwidth) * 3 + 5, TextcaptureScenceHeight - buttonHeight - 5), (0, 0),
 			SDFWComponentType.SDFW_BUTTON);
 		if (result != Error.OK)
 			return false;
@@ -1783,7 +1780,7 @@ internal class ControllerImpl : Controller, IDisposable
 	private async void SDialogFrameWorkEventsHandler(object? sender, SDFWargs e)
 	{
 		if (Pages == null || fw == null) return;
-		var DArgss = new DialogArgs(e.SceneName, e.ComponentName, (ComponentType)e.Component, DisPlayedPageNo);
+		var dialogArgs = new DialogArgs(e.SceneName, e.ComponentName, (ComponentType)e.Component, DisPlayedPageNo);
 		if (e.SceneName == "TextCapture" || e.SceneName == "TextCaptureHandWriting")
 		{
 			//Either the textcapture via handwriting or textcapture via keyboard
@@ -1806,7 +1803,7 @@ internal class ControllerImpl : Controller, IDisposable
 				if (e.ComponentName == "DnButton" || e.ComponentName == "UpButton")
 					ScrollScene(e);
 				else
-					DialogEvents?.Invoke(null, DArgss);
+					DialogEvents?.Invoke(null, dialogArgs);
 				break;
 			}
 			case SDFWComponentType.SDFW_CHECKBOX:
@@ -1814,7 +1811,7 @@ internal class ControllerImpl : Controller, IDisposable
 				var cb = Pages[DisPlayedPageNo].Component.Find(entry => entry.Name == e.ComponentName);
 				if (cb == null) break;
 				((CheckBox)cb).IsChecked = e.Clicked_CheckedState;
-				DialogEvents?.Invoke(null, DArgss);
+				DialogEvents?.Invoke(null, dialogArgs);
 				break;
 			}
 			case SDFWComponentType.SDFW_RADIOBUTTON:
@@ -1833,7 +1830,7 @@ internal class ControllerImpl : Controller, IDisposable
 			{
 				// The active scene is remembered so ClosePopUp can return to it.
 				SceneNameBeforePopUp = fw.GetCurrentActiveScene().Name;
-				captureTextFieldName = DArgss.ComponentName;
+				captureTextFieldName = dialogArgs.ComponentName;
 				ComponentType = e.Component;
 				TextCaptureSize = ((Componentbase)sender!).SizeTup;
 				StartTextCapture();
