@@ -10,7 +10,8 @@ namespace Sig.SignAPI
 
     /// <summary>
     /// How a signature is made. The setters change this instance and return it for chaining; the
-    /// SetEither* steps of a signing run return a changed copy.
+    /// SetPreliminaryHash, SetEncryptedAesKey and SetBioTextCompressed steps of a signing run
+    /// return a changed copy.
     /// </summary>
     public abstract class Behaviour
     {
@@ -45,11 +46,11 @@ namespace Sig.SignAPI
 
         internal int imageQFactor = 1;
 
-        internal byte[] eitherPreliminaryHash;
+        internal byte[] preliminaryHash;
 
-        internal byte[] eitherEncryptedAesKey;
+        internal byte[] encryptedAesKey;
 
-        internal string eitherBioTextCompressed;
+        internal string bioTextCompressed;
 
         /// <summary>
         /// Raised by Click; a signing run waits for it as for a pad button.
@@ -144,14 +145,14 @@ namespace Sig.SignAPI
             return this;
         }
 
-        internal Behaviour SetEitherPreliminaryHash(byte[] preliminaryHash) =>
-            With(b => b.eitherPreliminaryHash = preliminaryHash);
+        internal Behaviour SetPreliminaryHash(byte[] preliminaryHash) =>
+            With(b => b.preliminaryHash = preliminaryHash);
 
-        internal Behaviour SetEitherEncryptedAesKey(byte[] encryptedAesKey) =>
-            With(b => b.eitherEncryptedAesKey = encryptedAesKey);
+        internal Behaviour SetEncryptedAesKey(byte[] encryptedAesKey) =>
+            With(b => b.encryptedAesKey = encryptedAesKey);
 
-        internal Behaviour SetEitherBioTextCompressed(string bioTextCompressed) =>
-            With(b => b.eitherBioTextCompressed = bioTextCompressed);
+        internal Behaviour SetBioTextCompressed(string bioTextCompressed) =>
+            With(b => b.bioTextCompressed = bioTextCompressed);
 
         private Behaviour With(Action<Behaviour> change)
         {

@@ -137,7 +137,7 @@ namespace Sig.SignAPI
             MayAddDeviceOpenStateTo(driver, signedAttributes);
             MayAddSerialNumberTo(signedAttributes);
             MayAddDeviceNameTo(signedAttributes);
-            MayFirmwareVersionTo(signedAttributes);
+            MayAddFirmwareVersionTo(signedAttributes);
             MayAddDriverCertificateTo(signedAttributes);
         }
 
@@ -208,7 +208,7 @@ namespace Sig.SignAPI
                     () => { WarnCouldNotAdd("device serial number"); });
         }
 
-        private static void MayFirmwareVersionTo(SignedAttributes signedAttributes)
+        private static void MayAddFirmwareVersionTo(SignedAttributes signedAttributes)
         {
             // Bind is used because the firmware version may itself be null even when hardware info
             // exists.

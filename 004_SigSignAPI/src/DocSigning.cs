@@ -147,7 +147,7 @@ namespace Sig.SignAPI
                         error = crop
                             ? GetDriver()
                                 .Map(d => d.SetSignatureRectangle((int)cropRectangle.Left, (int)cropRectangle.Top, (int)cropRectangle.Width, (int)cropRectangle.Height,
-                                                                  scrollX, scrollY, 0, 0))
+                                                                  scrollX, scrollY, SignRectOption.NoneStaySame, SignRectScrollCorrect.SignRectNoOption))
                                 .IfNone(Error.IO_ERROR)
                             : SetScrolledSignatureRectangle(rectangle, scrollX, scrollY, docSignRectangle);
                         if (error != Error.SUCCESS)

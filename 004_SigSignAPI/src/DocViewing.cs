@@ -22,7 +22,7 @@ internal abstract class DocViewing
     private int pageNumber;
     protected Action? cancelAction;
     private IEnumerable<(Zoom.Level Level, double Factor)>? ZoomFactors;
-    protected (Zoom.Level Level, double Factor)? ib;
+    protected (Zoom.Level Level, double Factor)? lastZoom;
     /// <summary>
     /// The device driver.
     /// </summary>
@@ -38,7 +38,7 @@ internal abstract class DocViewing
     /// </summary>
     /// <param name="Driver">A <see cref="IDriver"/>.</param>
     /// <returns>None, if <see cref="Driver"/> is <em>not</em> an instance of <see cref="DeviceAPI.Driver"/>.</returns>
-    private protected static Option<DeviceAPI.Driver> IsDriver(IDriver Driver) =>
+    private protected static Option<DeviceAPI.Driver> AsDriver(IDriver Driver) =>
         (Driver is DeviceAPI.Driver Driver_)
         ? Some(Driver_)
         : None;
@@ -46,7 +46,7 @@ internal abstract class DocViewing
     /// <summary>
     /// Gets the <see cref="IDriver"/> as a <see cref="DeviceAPI.Driver"/> when possible.
     /// </summary>
-    private protected Option<DeviceAPI.Driver> GetDriver() => IsDriver(Driver);
+    private protected Option<DeviceAPI.Driver> GetDriver() => AsDriver(Driver);
 
     // ---------------------------------
     // Limiting and normalizing page number.
@@ -82,7 +82,7 @@ internal abstract class DocViewing
     {
         // Stored as Intermediate because a factor set directly does not have to match any computed
         // level; zooming then moves to the nearest computed factor above or below it.
-        ib = (Level: Zoom.Level.Intermediate, Factor: factor);
+        lastZoom = (Level: Zoom.Level.Intermediate, Factor: factor);
     }
 
     /// <summary>
@@ -104,22 +104,22 @@ internal abstract class DocViewing
             {
                 // This stores the factor computed for the current page, so a named level such as
                 // FitWidth is worked out again for each page size.
-                ib = ZoomFactors.Where(x => zoomLevel == x.Level).First();
+                lastZoom = ZoomFactors.Where(x => zoomLevel == x.Level).First();
             }
             else
             {
-                ib = ZoomFactors.Where(x => x.Level == Zoom.Level.FitPage).First();
+                lastZoom = ZoomFactors.Where(x => x.Level == Zoom.Level.FitPage).First();
             }
 
         }
 
         // When no zoom level has been set yet, the preferred
         // zoom level falls back to fit width.
-        if (ib is null)
+        if (lastZoom is null)
         {
             // Runs only when no level was requested and none was kept from earlier, so a kept
             // choice survives page changes.
-            ib = ZoomFactors.Where(x => Zoom.Level.FitWidth == x.Level).First();
+            lastZoom = ZoomFactors.Where(x => Zoom.Level.FitWidth == x.Level).First();
         }
     }
 
@@ -165,7 +165,7 @@ internal abstract class DocViewing
     /// <param name="numberOfPages">The total number of pages in the document.</param>
     /// <param name="pageNumber">The index of the page to render and display on the device.</param>
     /// <param name="zoomLevel">Optional zoom level from Zoom.Level.
-    /// Only not null at page viewing initialization. Later calls should take <see cref="ib"/>.
+    /// Only not null at page viewing initialization. Later calls should take <see cref="lastZoom"/>.
     /// </param>
     private async Task<bool> GetSizesRenderAndViewPage(int numberOfPages, int pageNumber, Zoom.Level? zoomLevel)
     {
@@ -179,14 +179,14 @@ internal abstract class DocViewing
 
     private protected double GetFactor()
     {
-        if (ib == null)
+        if (lastZoom == null)
         {
             // Before any zoom is set the page is rendered at its native size, which is 72 dpi.
             return 1;
         }
         else
         {
-            return ib.Value.Factor;
+            return lastZoom.Value.Factor;
         }
     }
 
@@ -325,26 +325,26 @@ internal abstract class DocViewing
         return c;
     }
 
-    private bool CanZoomIn() => ib.HasValue && ZoomFactors.Any(x => ib.Value.Factor < x.Factor);
+    private bool CanZoomIn() => lastZoom.HasValue && ZoomFactors.Any(x => lastZoom.Value.Factor < x.Factor);
 
-    private bool CanZoomOut() => ib.HasValue && ZoomFactors.Any(x => x.Factor < ib.Value.Factor);
+    private bool CanZoomOut() => lastZoom.HasValue && ZoomFactors.Any(x => x.Factor < lastZoom.Value.Factor);
 
     private void ZoomIn()
     {
-        if (ib.HasValue)
+        if (lastZoom.HasValue)
         {
             // First takes the nearest larger factor, and Last in ZoomOut the nearest smaller one;
             // both rely on Factors.Calculate returning factors in ascending order. Callers check
             // CanZoomIn and CanZoomOut first, so First and Last never run on an empty sequence.
-            ib = ZoomFactors.Where(x => ib.Value.Factor < x.Factor).First();
+            lastZoom = ZoomFactors.Where(x => lastZoom.Value.Factor < x.Factor).First();
         }
     }
 
     private void ZoomOut()
     {
-        if (ib.HasValue)
+        if (lastZoom.HasValue)
         {
-            ib = ZoomFactors.Where(x => x.Factor < ib.Value.Factor).Last();
+            lastZoom = ZoomFactors.Where(x => x.Factor < lastZoom.Value.Factor).Last();
         }
     }
 
@@ -408,7 +408,7 @@ internal abstract class DocViewing
                 var (numberOfPages, limitedPageNumber) = await GetNumberOfPagesAndLimit(pageNumber).NoSync();
                 pageNumber = limitedPageNumber;
 
-                // Passing null keeps the factor in ib, so paging and zooming keep the zoom the
+                // Passing null keeps the factor in lastZoom, so paging and zooming keep the zoom the
                 // user last picked instead of going back to the initial level.
                 if (!await GetSizesRenderAndViewPage(numberOfPages, pageNumber, null).NoSync())
                     logger.Error("Viewing a page failed: {info}", new { page = pageNumber, of = numberOfPages });

@@ -143,7 +143,6 @@ namespace Sig.SignAPI
     internal static Either<Fail, string> GetEmptyBioData(this IDriver driver)
     {
       var sb = new StringBuilder();
-      sb.Append("");
       sb.Append('p');
       sb.Append("0-0-0-0-0");
       sb.Append('g');
@@ -170,7 +169,7 @@ namespace Sig.SignAPI
       MayAddDeviceOpenStateTo(driver, signedAttributes);
       MayAddSerialNumberTo(signedAttributes);
       MayAddDeviceNameTo(signedAttributes);
-      MayFirmwareVersionTo(signedAttributes);
+      MayAddFirmwareVersionTo(signedAttributes);
       MayAddDriverCertificateTo(signedAttributes);
     }
 
@@ -255,7 +254,7 @@ namespace Sig.SignAPI
         None: () => WarnCouldNotAdd("device serial number"));
     }
 
-    private static void MayFirmwareVersionTo(SignedAttributes signedAttributes)
+    private static void MayAddFirmwareVersionTo(SignedAttributes signedAttributes)
     {
       Option<Hardware> hardwareOption = Hardware;
       Option<Version> versionOption = hardwareOption.Bind(

@@ -104,8 +104,8 @@ namespace Sig.SignAPI
         internal DeviceAPI.Error SetScrolledSignatureRectangle(SKRect rectangle, int scrollX, int scrollY, DocSign.Rectangle docSignRectangle) => GetDriver()
             .Map(d => d.SetSignatureRectangle((int)rectangle.Left, (int)rectangle.Top, (int)rectangle.Width, (int)rectangle.Height,
                                               scrollX, scrollY, SignRectOption.SCRECT_ADVANTUREZOOMED,
-                                              (docSignRectangle is DocSign.IFromRight ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_HOR : 0)
-                                              | (docSignRectangle is DocSign.IFromTop ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_VER : 0)))
+                                              (docSignRectangle is DocSign.IFromRight ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_HOR : SignRectScrollCorrect.SignRectNoOption)
+                                              | (docSignRectangle is DocSign.IFromTop ? SignRectScrollCorrect.SCRECT_SCROLL_CORRECT_VER : SignRectScrollCorrect.SignRectNoOption)))
             .IfNone(DeviceAPI.Error.IO_ERROR);
 
         public virtual async Task<bool> SignAsync(SignArgs signArgs) => false;
@@ -266,7 +266,7 @@ namespace Sig.SignAPI
             // The preliminary hash and the encrypted AES key are taken from the device only once.
             // If the Behaviour already carries both, those values are reused and the device is not
             // asked again.
-            if (behaviour.eitherPreliminaryHash == null || behaviour.eitherEncryptedAesKey == null)
+            if (behaviour.preliminaryHash == null || behaviour.encryptedAesKey == null)
             {
                 driver.SetPreliminaryDocHash(contentDigest);
                 driver.GetEncryptedAESKey().Do(
@@ -274,14 +274,14 @@ namespace Sig.SignAPI
                     {
                         // This reassigns only the local parameter. The updated Behaviour is seen
                         // by the AddBioTextZipped call below, not by the caller.
-                        behaviour = behaviour.SetEitherPreliminaryHash(contentDigest)
-                                             .SetEitherEncryptedAesKey(bioKey)
-                                             .SetEitherBioTextCompressed(bioText);
+                        behaviour = behaviour.SetPreliminaryHash(contentDigest)
+                                             .SetEncryptedAesKey(bioKey)
+                                             .SetBioTextCompressed(bioText);
                     });
             }
             // If GetEncryptedAESKey fails, the Behaviour fields stay as they were, possibly null,
             // and are passed on unchanged.
-            attrs.AddBioTextZipped(behaviour.eitherPreliminaryHash, behaviour.eitherEncryptedAesKey, behaviour.eitherBioTextCompressed);
+            attrs.AddBioTextZipped(behaviour.preliminaryHash, behaviour.encryptedAesKey, behaviour.bioTextCompressed);
             driver.MayAddVariousAttributesTo(attrs);
 
             return attrs;
@@ -459,7 +459,7 @@ namespace Sig.SignAPI
             driver.IfSome(x => x.SignFinished += onSignFinished);
             // Only a concrete Driver exposes SignHasTimedOut, so this handler is attached
             // conditionally.
-            driver.Bind(IsDriver).IfSome(x => x.SignHasTimedOut += onSignHasTimedOut);
+            driver.Bind(AsDriver).IfSome(x => x.SignHasTimedOut += onSignHasTimedOut);
             driver.IfSome(x => x.ButtonEvent += onButtonEvent);
             behaviour.IfSome(x => x.uiClick += onUiClick);
 
@@ -474,7 +474,7 @@ namespace Sig.SignAPI
                 x.ButtonEvent -= onButtonEvent;
                 x.SignStarted -= onSignStarted;
             });
-            driver.Bind(IsDriver).IfSome(x => x.SignHasTimedOut -= onSignHasTimedOut);
+            driver.Bind(AsDriver).IfSome(x => x.SignHasTimedOut -= onSignHasTimedOut);
             behaviour.IfSome(x => x.uiClick -= onUiClick);
 
             // waitResult is false only when the timeout ran out.

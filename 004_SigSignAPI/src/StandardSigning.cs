@@ -20,7 +20,7 @@ namespace Sig.SignAPI
         public virtual async Task<bool> SignAsync(string signFieldName, FieldPosition signFieldPosition,
             SignatureInfo signatureInfo = null, Behaviour behaviour = null)
         {
-            return await SignArgs.Of(signFieldName, signFieldPosition, signatureInfo, behaviour).MapAsync(SignAsync);;
+            return await SignArgs.Of(signFieldName, signFieldPosition, signatureInfo, behaviour).MapAsync(SignAsync);
         }
 
         public virtual async Task<bool> SignAsync(SignArgs signArgs)

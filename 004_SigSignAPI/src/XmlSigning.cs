@@ -272,7 +272,7 @@ internal partial class XmlSigning : Signing
 
                 if (Statics[Count].Stamp is not null)
                 {
-                    behaviour1.Stamp(getColor(Statics[Count].Stamp.Color), new Font(Statics[Count].Stamp.Font, (float)Statics[Count].Stamp.Size), null);
+                    behaviour1.Stamp(GetBrush(Statics[Count].Stamp.Color), new Font(Statics[Count].Stamp.Font, (float)Statics[Count].Stamp.Size), null);
                     behaviour1.stampTextBuilder(Statics[Count].Signer, Statics[Count].Signer, Statics[Count].Reason,
                             Statics[Count].Reason, Statics[Count].Location, Statics[Count].Location, DateTime.Now);
                 }
@@ -369,7 +369,7 @@ internal partial class XmlSigning : Signing
     /// Accepts any form ColorTranslator.FromHtml understands, such as "#RRGGBB" or a colour name.
     /// If the text can't be parsed, the stamp falls back to white.
     /// </summary>
-    Brush getColor(string hexColor)
+    Brush GetBrush(string hexColor)
     {
         try
         {
@@ -535,7 +535,7 @@ internal partial class XmlSigning : Signing
 
             if (FilteredPlaceholder.Stamp is not null)
             {
-                behaviour.Stamp(getColor(FilteredPlaceholder.Stamp.Color),
+                behaviour.Stamp(GetBrush(FilteredPlaceholder.Stamp.Color),
                     new Font(FilteredPlaceholder.Stamp.Font,
                         (float)FilteredPlaceholder.Stamp.Size), null);
                 behaviour.stampTextBuilder(FilteredPlaceholder.Signer, FilteredPlaceholder.Signer, FilteredPlaceholder.Reason,
@@ -1049,7 +1049,7 @@ internal partial class XmlSigning : Signing
 
             if (digSigs[Count].Stamp is not null)
             {
-                behaviour.Stamp(getColor(digSigs[Count].Stamp.Color),
+                behaviour.Stamp(GetBrush(digSigs[Count].Stamp.Color),
                     new Font(digSigs[Count].Stamp.Font,
                         (float)digSigs[Count].Stamp.Size), null);
                 behaviour.stampTextBuilder(digSigs[Count].Signer, digSigs[Count].Signer, digSigs[Count].Reason,
