@@ -47,22 +47,22 @@ namespace SimpledialogFrameWork
         /// <summary>
         /// SimpleDialog FrameWork Component's arguments.
         /// </summary>
-        /// <param name="ScnName">Scene Name containing component</param>
-        /// <param name="Comp">Component</param>
-        /// <param name="CompName">Component's name</param>
-        /// <param name="Clikd_ChkdState">Button clicked or CheckBox/RadioButton checked state.</param>
-        /// <param name="RadBtnGroupNo">Radio Button Group Number</param>
-        /// <param name="kytxt">Text on key if key pressed, else Empty String is passed</param>
-        public SDFWargs(string ScnName, SDFWComponentType Comp, string CompName, bool Clikd_ChkdState, int RadBtnGroupNo = 0, string kytxt = "", bool SgBxIsActive = false)
+        /// <param name="sceneName">Scene Name containing component</param>
+        /// <param name="component">Component</param>
+        /// <param name="componentName">Component's name</param>
+        /// <param name="clickedOrChecked">Button clicked or CheckBox/RadioButton checked state.</param>
+        /// <param name="radioButtonGroupNo">Radio Button Group Number</param>
+        /// <param name="keyText">Text on key if key pressed, else Empty String is passed</param>
+        public SDFWargs(string sceneName, SDFWComponentType component, string componentName, bool clickedOrChecked, int radioButtonGroupNo = 0, string keyText = "", bool signBoxIsActive = false)
         {
 
-            SceneName = ScnName;
-            Component = Comp;
-            ComponentName = CompName;
-            Clicked_CheckedState = Clikd_ChkdState;
-            RadioButtonGroupNo = RadBtnGroupNo;
-            KeyText = kytxt;
-            SignBoxIsActive = SgBxIsActive;
+            SceneName = sceneName;
+            Component = component;
+            ComponentName = componentName;
+            Clicked_CheckedState = clickedOrChecked;
+            RadioButtonGroupNo = radioButtonGroupNo;
+            KeyText = keyText;
+            SignBoxIsActive = signBoxIsActive;
         }
 
         /// <summary>

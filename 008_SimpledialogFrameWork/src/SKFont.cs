@@ -80,7 +80,7 @@ namespace SimpledialogFrameWork
         public FontStyle Style2;
         public int Size = 16;
         [System.CLSCompliant(false)]
-        public uint ColorArgb32 = 0xFF000000;
+        public uint ColorArgb32 = Graphics.Colors.Black;
 
         public System.Drawing.Color color
         {

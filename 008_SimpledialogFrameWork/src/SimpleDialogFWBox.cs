@@ -35,9 +35,9 @@ namespace SimpledialogFrameWork
         /// <summary>
         /// Both locations start at loc. The captured, line and signing flags always start false.
         /// </summary>
-        internal SimpleDialogFWBox(string Nme, (int,int) loc, (int,int) sz, bool enbld) => 
+        internal SimpleDialogFWBox(string name, (int,int) loc, (int,int) sz, bool enabled) => 
             (Name, AbsoluteLocationTup, LocationTup, Enabled, SizeTup, Bitmapcaptured, IsDrawLine, IsSignActive) = 
-            (Nme, loc, loc, enbld, sz, false, false, false);
+            (name, loc, loc, enabled, sz, false, false, false);
         
         // ReSharper disable once UnusedMember.Global // framework property
         public Point AbsoluteLocation

@@ -27,9 +27,9 @@ namespace SimpledialogFrameWork
             public System.Drawing.Color DisabledColor { get => Conversions.ToSysDrawColor(DisabledColorArgb32);set => DisabledColorArgb32 = Conversions.ToUArgb(value); }
 
         
-            internal SimpleDialogFWButton(string Nme, (int,int) location, (int,int) size, bool enabled) : base()
+            internal SimpleDialogFWButton(string name, (int,int) location, (int,int) size, bool enabled) : base()
             {
-                Name = Nme;
+                Name = name;
                 LocationTup = location;
                 SizeTup = size;
                 Enabled = enabled;

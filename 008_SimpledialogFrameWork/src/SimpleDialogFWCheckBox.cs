@@ -18,16 +18,16 @@ namespace SimpledialogFrameWork
         public CFont Font = new CFont();
         public string Text;
         [System.CLSCompliant(false)]
-        public uint ColorArgb32 = 0xFF0000FF;
+        public uint ColorArgb32 = Graphics.Colors.Blue;
         public System.Drawing.Color Color { get => Conversions.ToSysDrawColor(ColorArgb32);set => ColorArgb32 = Conversions.ToUArgb(value); }
         [System.CLSCompliant(false)]
-        public uint CheckedColorArgb32 = 0xFF0000FF;
+        public uint CheckedColorArgb32 = Graphics.Colors.Blue;
         public System.Drawing.Color CheckedColor { get => Conversions.ToSysDrawColor(CheckedColorArgb32);set => CheckedColorArgb32 = Conversions.ToUArgb(value); }
         [System.CLSCompliant(false)]
-        public uint DisabledColorArgb32 = 0xFF808080;
+        public uint DisabledColorArgb32 = Graphics.Colors.Gray;
         public System.Drawing.Color DisabledColor { get => Conversions.ToSysDrawColor(DisabledColorArgb32);set => DisabledColorArgb32 = Conversions.ToUArgb(value); }
         [System.CLSCompliant(false)]
-        public uint BackgroundColorArgb32 = 0x00FFFFFF;
+        public uint BackgroundColorArgb32 = Graphics.Colors.Transparent;
         public System.Drawing.Color BackGroundColor { get => Conversions.ToSysDrawColor(BackgroundColorArgb32);set => BackgroundColorArgb32 = Conversions.ToUArgb(value); }
 
         internal SimpleDialogFWCheckBox(string name, (int,int) location, (int,int) size, bool Checked, bool enabled) : base()

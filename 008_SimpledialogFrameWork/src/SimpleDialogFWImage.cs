@@ -21,9 +21,9 @@ namespace SimpledialogFrameWork
                 () => ReadAllBytes(ImageFile)).Do(x =>
                     _image = x);
         
-        internal SimpleDialogFWImage(string Nme, (int,int) location, (int,int) size)
+        internal SimpleDialogFWImage(string name, (int,int) location, (int,int) size)
         {
-            Name = Nme;
+            Name = name;
             LocationTup = location;
             SizeTup = size;
         }

@@ -25,7 +25,7 @@ namespace SimpledialogFrameWork
         /// </summary>
         internal List<List<Key>> RowColumnList;
         [System.CLSCompliant(false)]
-        public uint ColorArgb32 = 0xFF000000;
+        public uint ColorArgb32 = Graphics.Colors.Black;
 
         internal string FontName;
         internal int FontSize;
@@ -74,17 +74,17 @@ namespace SimpledialogFrameWork
         /// Location is not set here and stays (0,0) until assigned; the keyboard starts inactive
         /// with no rows.
         /// </summary>
-        internal SimpleDialogFWKeyBoard(string Nme, uint backColor, uint buttonColor, uint buttonPressedColor, (int,int) sz, string fntname, int fntsize, FontStyle styl, uint fontColor )
+        internal SimpleDialogFWKeyBoard(string name, uint backColor, uint buttonColor, uint buttonPressedColor, (int,int) sz, string fontName, int fontSize, FontStyle style, uint fontColor )
         {
-            Name = Nme;
+            Name = name;
             BackgroundColorArgb32 = backColor;
             ButtonColorArgb32 = buttonColor;
             ButtonPressedColorArgb32 = buttonPressedColor;
             RowColumnList = new List<List<Key>>();
             SizeTup = sz;
-            FontName = fntname;
-            FontSize = fntsize;
-            FontStyle2 = styl;
+            FontName = fontName;
+            FontSize = fontSize;
+            FontStyle2 = style;
             FontColorArgb32 = fontColor;
             ISActive = false;
 

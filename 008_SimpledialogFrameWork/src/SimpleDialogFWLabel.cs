@@ -11,9 +11,9 @@ namespace SimpledialogFrameWork
         public CFont Font = new CFont();
         public string Text;
 
-        internal SimpleDialogFWLabel(string Nme, (int,int) location, (int, int) size)
+        internal SimpleDialogFWLabel(string name, (int,int) location, (int, int) size)
         {
-            Name = Nme;
+            Name = name;
             LocationTup = location;
             SizeTup = size;
         }
@@ -34,7 +34,7 @@ namespace SimpledialogFrameWork
         /// <summary>
         /// Default fill, in the same packed uint ARGB form as the other colour fields.
         /// </summary>
-        internal const uint DefaultColor = 4286611584u;
+        internal const uint DefaultColor = Graphics.Colors.Gray;
         internal uint color = DefaultColor;
 
         internal CFont Font = new CFont();

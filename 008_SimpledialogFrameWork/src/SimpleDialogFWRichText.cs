@@ -21,9 +21,9 @@ namespace SimpledialogFrameWork
         // ReSharper disable once IdentifierTypo
         internal int CursurLocation;
 
-        internal SimpleDialogFWRichText(string Nme, (int,int) location, (int,int) size, bool enabled)
+        internal SimpleDialogFWRichText(string name, (int,int) location, (int,int) size, bool enabled)
         {
-            Name = Nme;
+            Name = name;
             LocationTup = location;
             SizeTup = size;
             Enabled = enabled;

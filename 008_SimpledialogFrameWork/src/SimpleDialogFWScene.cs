@@ -22,9 +22,9 @@ namespace SimpledialogFrameWork
         /// </summary>
         internal Color BackgroundColor => Color.FromArgb((int)backgroundColor);
 
-        internal SimpleDialogFWScene(string Nme, uint argb32, string backgroundImagePath, (int,int ) location, (int,int) size):base()
+        internal SimpleDialogFWScene(string name, uint argb32, string backgroundImagePath, (int,int ) location, (int,int) size):base()
         {
-            Name = Nme;
+            Name = name;
             LocationTup = location;
             SizeTup = size;
             backgroundColor = argb32;
