@@ -42,7 +42,7 @@ namespace SimpledialogFrameWork
         private byte[] updatePng;
         private const string PopUpBoxScene = "PopUpBoxScene";
         private const string ComboBoxCloseName = "ComboboxClose";
-        private const string ComoBoxDownName = "ComboboxDown";
+        private const string ComboBoxDownName = "ComboboxDown";
         private const string ComboBoxUpName = "ComboboxUp";
         /// <summary>
         /// Index of the first item shown in the pop-up list. ShowComboBox resets it to 0, and the
@@ -53,7 +53,7 @@ namespace SimpledialogFrameWork
         /// Number of item rows that fit in the pop-up list below its header row. ShowComboBox
         /// computes it, and the down-scroll limit uses it.
         /// </summary>
-        private int population;
+        private int visibleItemRows;
         /// <summary>
         /// Serialises pen events. SetPenEvent runs each one on a thread-pool task, so without this
         /// lock two touches could change Pressed state and updatePng at the same time.
@@ -1513,10 +1513,10 @@ namespace SimpledialogFrameWork
                 logger.Error( "Creating MessageBoxScene Failed" );
             }
 
-            (retval, var Item2) = AddComponent( MessageBoxSceneName, "Header", new Point( 0, 0 ), new Size( width, HeaderHeight ), SDFWComponentType.LabelBox, Checked: false, Enabled: true );
+            (retval, var component) = AddComponent( MessageBoxSceneName, "Header", new Point( 0, 0 ), new Size( width, HeaderHeight ), SDFWComponentType.LabelBox, Checked: false, Enabled: true );
             if( retval == Error.SUCCESS )
             {
-                var Hlb = (SimpleDialogFWLabelBox) Item2;
+                var Hlb = (SimpleDialogFWLabelBox) component;
                 Hlb.Text = Heading;
                 Hlb.Font.color = Color.White;
                 Hlb.Font.Size = HeaderHeight * 70 / 100;
@@ -1525,10 +1525,10 @@ namespace SimpledialogFrameWork
 
             var ButtonHeight = height * 20 / 100 - 10;
             var TextHeight = height - HeaderHeight - ButtonHeight - 5;
-            (retval, Item2) = AddComponent( MessageBoxSceneName, "Message", new Point( 0, HeaderHeight ), new Size( width, TextHeight ), SDFWComponentType.RichText, Checked: false, Enabled: true );
+            (retval, component) = AddComponent( MessageBoxSceneName, "Message", new Point( 0, HeaderHeight ), new Size( width, TextHeight ), SDFWComponentType.RichText, Checked: false, Enabled: true );
             if( retval == Error.SUCCESS )
             {
-                var Mrt = (SimpleDialogFWRichText) Item2;
+                var Mrt = (SimpleDialogFWRichText) component;
                 Mrt.Text = Message;
                 Mrt.Font.Size = HeaderHeight * 60 / 100;
                 Mrt.Enabled = false;
@@ -1549,10 +1549,10 @@ namespace SimpledialogFrameWork
             {
                 var Width = width / 2;
 
-                (retval, Item2) = AddComponent( MessageBoxSceneName, Buttons[0], new Point( ( width - Width ) / 2, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
+                (retval, component) = AddComponent( MessageBoxSceneName, Buttons[0], new Point( ( width - Width ) / 2, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
                 if( retval == Error.SUCCESS )
                 {
-                    var Mb1 = (SimpleDialogFWButton) Item2;
+                    var Mb1 = (SimpleDialogFWButton) component;
                     Mb1.Text = Buttons[0];
                     Mb1.Font.color = Color.White;
                     Mb1.Color = Color.Blue;
@@ -1565,20 +1565,20 @@ namespace SimpledialogFrameWork
                 // x=202.
                 var Width = ( width - 15 ) / 2;
 
-                (retval, Item2) = AddComponent( MessageBoxSceneName, Buttons[0], new Point( 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
+                (retval, component) = AddComponent( MessageBoxSceneName, Buttons[0], new Point( 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
                 if( retval == Error.SUCCESS )
                 {
-                    var Mb1 = (SimpleDialogFWButton) Item2;
+                    var Mb1 = (SimpleDialogFWButton) component;
                     Mb1.Text = Buttons[0];
                     Mb1.Font.color = Color.White;
                     Mb1.Color = Color.Blue;
                     Mb1.PressedColor = Color.DarkBlue;
                 }
 
-                (retval, Item2) = AddComponent( MessageBoxSceneName, Buttons[1], new Point( 5 + Width + 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
+                (retval, component) = AddComponent( MessageBoxSceneName, Buttons[1], new Point( 5 + Width + 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
                 if( retval == Error.SUCCESS )
                 {
-                    var Mb2 = (SimpleDialogFWButton) Item2;
+                    var Mb2 = (SimpleDialogFWButton) component;
                     Mb2.Text = Buttons[1];
                     Mb2.Font.color = Color.White;
                     Mb2.Color = Color.Blue;
@@ -1590,30 +1590,30 @@ namespace SimpledialogFrameWork
                 // Three buttons with four 5 px gaps. For a 400 px width, each is 126 px, at x=5,
                 // 136 and 267.
                 var Width = ( width - 20 ) / 3;
-                (retval, Item2) = AddComponent( MessageBoxSceneName, Buttons[0], new Point( 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
+                (retval, component) = AddComponent( MessageBoxSceneName, Buttons[0], new Point( 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
                 if( retval == Error.SUCCESS )
                 {
-                    var Mb1 = (SimpleDialogFWButton) Item2;
+                    var Mb1 = (SimpleDialogFWButton) component;
                     Mb1.Text = Buttons[0];
                     Mb1.Font.color = Color.White;
                     Mb1.Color = Color.Blue;
                     Mb1.PressedColor = Color.DarkBlue;
                 }
 
-                (retval, Item2) = AddComponent( MessageBoxSceneName, Buttons[1], new Point( 5 + Width + 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
+                (retval, component) = AddComponent( MessageBoxSceneName, Buttons[1], new Point( 5 + Width + 5, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
                 if( retval == Error.SUCCESS )
                 {
-                    var Mb2 = (SimpleDialogFWButton) Item2;
+                    var Mb2 = (SimpleDialogFWButton) component;
                     Mb2.Text = Buttons[1];
                     Mb2.Font.color = Color.White;
                     Mb2.Color = Color.Blue;
                     Mb2.PressedColor = Color.DarkBlue;
                 }
 
-                (retval, Item2) = AddComponent( MessageBoxSceneName, Buttons[2], new Point( 5 + ( Width + 5 ) * 2, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
+                (retval, component) = AddComponent( MessageBoxSceneName, Buttons[2], new Point( 5 + ( Width + 5 ) * 2, height - ButtonHeight - 5 ), new Size( Width, ButtonHeight ), SDFWComponentType.Button, Checked: false, Enabled: true );
                 if( retval == Error.SUCCESS )
                 {
-                    var Mb3 = (SimpleDialogFWButton) Item2;
+                    var Mb3 = (SimpleDialogFWButton) component;
                     Mb3.Text = Buttons[2];
                     Mb3.Font.color = Color.White;
                     Mb3.Color = Color.Blue;
@@ -1631,7 +1631,7 @@ namespace SimpledialogFrameWork
         /// space-joined and has a trailing space. If the first word alone is too wide, that word is
         /// split by characters.
         /// </summary>
-        internal static string[] SpiltRichTextBoxLine( SimpleDialogFWRichText RichText, string Line )
+        internal static string[] SplitRichTextBoxLine( SimpleDialogFWRichText RichText, string Line )
         {
             var outString = new string[2];
             outString[0] = "";
@@ -1800,7 +1800,7 @@ namespace SimpledialogFrameWork
         private void ShowComboBox( Componentbase Comp )
         {
             this.ComboSceneScrollPosition = 0;
-            this.population = 0;
+            this.visibleItemRows = 0;
             SceneNameBeforePopUp = GetCurrentActiveScene().Name;
             var ComboSceneSize = this.ComboSceneSize();
             var ComboSceneWidth = ComboSceneSize.X;
@@ -1827,9 +1827,9 @@ namespace SimpledialogFrameWork
             }
             // Rows that fit below the header. Scroll buttons appear only when the items outnumber
             // these rows.
-            this.population = ( height - SmallHeight ) / LabelBoxSize.Height;
-            var ShowTrueScrollbarFalse = this.population < Items.Count();
-            height = population * LabelBoxSize.Height + SmallHeight;
+            this.visibleItemRows = ( height - SmallHeight ) / LabelBoxSize.Height;
+            var showScrollButtons = this.visibleItemRows < Items.Count();
+            height = visibleItemRows * LabelBoxSize.Height + SmallHeight;
 
             DeleteScene( PopUpBoxScene );
 
@@ -1849,7 +1849,7 @@ namespace SimpledialogFrameWork
             var Close = AddPopUpBoxScrollButton( FloorPercentage.Percentage( ComboSceneWidth, 90 ), 0, FloorPercentage.Tenth( ComboSceneWidth ), SmallHeight, ComboBoxCloseName );
             Close.redraw = ( b, pressed ) => DrawButtonSkia( Close.size.Width, Close.size.Height, Properties.Resources.Cancelpng, b.Enabled ? pressed ? Color.DarkRed : Color.Red : Color.Gray );
 
-            if( ShowTrueScrollbarFalse == true )
+            if( showScrollButtons == true )
             {
                 Func<bool, bool, Color> scrollButtonColor = ( enabled, pressed ) =>                 
                     enabled ? pressed ? Color.DarkGreen : Color.Green:
@@ -1857,7 +1857,7 @@ namespace SimpledialogFrameWork
                 Func<int, string, SimpleDialogFWButton> addupdown =
                     (row, name) => AddPopUpBoxScrollButton(FloorPercentage.Percentage(ComboSceneWidth,90), row, FloorPercentage.Tenth(ComboSceneWidth), SmallHeight, name);
                 addupdown(SmallHeight, ComboBoxUpName).redraw = (b, pressed) => DrawButtonSkia(b.size.Width, b.size.Height, Properties.Resources.ScrollUp, scrollButtonColor(b.Enabled, pressed));
-                addupdown(height - SmallHeight, ComoBoxDownName).redraw = ( b, pressed ) => DrawButtonSkia( b.size.Width, b.size.Height, Properties.Resources.ScrollDown, scrollButtonColor( b.Enabled, pressed ) );
+                addupdown(height - SmallHeight, ComboBoxDownName).redraw = ( b, pressed ) => DrawButtonSkia( b.size.Width, b.size.Height, Properties.Resources.ScrollDown, scrollButtonColor( b.Enabled, pressed ) );
         }
 
             this.PopulateComboBoxItem( Comp );
@@ -1865,10 +1865,10 @@ namespace SimpledialogFrameWork
 
         private void AddPopUpBoxLabel( string boxName, int width, int height )
         {
-            (var retval, Componentbase Item2) = AddComponent( PopUpBoxScene, boxName + "__Cb__" + "Header", default, new Size( width, height ), SDFWComponentType.LabelBox );
+            (var retval, Componentbase component) = AddComponent( PopUpBoxScene, boxName + "__Cb__" + "Header", default, new Size( width, height ), SDFWComponentType.LabelBox );
             if( retval == Error.SUCCESS )
             {
-                var HeaderLabelBox = (SimpleDialogFWLabelBox) Item2;
+                var HeaderLabelBox = (SimpleDialogFWLabelBox) component;
                 HeaderLabelBox.Font.Size = height * 60 / 100;
                 HeaderLabelBox.Font.color = Color.White;
                 HeaderLabelBox.Text = boxName;
@@ -1891,11 +1891,10 @@ namespace SimpledialogFrameWork
         /// </summary>
         private SimpleDialogFWButton AddPopUpBoxScrollButton( int col, int row, int width, int height, string name )
         {
-            (var retval, Componentbase Item2) = AddComponent( PopUpBoxScene, name, new Point( col, row ), new Size( width, height ), SDFWComponentType.Button );
+            (var retval, Componentbase component) = AddComponent( PopUpBoxScene, name, new Point( col, row ), new Size( width, height ), SDFWComponentType.Button );
             if( retval == Error.SUCCESS )
             {
-                var Up = (SimpleDialogFWButton) Item2;
-                return Up;
+                return (SimpleDialogFWButton) component;
             }
 
             return null;
@@ -1946,18 +1945,18 @@ namespace SimpledialogFrameWork
                     return;
                 }
 
-                EnableComponent( scene.Name, ComoBoxDownName, SDFWComponentType.Button, true );
+                EnableComponent( scene.Name, ComboBoxDownName, SDFWComponentType.Button, true );
                 PopulateComboBoxItem( Comp );
                 return;
             }
 
-            if( button.Name == ComoBoxDownName )
+            if( button.Name == ComboBoxDownName )
             {
                 this.ComboSceneScrollPosition++;
-                if( this.ComboSceneScrollPosition + this.population > Items.Count() )
+                if( this.ComboSceneScrollPosition + this.visibleItemRows > Items.Count() )
                 {
                     this.ComboSceneScrollPosition--;
-                    EnableComponent( scene.Name, ComoBoxDownName, SDFWComponentType.Button, false );
+                    EnableComponent( scene.Name, ComboBoxDownName, SDFWComponentType.Button, false );
                     return;
                 }
 
@@ -2245,13 +2244,13 @@ namespace SimpledialogFrameWork
 
         internal void UpdateKeyBoardKeySkia( SimpleDialogFWKeyBoard keyboard, Key key, uint buttonColorArgb32)
         {
-            using( var fbuckeyColor = new SKPaint() { Color = buttonColorArgb32, Style = SKPaintStyle.Fill } )
-                using( var backColor = new SKPaint() { Color = keyboard.BackgroundColorArgb32, Style = SKPaintStyle.Stroke, StrokeWidth = 2 } )
-                using( var tf = SKTypeface.Default )
-                using( var font = new SKFont( tf, keyboard.FontSize, 1, 0 ) )
-                using( var fontColor = new SKPaint( font ) { Color = keyboard.FontColorArgb32 } )
+            using( var keyFillPaint = new SKPaint() { Color = buttonColorArgb32, Style = SKPaintStyle.Fill } )
+                using( var borderPaint = new SKPaint() { Color = keyboard.BackgroundColorArgb32, Style = SKPaintStyle.Stroke, StrokeWidth = 2 } )
+                using( var typeface = SKTypeface.Default )
+                using( var font = new SKFont( typeface, keyboard.FontSize, 1, 0 ) )
+                using( var textPaint = new SKPaint( font ) { Color = keyboard.FontColorArgb32 } )
             {
-                var img = DrawKey( fbuckeyColor, backColor, fontColor, new SKRect( 0, 0, key.SizeTup.Item1, key.SizeTup.Item2 ), key.Text );
+                var img = DrawKey( keyFillPaint, borderPaint, textPaint, new SKRect( 0, 0, key.SizeTup.Item1, key.SizeTup.Item2 ), key.Text );
                 SaveUpdatePngAndDispose( img );
                 this.DrawToDisplayBuffer( new ValueTuple<int, int>( keyboard.Location.X + key.Location.X, keyboard.Location.Y + key.Location.Y ) );
             }
@@ -2270,12 +2269,12 @@ namespace SimpledialogFrameWork
         /// </summary>
         private void CheckValidComponentClick( SimpleDialogFWScene Scene, DialogPenEventArgs args )
         {
-            var IsPressedtrue = false;
+            var anyPressed = false;
             var touchState = ComponentTouchState.None;
 
             foreach( var Comp in Scene.Componentlist )
             {
-                IsPressedtrue = IsPressedtrue || Comp.Pressedstate;
+                anyPressed = anyPressed || Comp.Pressedstate;
             }
 
             foreach( var Comp in Scene.Componentlist )
@@ -2289,7 +2288,7 @@ namespace SimpledialogFrameWork
                 var LocTup = new ValueTuple<int, int>( Scene.Location.X + Comp.Location.X, Scene.Location.Y + Comp.Location.Y );
                 if( InRange( LocTup, Comp.SizeTup, args.X, args.Y ) )
                 {
-                    if( ( IsPressedtrue == false ) && ( args.PenEventType == PenEventType.PenDown ) )
+                    if( ( anyPressed == false ) && ( args.PenEventType == PenEventType.PenDown ) )
                     {
                         Comp.Pressedstate = true;
                         touchState = ComponentTouchState.Pressed;
@@ -2343,21 +2342,20 @@ namespace SimpledialogFrameWork
 
             if( compTstate == ComponentTouchState.Valid )
             {
-                var button123 = comp as SimpleDialogFWButton;
-                if( button123 != null )
+                if( button != null )
                 {
                     if( CurrentScene == PopUpBoxScene )
                     {
-                        this.UpdateComboboxButton( button123, Scene );
+                        this.UpdateComboboxButton( button, Scene );
                         return;
                     }
                     else if( CurrentScene == MessageBoxSceneName )
                     {
-                        this.UpdateMessageBoxButton( button123, Scene );
+                        this.UpdateMessageBoxButton( button, Scene );
                     }
 
                     var Args = new SDFWargs( Scene.Name, SDFWComponentType.Button, comp.Name, true );
-                    FrameWorkEvents?.Invoke( button123, Args );
+                    FrameWorkEvents?.Invoke( button, Args );
                     return;
                 }
 

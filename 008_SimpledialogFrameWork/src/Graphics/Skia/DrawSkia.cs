@@ -309,7 +309,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
         /// <summary>
         /// Background and border are drawn the same way as in DrawTextFieldImage. The text is split
         /// on '\n'. Any line wider than the field is repeatedly split by
-        /// SDFrameWork.SpiltRichTextBoxLine, whose first part is kept as a line and whose remainder
+        /// SDFrameWork.SplitRichTextBoxLine, whose first part is kept as a line and whose remainder
         /// is split again while it is still too wide. A final remainder that is empty or a single
         /// space is dropped.
         /// </summary>
@@ -352,7 +352,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
                         {
                             // texts[1] starts as the whole line and is replaced by each remainder
                             // on every pass.
-                            texts = SDFrameWork.SpiltRichTextBoxLine(richText, texts[1]);
+                            texts = SDFrameWork.SplitRichTextBoxLine(richText, texts[1]);
                             availableLines =availableLines.Add(texts[0]);
                             width = MeasureText(textPaint, texts[1]).width;
                         } while (width >= richText.size.Width);
@@ -397,7 +397,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
             using var surface = SKSurface.Create(info);
             var canvas = surface.Canvas;
             var (boxColor, backgroundColor, arrowColor) = comboBox.Enabled
-                ? (comboBox.BoxColorArgb32, comboBox.BackgroundColorArgb32, (SKColor)0xff00008b)
+                ? (comboBox.BoxColorArgb32, comboBox.BackgroundColorArgb32, (SKColor)Colors.DarkBlue)
                 : (SKColors.Gray, SKColors.LightGray, SKColors.Gray);
             var backgroundPaint = new SKPaint()
             {
@@ -469,7 +469,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
             using var surface = SKSurface.Create(info);
             var canvas = surface.Canvas;
             var (boxColor, backgroundColor, firstTextColor) = listBox.Enabled
-                ? (listBox.BoxColorArgb32, listBox.BackgroundColorArgb32, (SKColor)0xff00008b)
+                ? (listBox.BoxColorArgb32, listBox.BackgroundColorArgb32, (SKColor)Colors.DarkBlue)
                 : (SKColors.Gray, SKColors.LightGray, SKColors.Gray);
             // With an empty TextArray only the right strip and the border are drawn.
             listBox.TextArray.HeadOrNone()
@@ -480,7 +480,7 @@ namespace SimpledialogFrameWork.Graphics.Skia
                 var boxHeight = (int)(1.2 * firstLineBounds.Height);
                 var boxList = listBox.TextArray
                     .Select((text,k) => new SimpleDialogFWLabelBox(text, (0, k*boxHeight), (FloorPercentage.Percentage(width, 90), boxHeight)) 
-                    { Text = text ,color = listBox.SelectedText.Contains(text) ? 0xffffa500 : (uint)backgroundColor})
+                    { Text = text ,color = listBox.SelectedText.Contains(text) ? Colors.Orange : (uint)backgroundColor})
                     .ToList();
                 boxList.ForEach(b =>
                 {
@@ -618,18 +618,18 @@ namespace SimpledialogFrameWork.Graphics.Skia
         {
             using var surface = SKSurface.Create(new SKImageInfo((int)box.Rect().Width,(int)box.Rect().Height));
             using var canvas = surface.Canvas;
-            var (boxColor, backgroundColor) = box.Enabled
+            var (fillColor, borderColor) = box.Enabled
                 ? (box.BackgroundColorArgb32, box.ColorArgb32)
                 : (SKColors.LightGray, SKColors.Gray);
-            var backgroundPaint = new SKPaint() { Color = boxColor, Style = SKPaintStyle.Fill };
-            canvas.DrawRect(box.SizeRect(), backgroundPaint);
-            var paint = new SKPaint()
+            var fillPaint = new SKPaint() { Color = fillColor, Style = SKPaintStyle.Fill };
+            canvas.DrawRect(box.SizeRect(), fillPaint);
+            var borderPaint = new SKPaint()
             {
-                Color = backgroundColor,
+                Color = borderColor,
                 Style = SKPaintStyle.Stroke,
                 StrokeWidth = 2
             };
-            canvas.DrawRect(box.SizeRect(), paint);
+            canvas.DrawRect(box.SizeRect(), borderPaint);
             return surface.FlushSnapshot();
         }
 

@@ -33,9 +33,6 @@ namespace SimpledialogFrameWork.Graphics.Skia
             {
   
                 surface.Canvas.DrawImage(image, info.Rect, paint);
-                var scaleX = (float)width / (float)image.Width;
-                var scaleY = (float)height / (float)image.Height;
-                surface.Canvas.Scale(scaleX, scaleY);
 
                 return surface.FlushSnapshot();
             }
