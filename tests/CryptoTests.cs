@@ -19,7 +19,7 @@ public unsafe class CryptoTests
     static nint Certificate(string password) =>
         Call("GetX509CertificateFromPkcs12AndPassword", Lp(Data("signer.p12")), Utf8(password));
 
-    /// <summary>The host's part of J8: the PDF client hands out the signature handle.</summary>
+    /// <summary>The host's part: the PDF client hands out the signature handle.</summary>
     static nint SignatureHandle(nint signedCms, byte[] digest)
     {
         var cms = (SignedCms)GCHandle.FromIntPtr(signedCms).Target!;

@@ -267,7 +267,7 @@ namespace Sig.DeviceAPI
             return Error.OK;
         }
 
-        /// <summary>Serial number, signing time and final hash, once the pad has signed.</summary>
+        /// <summary>Serial number and signing time, once the pad has signed.</summary>
         public Error ReadSignatureNotaryInfo(out string notaryInfo)
         {
             // The pad vouches for the capture: its serial number and the time of the signature.
