@@ -847,7 +847,7 @@ namespace Sig.PdfClient.Wrapper
                 return client
                     .Map(x => WaitForResult(x.ExtractText()))
                     .Map(x => new BoxedText {text = x})
-                    .Map(ToAdressable)
+                    .Map(ToAddressable)
                     .Do(AddToMemoryTree)
                     .Match(x => x, LastError.SetReturnZero(-1));
             return textArgs
@@ -855,7 +855,7 @@ namespace Sig.PdfClient.Wrapper
                 .SelectMany(theTextArgs => client, (theTextArgs, theClient) =>
                     WaitForResult(theClient.ExtractText(theTextArgs.textArgs)))
                 .Map(x => new BoxedText {text = x})
-                .Map(ToAdressable)
+                .Map(ToAddressable)
                 .Do(AddToMemoryTree)
                 .Match(x => x, LastError.SetReturnZero(-1));
         }
@@ -876,7 +876,7 @@ namespace Sig.PdfClient.Wrapper
         [UnmanagedCallersOnly]
         public static nint GetTextArgsDefault() =>
             Some(new BoxedTextArgs {textArgs = TextArgs.Default})
-                .Map(ToAdressable)
+                .Map(ToAddressable)
                 .Do(AddToMemoryTree)
                 .Match(x => x, LastError.SetReturnZero(-1));
 
@@ -944,7 +944,7 @@ namespace Sig.PdfClient.Wrapper
 
         [UnmanagedCallersOnly]
         public static nint GetPrintArgsDefault() => Some(new BoxedPrintArgs {printArgs = PrintArgs.Default})
-            .Map(ToAdressable)
+            .Map(ToAddressable)
             .Do(AddToMemoryTree)
             .Match(x => x, LastError.SetReturnZero(-1));
 
