@@ -7,10 +7,10 @@ namespace Sig.Wrapper.Common;
 /// </summary>
 public sealed class ManagedToFree<T> : MemoryToFree
 {
-    public readonly T t;
-    private ManagedToFree(T field)
+    public readonly T Value;
+    private ManagedToFree(T value)
     {
-        t = field;
+        Value = value;
     }
 
     public static ManagedToFree<T> Of(T t)

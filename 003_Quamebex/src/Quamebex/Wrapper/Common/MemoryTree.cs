@@ -77,13 +77,13 @@ public static class MemoryTree
     /// Always false, so the method below always frees immediately.
     /// </summary>
     private static bool calleeHasToFree { get => false; }
-    public static void FreeOrAddIfCalleeHasToFree(MemoryToFree sda)
+    public static void FreeOrAddIfCalleeHasToFree(MemoryToFree memoryToFree)
     {
         if (calleeHasToFree)
         {
-            Add(sda);
+            Add(memoryToFree);
             return;
         }
-        sda.Free();
+        memoryToFree.Free();
     }
 }

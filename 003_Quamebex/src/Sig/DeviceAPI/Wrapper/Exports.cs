@@ -2058,7 +2058,7 @@ public static partial class Exports
             .Bind(node => node.Flatten()
                 .Where(x => x is ManagedToFree<ButtonBar>)
                 .Cast<ManagedToFree<ButtonBar>>())
-            .Map(x => x.t)
+            .Map(x => x.Value)
             .ToOption();
 
     /// <summary>

@@ -1266,10 +1266,10 @@ public static partial class Exports
                         HGlobalToFree.Of(Sig.Wrapper.Common.StructMarshal
                             .ToHGlobal(StructuredDialogArgs.Of(theSceneNameToFree, theComponentNameToFree, (int)e.ComponentType, e.PageNo))));
         structToFree.Do(
-            sda => 
+            structNode => 
             {
-                sceneNameToFree.Do(x => sda.Add(x));
-                componentNameToFree.Do(x => sda.Add(x));
+                sceneNameToFree.Do(x => structNode.Add(x));
+                componentNameToFree.Do(x => structNode.Add(x));
             }
             );
     }
