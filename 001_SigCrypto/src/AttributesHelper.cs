@@ -311,14 +311,14 @@ namespace Sig.Crypto
         }
 
         /// <summary>
-        /// WrapBioKey and WrapBioBlocks return null for null input, and that null is passed
-        /// straight to Add.
+        /// WrapBioKey and WrapBioBlocks return null for null input, and AddOptional leaves that
+        /// attribute out.
         /// </summary>
         internal static Attributes BuildSignedAttributes(byte[] contentDigest, byte[] bioKey, byte[] bioBlocks)
         {
             Asn1EncodableVector v = BuildSignedAttributesVector(contentDigest);
-            v.Add(WrapBioKey(bioKey));
-            v.Add(WrapBioBlocks(bioBlocks));
+            v.AddOptional(WrapBioKey(bioKey));
+            v.AddOptional(WrapBioBlocks(bioBlocks));
 
             return new Attributes(v);
         }
@@ -329,8 +329,8 @@ namespace Sig.Crypto
         internal static Attributes BuildSignedAttributes(byte[] contentDigest, byte[] bioKey, string bioText)
         {
             Asn1EncodableVector v = BuildSignedAttributesVector(contentDigest);
-            v.Add(WrapBioKey(bioKey));
-            v.Add(WrapBioText(bioText));
+            v.AddOptional(WrapBioKey(bioKey));
+            v.AddOptional(WrapBioText(bioText));
 
             return new Attributes(v);
         }
