@@ -219,7 +219,7 @@ namespace Sig.SignAPI
 
         private static void MayAddDriverCertificateTo(SignedAttributes signedAttributes)
         {
-            DriverInfo.GetDriverCert();
+            signedAttributes.AddDriverCertificate(DriverInfo.GetDriverCert());
         }
 
         private static void WarnCouldNotAdd(string what)
