@@ -38,6 +38,7 @@ public unsafe class CryptoTests
         Assert.Equal(contentDigest, FromLp(Call("GetSignedAttributesContentDigest", attrs)));
         Assert.Equal(contentDigest, FromLp(Call("GetSignedAttributesContentDigest", attrs32)));
         Assert.Equal(-1L, ((delegate* unmanaged<nint, long>)Fn(Crypto, "GetSignedAttributesDeviceTime"))(attrs));
+        Assert.Equal(-1, ((delegate* unmanaged<nint, long, int>)Fn(Crypto, "SetSignedAttributesDeviceTime"))(attrs, long.MaxValue));
     }
 
     [Fact]

@@ -537,17 +537,16 @@ namespace Sig.Crypto.Wrapper
                 );
 
         /// <summary>
-        /// FromUnixTimeMilliseconds throws for values outside the DateTimeOffset range. That
-        /// happens inside the deferred action, after the handle has been checked. The value is
-        /// stored as a UTC DateTime.
+        /// FromUnixTimeMilliseconds throws for values outside the DateTimeOffset range. Try turns
+        /// that into None, before the deferred action is made. The value is stored as a UTC
+        /// DateTime.
         /// </summary>
         static Option<Action> SetSignedAttributesDeviceTimeNet(IntPtr signedAttributes, long unixTimeInMilliseconds)
             => GetInstance<SignedAttributes>(signedAttributes)
                 .SelectMany(
-                    theSignedAttributes => Optional<Action>(() => theSignedAttributes.AddDeviceTime(
-                        DateTimeOffset.FromUnixTimeMilliseconds(unixTimeInMilliseconds).UtcDateTime
-                        )),
-                    (theSignedAttributes, theAction) => theAction
+                    theSignedAttributes => Try(() => DateTimeOffset.FromUnixTimeMilliseconds(unixTimeInMilliseconds).UtcDateTime)
+                        .Match(Some, None),
+                    (theSignedAttributes, theTime) => (Action)(() => theSignedAttributes.AddDeviceTime(theTime))
                 );
 
         [UnmanagedCallersOnly]
