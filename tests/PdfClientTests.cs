@@ -341,7 +341,18 @@ public unsafe class PdfClientTests : IClassFixture<PdfServiceFixture>
         var args = P("GetPrintArgsDefault");
         Assert.Equal(1, I("SetPrintArgsPrintService", args, Utf8("No such printer")));
         Assert.NotEqual(0, I("PrintWithArgs", args));
+
+        // The service ends while the client still holds it.
+        foreach (var java in System.Diagnostics.Process.GetProcessesByName("java").Where(p => StartedHere(p.Id)))
+            java.Kill();
+        Assert.Equal(-2, I("LoadPdf", Lp(Data("form.pdf"))));
+        Assert.Equal(0, P("ExtractText", 0));
+        I("TerminateService");
+        Load();
     }
+
+    static bool StartedHere(int pid) =>
+        pid > 1 && (pid == Environment.ProcessId || StartedHere(int.Parse(File.ReadAllText($"/proc/{pid}/stat").Split(')')[^1].Split(' ')[2])));
 
     [Fact]
     public void WithoutADocumentDownloadAndPrintGiveErrorResults()

@@ -66,21 +66,29 @@ namespace Sig.PdfClient.Wrapper
         }
 
         /// <summary>
-        /// Blocks the calling native thread until the task completes. A faulted task throws from
-        /// Wait, wrapped in an AggregateException.
+        /// Blocks the calling native thread until the task completes. A faulted task gives the
+        /// default result, null or false, so its exception does not cross the native boundary.
         /// </summary>
         private static R WaitForResult<R>(Task<R> task)
         {
             task.ConfigureAwait(false);
-            task.Wait();
+            try
+            {
+                task.Wait();
+            }
+            catch (AggregateException)
+            {
+                return default;
+            }
             return task.Result;
         }
 
         /// <summary>
-        /// Turns a null task result into None, so later steps treat it the same way as a missing
-        /// handle or client.
+        /// Turns a null task result, or a faulted task, into None, so later steps treat it the
+        /// same way as a missing handle or client.
         /// </summary>
-        private static Option<R> WaitForOptResult<R>(Task<R> task) => Optional(WaitForResult(task));
+        private static Option<R> WaitForOptResult<R>(Task<R> task) =>
+            Optional(WaitForResult(task)).Filter(_ => task.IsCompletedSuccessfully);
 
         [UnmanagedCallersOnly]
         public static int LoadPdf(nint document) => Lock(() => LoadPdfNet(document));
@@ -845,7 +853,7 @@ namespace Sig.PdfClient.Wrapper
             // handle from GetTextArgsDefault.
             if (textArgs == IntPtr.Zero)
                 return client
-                    .Map(x => WaitForResult(x.ExtractText()))
+                    .Bind(x => WaitForOptResult(x.ExtractText()))
                     .Map(x => new BoxedText {text = x})
                     .Map(ToAddressable)
                     .Do(AddToMemoryTree)
@@ -853,7 +861,8 @@ namespace Sig.PdfClient.Wrapper
             return textArgs
                 .GetInstance<BoxedTextArgs>()
                 .SelectMany(theTextArgs => client, (theTextArgs, theClient) =>
-                    WaitForResult(theClient.ExtractText(theTextArgs.textArgs)))
+                    WaitForOptResult(theClient.ExtractText(theTextArgs.textArgs)))
+                .Bind(identity)
                 .Map(x => new BoxedText {text = x})
                 .Map(ToAddressable)
                 .Do(AddToMemoryTree)

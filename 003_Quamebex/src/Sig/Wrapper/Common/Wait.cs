@@ -10,8 +10,16 @@ public static class Wait
     public static R WaitForResult<R>(Task<R> task)
     {
         task.ConfigureAwait(false);
-        // A faulted task throws an AggregateException here.
-        task.Wait();
+        // A faulted task gives the default result, so its exception does not reach the native
+        // caller.
+        try
+        {
+            task.Wait();
+        }
+        catch (AggregateException)
+        {
+            return default;
+        }
         return task.Result;
     }
     public static LanguageExt.Option<R> WaitForOptResult<R>(Task<R> task)
