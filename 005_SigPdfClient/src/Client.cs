@@ -364,7 +364,8 @@ namespace Sig.PdfClient
                     }
 
                     logger.Info("Rendering this page Successfull");
-                    // The stream is returned with its position at the end, after the last write.
+                    // The image is read from the start.
+                    stream.Position = 0;
                     return stream;
                 }
             }
