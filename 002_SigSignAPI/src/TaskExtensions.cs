@@ -1,13 +1,11 @@
 namespace Sig.SignAPI
 {
+    using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
 
     internal static class TaskExtensions
     {
-        public static T NoSync<T>(this T task) where T : Task
-        {
-            task.ConfigureAwait(false);
-            return task;
-        }
+        public static ConfiguredTaskAwaitable<R> NoSync<R>(this Task<R> task) => task.ConfigureAwait(false);
+        public static ConfiguredTaskAwaitable NoSync(this Task task) => task.ConfigureAwait(false);
     }
 }

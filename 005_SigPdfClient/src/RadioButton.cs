@@ -49,8 +49,7 @@ namespace Sig.PdfClient
             => await Optional(selection)
                 .Match(
                     x => SetSelectionAsync(new List<string> {x}).NoSync(),
-                    () => SetSelectionAsync(new List<string>()).NoSync())
-                .NoSync();
+                    () => SetSelectionAsync(new List<string>()).NoSync());
 
         /// <summary>
         /// The field is in off state, no option selected.
