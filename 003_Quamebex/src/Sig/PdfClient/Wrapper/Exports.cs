@@ -69,19 +69,7 @@ namespace Sig.PdfClient.Wrapper
         /// Blocks the calling native thread until the task completes. A faulted task gives the
         /// default result, null or false, so its exception does not cross the native boundary.
         /// </summary>
-        private static R WaitForResult<R>(Task<R> task)
-        {
-            task.ConfigureAwait(false);
-            try
-            {
-                task.Wait();
-            }
-            catch (AggregateException)
-            {
-                return default;
-            }
-            return task.Result;
-        }
+        private static R WaitForResult<R>(Task<R> task) => Wait.WaitForResult(task);
 
         /// <summary>
         /// Turns a null task result, or a faulted task, into None, so later steps treat it the
